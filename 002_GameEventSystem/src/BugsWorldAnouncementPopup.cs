@@ -1,0 +1,12 @@
+using GUIScripts;
+using GUIScripts.AbstractPopups;
+using TMPro;
+using UnityEngine.UI;
+
+/// <summary>
+/// Adds no behaviour; everything comes from ScaleGrowUpAnimationPopup.
+/// </summary>
+public class BugsWorldAnouncementPopup : ScaleGrowUpAnimationPopup
+{
+    
+}

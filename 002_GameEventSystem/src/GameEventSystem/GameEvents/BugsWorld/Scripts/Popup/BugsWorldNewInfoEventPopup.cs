@@ -1,0 +1,11 @@
+namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
+{
+    using CoreScripts.Popup;
+
+    /// <summary>
+    /// The behaviour is the base popup's. All content comes from the prefab.
+    /// </summary>
+    public class BugsWorldNewInfoEventPopup : ScaleGrowUpAnimationPopup
+    {
+    }
+}

@@ -1,0 +1,20 @@
+namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
+{
+    using CoreScripts.Popup;
+    using UnityEngine;
+
+    public class BugsWorldStartEventPopup : ScaleGrowUpAnimationPopup
+    {
+        [SerializeField] private GameObject joinButton;
+        [SerializeField] private GameObject continueButton;
+
+        /// <summary>
+        /// An info view shows Continue in place of Join.
+        /// </summary>
+        public void SetVisibleButtons(bool isInfoPopup)
+        {
+            joinButton.SetActive(!isInfoPopup);
+            continueButton.SetActive(isInfoPopup);
+        }
+    }
+}

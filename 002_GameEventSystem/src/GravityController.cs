@@ -1,0 +1,12 @@
+using CoreScripts.GoogleAnalytics;
+using ES3Types;
+using GameEventSystem.Core.Controllers;
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so it adds nothing to a plain MonoBehaviour.
+/// </summary>
+public class GravityController : MonoBehaviour
+{
+   
+}
