@@ -1,5 +1,4 @@
 using GUIScripts;
-using GUIScripts.AbstractPopups;
 using TMPro;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using GUIScripts;
-using GUIScripts.AbstractPopups;
 
 /// <summary>
 /// Empty subclass; all behaviour is inherited from ScaleGrowUpAnimationPopup.

@@ -1,12 +1,10 @@
 using System;
 
-using CoreScripts.Helper.Core;
 using CoreScripts.PlayerData;
 
 using ExperimentsSystemScripts;
 using ExperimentsSystemScripts.Save.SaveModels;
 
-using GuiScripts.GUI;
 
 using UnityEngine;
 using UnityEngine.UI;

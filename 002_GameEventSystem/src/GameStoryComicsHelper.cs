@@ -1,5 +1,4 @@
 using CoreScripts.PlayerData;
-using GuiScripts.GUI.Comics;
 using UnityEngine;
 public class GameStoryComicsHelper
 {

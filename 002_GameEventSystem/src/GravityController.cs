@@ -1,5 +1,3 @@
-using CoreScripts.GoogleAnalytics;
-using ES3Types;
 using GameEventSystem.Core.Controllers;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using CoreScripts.PlayerData;
 using Enums;
-using LocalizationScripts;
 using UnityEngine;
 using UnityEngine.UI;
 

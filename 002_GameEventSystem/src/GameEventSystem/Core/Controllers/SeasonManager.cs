@@ -89,7 +89,7 @@ namespace GameEventSystem.Core.Controllers
 
         private void WWWLoaderComplite(WWWLoaderResult result)
         {
-            if (result.Status == WWWLoaderStatus.Success)
+            if (result.Status == WWWLoaderResultStatus.Success)
             {
                 var lines = result.Result.Split('\n');
                 for (int i = 0; i < lines.Length; i++)

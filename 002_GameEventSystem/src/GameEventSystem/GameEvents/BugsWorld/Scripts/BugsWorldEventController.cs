@@ -159,7 +159,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
             // Amber is spent only when there is room for a new egg, so a full field costs nothing.
             if (!bugsWorldData.CanCreateItem())
             {
-                GuiController.Instance.OpenNoRoomPopup(new BugsWorldNoRoomData());
+                GuiController.Instance.OpenNoRoomPopup(new BugsWorldNoRoomData(0));
                 return;
             }
 

@@ -1,7 +1,6 @@
 using CoreScripts.PlayerData;
 using DG.Tweening;
 using GameEventSystem.Core;
-using GameEventSystem.GameEvents.BugsWorld.Scripts.EventPlanet.Button;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

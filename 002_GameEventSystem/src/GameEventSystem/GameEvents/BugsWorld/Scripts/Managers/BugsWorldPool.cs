@@ -1,4 +1,3 @@
-using Core.Data;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Game;
 using System.Collections.Generic;
 using System.Linq;

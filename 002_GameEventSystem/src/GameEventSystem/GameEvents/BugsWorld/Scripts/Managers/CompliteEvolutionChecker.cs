@@ -1,5 +1,4 @@
 using CoreScripts.PlayerData;
-using CoreScripts.PlayerData.ProductPurchase;
 using GameEventSystem.Core;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
 using UnityEngine;

@@ -1,6 +1,4 @@
-using Core.Data;
 using CoreScripts.PlayerData;
-using CoreScripts.PlayerData.ProductPurchase;
 using GameEventSystem.Core;
 using GameEventSystem.Core.Controllers;
 using GameEventSystem.Core.Data;

@@ -1,12 +1,10 @@
-using Effects.EffectImage.Scripts;
 
 namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 {
     using System;
     using CoreScripts.PlayerData;
-    using CoreScripts.Popup;
     using DG.Tweening;
-    using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
+    using global::GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
     using IDCheckerInternalDordevel.BundleData;
     using Dordevel;
     using UnityEngine;

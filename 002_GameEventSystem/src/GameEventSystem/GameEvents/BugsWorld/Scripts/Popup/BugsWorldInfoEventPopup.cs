@@ -1,10 +1,8 @@
-using Effects.EffectImage.Scripts;
 
 namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 {
     using CoreScripts.PlayerData;
-    using CoreScripts.Popup;
-    using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
+    using global::GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
     using IDCheckerInternalDordevel.BundleData;
     using Dordevel;
     using UnityEngine;

@@ -1,6 +1,5 @@
 namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 {
-    using CoreScripts.Popup;
 
     /// <summary>
     /// The behaviour is the base popup's. All content comes from the prefab.

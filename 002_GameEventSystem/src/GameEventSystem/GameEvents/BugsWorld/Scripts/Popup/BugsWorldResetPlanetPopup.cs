@@ -1,6 +1,5 @@
 namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 {
-    using CoreScripts.Popup;
     using UnityEngine;
     using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using CoreScripts.Tab;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Managers;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
 

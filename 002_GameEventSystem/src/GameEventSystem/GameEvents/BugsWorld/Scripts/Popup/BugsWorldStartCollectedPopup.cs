@@ -2,8 +2,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 {
     using System;
     using CoreScripts.PlayerData;
-    using CoreScripts.Popup;
-    using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
+    using global::GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
     using UnityEngine;
     using UnityEngine.UI;
     using Dordevel;
@@ -45,7 +44,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 			// nothing was passed in.
 			if(bugsWorldData == null)
 			{
-				bugsWorldData = Core.GameEventSystem.GetGameEventDataAs<BugsWorldDataWrapper>(Core.TypeGameEvent.BugsWorld);
+				bugsWorldData = GameEventSystem.GetGameEventDataAs<BugsWorldDataWrapper>(Core.TypeGameEvent.BugsWorld);
 			}
 			
 			// Once x2 is used, ad polling is not started again.

@@ -1,6 +1,5 @@
 namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 {
-    using CoreScripts.Popup;
     using UnityEngine;
 
     public class BugsWorldStartEventPopup : ScaleGrowUpAnimationPopup

@@ -2,7 +2,6 @@ using System;
 using CoreScripts.PlayerData;
 using GameEventSystem.Core;
 using GameEventSystem.Core.Game;
-using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Achiviments;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Enums;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers;

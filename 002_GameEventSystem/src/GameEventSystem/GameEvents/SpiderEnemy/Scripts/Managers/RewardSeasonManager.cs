@@ -1,6 +1,5 @@
 using System;
 using CoreScripts.PlayerData;
-using GameAdvices.Tools.Extentions;
 using GameEventSystem.Core;
 using GameEventSystem.Core.Controllers;
 using GameEventSystem.Core.Data;

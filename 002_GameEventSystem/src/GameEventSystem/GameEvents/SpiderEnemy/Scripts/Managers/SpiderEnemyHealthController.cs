@@ -1,6 +1,5 @@
 using GameEventSystem.Core;
 using GameEventSystem.Core.Data;
-using TimerController;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using CoreScripts.Controllers;
 using Enums;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Enums;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager;

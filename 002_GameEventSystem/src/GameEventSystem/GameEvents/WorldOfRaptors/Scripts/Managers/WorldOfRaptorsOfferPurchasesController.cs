@@ -4,7 +4,6 @@ using CoreScripts.PlayerData;
 using GameEventSystem.Core;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Save.Wrappers;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.OfferPurchase;
-using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Quests;
 
 namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers
 {

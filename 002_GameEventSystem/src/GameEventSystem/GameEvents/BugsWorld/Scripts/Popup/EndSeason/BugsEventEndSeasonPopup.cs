@@ -156,5 +156,6 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup.EndSeason
         public double DiamondsReward { get; set; }
         public double CoinsReward { get; set; }
         public int PlayerRank { get; set; }
+        public int SkinType { get; set; } = -1;
     }
 }

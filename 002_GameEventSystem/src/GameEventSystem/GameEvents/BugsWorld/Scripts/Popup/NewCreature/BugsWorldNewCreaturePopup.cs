@@ -1,4 +1,3 @@
-using CoreScripts.Popup;
 using DG.Tweening;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.DB;
 using GameEventSystem.Shared;

@@ -1,5 +1,4 @@
 using System;
-using Effects.EffectImage.Scripts;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using GameEventSystem.Core;
-using CoreScripts.Popup;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,8 +3,6 @@ using GameEventSystem.Core;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Enums;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers;
-using TimerController;
-using TimerController.Timers;
 using UnityEngine;
 
 namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager

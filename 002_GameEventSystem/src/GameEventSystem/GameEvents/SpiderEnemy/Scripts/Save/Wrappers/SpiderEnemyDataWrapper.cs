@@ -1,4 +1,5 @@
 using CoreScripts.PlayerData.SaveModels;
+using GameEventSystem.Core;
 using GameEventSystem.Core.Data;
 using GameEventSystem.Core.Save;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Models;

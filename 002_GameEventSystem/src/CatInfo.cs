@@ -1,0 +1,7 @@
+// SKELETON: to be written
+using UnityEngine;
+
+public class CatInfo
+{
+    public Sprite CatSprite { get; set; }
+}

@@ -1,0 +1,8 @@
+// SKELETON: to be written
+
+namespace Controllers
+{
+    public class BoosterTimer : TimerObject
+    {
+    }
+}

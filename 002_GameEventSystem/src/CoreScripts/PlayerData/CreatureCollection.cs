@@ -1,0 +1,10 @@
+// SKELETON: to be written
+using System;
+
+namespace CoreScripts.PlayerData
+{
+    public class CreatureCollection
+    {
+        public CreatureCollectionItem GetCollectionItem(int idCreature, TypeRace race) { throw new System.NotImplementedException(); }
+    }
+}

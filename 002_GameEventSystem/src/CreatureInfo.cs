@@ -1,0 +1,6 @@
+// SKELETON: to be written
+
+public class CreatureInfo
+{
+    public int IdRegion { get; set; }
+}

@@ -1,0 +1,9 @@
+// SKELETON: to be written
+
+namespace Dordevel.IDChecker
+{
+    public enum TokenType
+    {
+        Unity,
+    }
+}

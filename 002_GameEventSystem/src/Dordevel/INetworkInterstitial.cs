@@ -1,0 +1,13 @@
+// SKELETON: to be written
+
+namespace Dordevel
+{
+    public interface INetworkInterstitial
+    {
+        void OnInitInterstitial();
+        void OnBeginLoadInterstitial();
+        bool IsInterstitialReady();
+        void ShowInterstitial();
+        bool IsInterstitialEnabled();
+    }
+}

@@ -1,0 +1,8 @@
+// SKELETON: to be written
+
+namespace Dordevel
+{
+    public abstract class NetworkSingleton
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// SKELETON: to be written
+
+namespace ExperimentsSystemScripts
+{
+    public interface IExperimentDataModel
+    {
+        void Initialize();
+    }
+}

@@ -1,0 +1,10 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.Core.Controllers
+{
+    public interface IHasLeaderboard
+    {
+        void OpenLeaderboard();
+    }
+}

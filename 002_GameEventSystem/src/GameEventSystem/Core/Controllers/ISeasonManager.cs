@@ -1,0 +1,18 @@
+// SKELETON: to be written
+using System;
+using GameEventSystem;
+using GameEventSystem.Core;
+using GameEventSystem.Core.Data;
+
+namespace GameEventSystem.Core.Controllers
+{
+    public interface ISeasonManager
+    {
+        event Action<TypeGameEvent> OnSeasonManagerInitedEvent;
+        bool IsInited();
+        void Init(string link);
+        SeasonInfo GetActualSeason();
+        SeasonInfo GetSeason(int id);
+        SeasonInfo GetCorrectLeaderboard();
+    }
+}

@@ -1,0 +1,10 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.Core.DB
+{
+    public class GameEventDBItem
+    {
+        public string GetGoogleDocLink { get; set; }
+    }
+}

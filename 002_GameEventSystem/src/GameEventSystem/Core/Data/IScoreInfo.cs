@@ -1,0 +1,10 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.Core.Data
+{
+    public interface IScoreInfo
+    {
+        double GetScoreInfo();
+    }
+}

@@ -1,0 +1,21 @@
+// SKELETON: to be written
+using System;
+using UnityEngine;
+using GameEventSystem;
+using GameEventSystem.Core;
+
+namespace GameEventSystem.Core.Game
+{
+    public interface IGameEventPlanet
+    {
+        event Action OnStateChangedEvent;
+        event Action<IGameEventPlanet> OnClickPlanetEvent;
+        GameObject GetGameObject { get; }
+        RectTransform GetRectTransform { get; }
+        TypeGameEventPlanetState GetState { get; }
+        TypeGameEvent GetTypeGameEvent { get; }
+        void Init();
+        void RefreshRewards();
+        void ShowLoadingData();
+    }
+}

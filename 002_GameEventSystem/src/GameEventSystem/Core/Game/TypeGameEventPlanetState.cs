@@ -1,0 +1,15 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.Core.Game
+{
+    public enum TypeGameEventPlanetState
+    {
+        WillBeStartedIn,
+        WillBeStartedSoon,
+        InProgress,
+        Finished,
+        Complite,
+        NoData,
+    }
+}

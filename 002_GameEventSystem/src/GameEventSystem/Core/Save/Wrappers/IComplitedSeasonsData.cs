@@ -1,0 +1,9 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.Core.Save.Wrappers
+{
+    public interface IComplitedSeasonsData
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.Core
+{
+    public enum TypeGameEvent
+    {
+        WorldOfRaptors,
+        BugsWorld,
+        SpiderEnemy,
+    }
+}

@@ -1,0 +1,12 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Enums
+{
+    public enum TypeMissionState
+    {
+        None,
+        InProgress,
+        IsDone,
+    }
+}

@@ -1,0 +1,13 @@
+// SKELETON: to be written
+using GameEventSystem;
+
+namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers
+{
+    public interface ISpiderEnemyStatiscticSetter
+    {
+        void AddCreaturesSent(int count);
+        void AddDiamondSkipTimes();
+        void AddTimesFinishedEvent();
+        void AddVAWatched();
+    }
+}

@@ -1,0 +1,10 @@
+// SKELETON: to be written
+
+namespace IDCheckerInternalDordevel.BundleData
+{
+    public enum Platform
+    {
+        GooglePlay,
+        AppStore,
+    }
+}

@@ -1,0 +1,6 @@
+// SKELETON: to be written
+
+public class ImprovementLevelInfo
+{
+    public float Value { get; set; }
+}

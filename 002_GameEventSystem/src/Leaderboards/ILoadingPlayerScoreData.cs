@@ -1,0 +1,8 @@
+// SKELETON: to be written
+
+namespace Leaderboards
+{
+    public interface ILoadingPlayerScoreData
+    {
+    }
+}

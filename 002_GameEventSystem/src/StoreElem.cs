@@ -1,0 +1,6 @@
+// SKELETON: to be written
+using UnityEngine;
+
+public class StoreElem : UnityEngine.MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+// SKELETON: to be written
+
+namespace Tools.WWWLoaderTool
+{
+    public class WWWLoaderResult
+    {
+        public WWWLoaderResultStatus Status;
+        public string Result;
+    }
+}

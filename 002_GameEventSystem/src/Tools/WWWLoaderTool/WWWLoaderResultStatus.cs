@@ -1,0 +1,10 @@
+// SKELETON: to be written
+
+namespace Tools.WWWLoaderTool
+{
+    public enum WWWLoaderResultStatus
+    {
+        Success,
+        Fail,
+    }
+}

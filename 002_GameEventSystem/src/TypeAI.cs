@@ -1,0 +1,6 @@
+// SKELETON: to be written
+
+public enum TypeAI
+{
+    Greedy,
+}

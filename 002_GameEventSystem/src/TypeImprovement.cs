@@ -1,0 +1,10 @@
+// SKELETON: to be written
+
+public enum TypeImprovement
+{
+    CreatingCapsuleTime,
+    AutoCollectCoins,
+    StartCatLevel,
+    MergeScale,
+    Magnet,
+}

@@ -1,0 +1,7 @@
+// SKELETON: to be written
+
+public enum TypeMoney
+{
+    Coin,
+    Diamond,
+}

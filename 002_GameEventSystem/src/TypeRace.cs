@@ -1,0 +1,15 @@
+// SKELETON: to be written
+
+public enum TypeRace
+{
+    Simple,
+    Hybrids,
+    Chaos,
+    Templars,
+    Demons,
+    Knights,
+    Technos,
+    Order,
+    Robots,
+    Biomass,
+}

@@ -1,0 +1,16 @@
+// SKELETON: to be written
+
+public enum TypeTimer
+{
+    FreeChestSpawnTimer,
+    FreeChestLockTimer,
+    FreeDiamondTimer,
+    UpgradeCreature,
+    UpgradeCreatureAndChestDelay,
+    BugEventFirstOfferPurchase,
+    BugEventSecondOfferPurchase,
+    RaptorEventFirstOfferPurchase,
+    RaptorEventSecondOfferPurchase,
+    SpiderEnemyEventMission,
+    SpiderEnemyEventOfferPurchase,
+}
