@@ -1,0 +1,12 @@
+using System.IO;
+
+namespace Example
+{
+    public static partial class Scene
+    {
+        /// <summary>The scene's objects for the game's own start: player data, time, GUI and the event system.</summary>
+        public static void BuildGame(TextWriter output)
+        {
+        }
+    }
+}
