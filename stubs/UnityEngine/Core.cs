@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine: logging, attributes, assets (Sprite, Texture2D) and Application, with
-// paths from settings that point at this machine. See README "Stand-ins" and "Settings".
+// paths and the system language from settings that point at this machine. See README "Stand-ins" and
+// "Settings".
 using System;
 using System.IO;
 
@@ -82,6 +83,108 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Marks a script that Unity also runs in the editor; the stand-in has no editor.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    /// <summary>GameObject.AddComponent adds the required components first when they are missing.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public Type m_Type1;
+        public Type m_Type2;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            m_Type0 = requiredComponent;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2)
+        {
+            m_Type0 = requiredComponent;
+            m_Type1 = requiredComponent2;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
+        {
+            m_Type0 = requiredComponent;
+            m_Type1 = requiredComponent2;
+            m_Type2 = requiredComponent3;
+        }
+    }
+
+    public enum RuntimeInitializeLoadType
+    {
+        AfterSceneLoad = 0,
+        BeforeSceneLoad = 1
+    }
+
+    /// <summary>Engine.RunInitializeOnLoadMethods calls the static methods marked with it.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
+    {
+        public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad)
+        {
+        }
+
+        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType)
+        {
+            this.loadType = loadType;
+        }
+
+        public RuntimeInitializeLoadType loadType { get; private set; }
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans = 0,
+        Arabic = 1,
+        Basque = 2,
+        Belarusian = 3,
+        Bulgarian = 4,
+        Catalan = 5,
+        Chinese = 6,
+        Czech = 7,
+        Danish = 8,
+        Dutch = 9,
+        English = 10,
+        Estonian = 11,
+        Faroese = 12,
+        Finnish = 13,
+        French = 14,
+        German = 15,
+        Greek = 16,
+        Hebrew = 17,
+        Hungarian = 18,
+        Icelandic = 19,
+        Indonesian = 20,
+        Italian = 21,
+        Japanese = 22,
+        Korean = 23,
+        Latvian = 24,
+        Lithuanian = 25,
+        Norwegian = 26,
+        Polish = 27,
+        Portuguese = 28,
+        Romanian = 29,
+        Russian = 30,
+        SerboCroatian = 31,
+        Slovak = 32,
+        Slovenian = 33,
+        Spanish = 34,
+        Swedish = 35,
+        Thai = 36,
+        Turkish = 37,
+        Ukrainian = 38,
+        Vietnamese = 39,
+        ChineseSimplified = 40,
+        ChineseTraditional = 41,
+        Unknown = 42
+    }
+
     public class Texture : Object
     {
         public int width { get; protected set; }
@@ -124,6 +227,17 @@ namespace UnityEngine
                 string path = Engine.Setting("GAME_PERSISTENT_DATA_PATH", Engine.DefaultFolder("persistent"));
                 Directory.CreateDirectory(path);
                 return path;
+            }
+        }
+
+        /// <summary>Setting GAME_LANGUAGE (a SystemLanguage name, such as Russian); default English.</summary>
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                string name = Engine.Setting("GAME_LANGUAGE", "English");
+                SystemLanguage language;
+                return Enum.TryParse(name, true, out language) && Enum.IsDefined(typeof(SystemLanguage), language) ? language : SystemLanguage.Unknown;
             }
         }
 

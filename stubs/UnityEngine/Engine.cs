@@ -1,10 +1,12 @@
 // Stand-in for Unity's player loop. Not a Unity API: the start (example/) and the tests drive it.
 // It keeps the one scene's root objects and runs frames: Start, FixedUpdate, Update, coroutines,
-// delayed calls and LateUpdate, advancing Time by the frame time, never by the wall clock.
+// delayed calls and LateUpdate, advancing Time by the frame time, never by the wall clock. It also runs
+// the [RuntimeInitializeOnLoadMethod] methods when the start asks (RunInitializeOnLoadMethods).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -13,6 +15,7 @@ namespace UnityEngine
         private static readonly List<GameObject> roots = new List<GameObject>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Scheduled> scheduled = new List<Scheduled>();
+        private static readonly HashSet<MethodInfo> initializedMethods = new HashSet<MethodInfo>();
         private static float fixedTimeAccumulator;
 
         /// <summary>Game time that one frame of Run takes.</summary>
@@ -245,6 +248,60 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Calls every static method marked [RuntimeInitializeOnLoadMethod] in the given assemblies, the
+        /// BeforeSceneLoad ones first, as Unity does when the player starts. Each method runs at most once
+        /// per process, however often this is called.
+        /// </summary>
+        public static void RunInitializeOnLoadMethods(params Assembly[] assemblies)
+        {
+            List<MethodInfo> before = new List<MethodInfo>();
+            List<MethodInfo> after = new List<MethodInfo>();
+            foreach (Assembly assembly in assemblies)
+            {
+                foreach (Type type in LoadableTypes(assembly))
+                {
+                    foreach (MethodInfo method in type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        RuntimeInitializeOnLoadMethodAttribute attribute = method.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
+                        if (attribute == null || method.GetParameters().Length != 0 || method.ContainsGenericParameters)
+                        {
+                            continue;
+                        }
+                        (attribute.loadType == RuntimeInitializeLoadType.AfterSceneLoad ? after : before).Add(method);
+                    }
+                }
+            }
+            before.AddRange(after);
+            foreach (MethodInfo method in before)
+            {
+                if (initializedMethods.Add(method))
+                {
+                    Lifecycle.Guard(() => method.Invoke(null, null));
+                }
+            }
+        }
+
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException exception)
+            {
+                List<Type> loaded = new List<Type>();
+                foreach (Type type in exception.Types)
+                {
+                    if (type != null)
+                    {
+                        loaded.Add(type);
+                    }
+                }
+                return loaded;
+            }
+        }
+
         /// <summary>Reads a setting from the environment, with its default.</summary>
         public static string Setting(string variable, string defaultValue)
         {
@@ -381,7 +438,21 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; protected internal set; }
+        private volatile bool done;
+
+        /// <summary>Set last by whatever finishes the operation, possibly on another thread.</summary>
+        public bool isDone
+        {
+            get { return done; }
+            protected internal set { done = value; }
+        }
+
+        /// <summary>Called when a coroutine that yielded this operation is about to resume: an operation
+        /// that runs outside the frame loop (a web request) waits here, so results do not depend on the
+        /// wall clock.</summary>
+        internal virtual void WaitForCompletion()
+        {
+        }
 
         public float progress
         {
@@ -422,6 +493,10 @@ namespace UnityEngine
             }
             if (waitingFor is AsyncOperation operation)
             {
+                if (!operation.isDone)
+                {
+                    operation.WaitForCompletion();
+                }
                 return operation.isDone;
             }
             return true;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine.GameObject): a named node of the one scene with its
-// components, children and active state. It renders nothing. See README "Stand-ins".
+// components (AddComponent adds those that [RequireComponent] names first), children and active state.
+// It renders nothing. See README "Stand-ins".
 using System;
 using System.Collections.Generic;
 
@@ -118,12 +119,29 @@ namespace UnityEngine
             {
                 return transform;
             }
+            AddRequiredComponents(componentType);
             Component component = (Component)Activator.CreateInstance(componentType, true);
             component.gameObject = this;
             components.Add(component);
             SerializedFields.FillDefaults(component, name, this, fillDepth);
             Lifecycle.Refresh(component);
             return component;
+        }
+
+        /// <summary>As Unity does, adds the components that [RequireComponent] names and the object lacks.</summary>
+        private void AddRequiredComponents(Type componentType)
+        {
+            foreach (Attribute attribute in Attribute.GetCustomAttributes(componentType, typeof(RequireComponent), true))
+            {
+                RequireComponent require = (RequireComponent)attribute;
+                foreach (Type required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                {
+                    if (required != null && required != componentType && !required.IsAbstract && GetComponent(required) == null)
+                    {
+                        AddComponent(required);
+                    }
+                }
+            }
         }
 
         public T GetComponent<T>()
