@@ -90,14 +90,14 @@ namespace Example
                 foreach (MethodInfo method in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
                 {
                     ParameterInfo[] parameters = method.GetParameters();
-                    if (method.Name != methodName || args.Count > parameters.Length || (args.Count < parameters.Length && !parameters[args.Count].IsOptional))
+                    if (method.Name != methodName || args.Count > parameters.Length || (args.Count < parameters.Length && Missing(parameters[args.Count]) == DBNull.Value))
                     {
                         continue;
                     }
                     object[] values = new object[parameters.Length];
                     for (int i = 0; i < parameters.Length; i++)
                     {
-                        values[i] = i < args.Count ? Convert(args[i], parameters[i].ParameterType) : parameters[i].DefaultValue;
+                        values[i] = i < args.Count ? Convert(args[i], parameters[i].ParameterType) : Missing(parameters[i]);
                     }
                     object result = method.Invoke(component, values);
                     if (method.ReturnType != typeof(void))
@@ -110,11 +110,27 @@ namespace Example
             throw new ArgumentException("no public method " + methodName + " with " + args.Count + " arguments on '" + target.name + "'");
         }
 
+        /// <summary>A parameter left out: its default if optional, null for a callback (the caller hands none).</summary>
+        private static object Missing(ParameterInfo parameter)
+        {
+            if (parameter.IsOptional)
+            {
+                return parameter.DefaultValue;
+            }
+            return typeof(Delegate).IsAssignableFrom(parameter.ParameterType) ? null : DBNull.Value;
+        }
+
         private static object Convert(string word, System.Type type)
         {
             if (type.IsEnum)
             {
                 return Enum.Parse(type, word, true);
+            }
+            if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                string[] parts = word.Split(',');
+                Vector3 vector = new Vector3(Number(parts[0]), Number(parts[1]), parts.Length > 2 ? Number(parts[2]) : 0f);
+                return type == typeof(Vector2) ? (object)(Vector2)vector : vector;
             }
             return System.Convert.ChangeType(word, type, System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -141,8 +157,10 @@ namespace Example
             PointerEventData data = new PointerEventData { pointerDrag = target, position = new Vector2(x, y), dragging = true };
             bool handled = ExecuteEvents.Execute<IPointerDownHandler>(target, data, (handler, e) => handler.OnPointerDown(e));
             handled |= ExecuteEvents.Execute<IBeginDragHandler>(target, data, (handler, e) => handler.OnBeginDrag(e));
-            handled |= ExecuteEvents.Execute<IDragHandler>(target, data, (handler, e) => handler.OnDrag(e));
-            handled |= ExecuteEvents.Execute<IEndDragHandler>(target, data, (handler, e) => handler.OnEndDrag(e));
+            // As in Unity's event system, the rest of the drag goes to the object that begin-drag left in pointerDrag.
+            GameObject dragged = data.pointerDrag != null ? data.pointerDrag : target;
+            handled |= ExecuteEvents.Execute<IDragHandler>(dragged, data, (handler, e) => handler.OnDrag(e));
+            handled |= ExecuteEvents.Execute<IEndDragHandler>(dragged, data, (handler, e) => handler.OnEndDrag(e));
             if (!handled)
             {
                 throw new ArgumentException("'" + target.name + "' takes no drags");

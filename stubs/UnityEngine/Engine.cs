@@ -57,6 +57,7 @@ namespace UnityEngine
             scheduled.Clear();
             fixedTimeAccumulator = 0f;
             Time.Reset();
+            Random.Reset();
         }
 
         /// <summary>Finds an active object by a path of names separated by '/', from a root.</summary>

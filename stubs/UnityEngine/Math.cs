@@ -290,11 +290,23 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random generator = new System.Random();
+        private static System.Random generator = Seeded();
 
         public static void InitState(int seed)
         {
             generator = new System.Random(seed);
+        }
+
+        /// <summary>Setting GAME_RANDOM_SEED fixes the numbers (at start and after Engine.Reset); unset, they vary.</summary>
+        internal static System.Random Seeded()
+        {
+            int seed;
+            return int.TryParse(Engine.Setting("GAME_RANDOM_SEED", ""), out seed) ? new System.Random(seed) : new System.Random();
+        }
+
+        internal static void Reset()
+        {
+            generator = Seeded();
         }
 
         public static float value => (float)generator.NextDouble();
