@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 
 namespace Example
 {
@@ -7,6 +8,7 @@ namespace Example
         /// <summary>The scene's objects for the game's own start: player data, time, GUI and the event system.</summary>
         public static void BuildGame(TextWriter output)
         {
+            new GameObject("Game").AddComponent<GameStarter>();
         }
     }
 }

@@ -20,7 +20,34 @@ namespace Tests
             Engine.Reset();
             Environment.SetEnvironmentVariable("GAME_DOWNLOADS_DIR", Path.Combine(Folder, "Download"));
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Folder, "persistent"));
+            foreach (string setting in new[] { "GAME_TIME_SOURCE", "GAME_SEASONS", "GAME_SEASONS_BUGSWORLD", "GAME_SEASONS_SPIDERENEMY" })
+            {
+                Environment.SetEnvironmentVariable(setting, null);
+            }
             Commands = new Commands(Output);
+        }
+
+        /// <summary>Starts the whole game as the start does: the scene, then one frame.</summary>
+        protected void StartGame()
+        {
+            Scene.Build(Output);
+            Commands.Frame();
+        }
+
+        /// <summary>Closes the game and starts it again on the same folders.</summary>
+        protected void Restart()
+        {
+            Engine.Reset();
+            StartGame();
+        }
+
+        /// <summary>Writes a file into the test's folder and returns its file:// link.</summary>
+        protected string WriteFile(string name, string text)
+        {
+            Directory.CreateDirectory(Folder);
+            string path = Path.Combine(Folder, name);
+            File.WriteAllText(path, text);
+            return new Uri(path).AbsoluteUri;
         }
 
         /// <summary>Runs the commands and returns what they printed.</summary>

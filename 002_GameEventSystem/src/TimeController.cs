@@ -1,13 +1,85 @@
-// SKELETON: to be written
 using System;
+using System.Collections.Generic;
+using CoreScripts.PlayerData;
+using UnityEngine;
 
-public class TimeController
+/// <summary>
+/// The game's clock in Unix seconds: the synchronised time (SynchronizedTime) plus the game time run
+/// since then, so it advances with the frame loop. Raises OnUpdateEvent every frame and keeps the
+/// timers, which are saved with the player data.
+/// </summary>
+public class TimeController : MonoBehaviour
 {
-    public static TimeController Instance { get; set; }
+    public static TimeController Instance { get; private set; }
+
     public event Action OnUpdateEvent;
-    public double GetCurrentTime() { throw new System.NotImplementedException(); }
-    public TimerObject GetTimer(TypeTimer type) { throw new System.NotImplementedException(); }
-    public T CreateTimer<T>(TypeTimer type, double duration) where T : TimerObject { throw new System.NotImplementedException(); }
-    public void DestroyTimer(TimerObject timer) { throw new System.NotImplementedException(); }
-    public double GetTimeLeft(TimerObject timer) { throw new System.NotImplementedException(); }
+
+    private double baseTime;
+    private float baseFrameTime;
+    private List<TimerObject> timers;
+
+    private void Awake()
+    {
+        Instance = this;
+        timers = PlayerData.Timers;
+        SetCurrentTime(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0);
+        SynchronizedTime.Synchronize();
+    }
+
+    private void Update()
+    {
+        double now = GetCurrentTime();
+        foreach (TimerObject timer in timers.ToArray())
+        {
+            timer.Check(now);
+        }
+        OnUpdateEvent?.Invoke();
+    }
+
+    private void OnDestroy()
+    {
+        if (Instance == this)
+        {
+            Instance = null;
+        }
+    }
+
+    public double GetCurrentTime()
+    {
+        return baseTime + (Time.time - baseFrameTime);
+    }
+
+    public void SetCurrentTime(double unixSeconds)
+    {
+        baseTime = unixSeconds;
+        baseFrameTime = Time.time;
+    }
+
+    public TimerObject GetTimer(TypeTimer type)
+    {
+        return timers.Find(x => x.Type == type);
+    }
+
+    /// <summary>Starts a timer of the type for duration seconds, in place of one that exists.</summary>
+    public T CreateTimer<T>(TypeTimer type, double duration) where T : TimerObject, new()
+    {
+        DestroyTimer(GetTimer(type));
+        T timer = new T { Type = type, TimerClass = typeof(T).FullName, Duration = duration };
+        timer.Restart(GetCurrentTime());
+        timers.Add(timer);
+        return timer;
+    }
+
+    public void DestroyTimer(TimerObject timer)
+    {
+        if (timer != null)
+        {
+            timers.Remove(timer);
+        }
+    }
+
+    public double GetTimeLeft(TimerObject timer)
+    {
+        return timer.GetTimeLeft(GetCurrentTime());
+    }
 }

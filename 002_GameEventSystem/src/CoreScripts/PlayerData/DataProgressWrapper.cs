@@ -1,9 +1,14 @@
-// SKELETON: to be written
+using System.Collections.Generic;
 
 namespace CoreScripts.PlayerData
 {
     public class DataProgressWrapper
     {
-        public CreatureCollection CreatureCollection { get; set; }
+        public CreatureCollection CreatureCollection { get; }
+
+        public DataProgressWrapper(List<CreatureCollectionItem> items)
+        {
+            CreatureCollection = new CreatureCollection(items);
+        }
     }
 }

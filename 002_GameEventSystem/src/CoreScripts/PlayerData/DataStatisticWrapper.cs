@@ -1,14 +1,37 @@
-// SKELETON: to be written
-using System;
+using System.Collections.Generic;
 using Enums;
 
 namespace CoreScripts.PlayerData
 {
     public class DataStatisticWrapper
     {
-        public PlayerStatisticData PlayerStatisticData { get; set; }
-        public int GetNowSession() { throw new System.NotImplementedException(); }
-        public void SetAdWarningAsShowed(TypeAdWarning type) { throw new System.NotImplementedException(); }
-        public bool IsTypeAdWarningShowed(TypeAdWarning type) { throw new System.NotImplementedException(); }
+        private readonly List<TypeAdWarning> shownAdWarnings;
+
+        public PlayerStatisticData PlayerStatisticData { get; }
+
+        public DataStatisticWrapper(PlayerStatisticData statistic, List<TypeAdWarning> shownAdWarnings)
+        {
+            PlayerStatisticData = statistic;
+            this.shownAdWarnings = shownAdWarnings;
+        }
+
+        /// <summary>The number of this start of the game, counting from 1.</summary>
+        public int GetNowSession()
+        {
+            return PlayerStatisticData.Session;
+        }
+
+        public void SetAdWarningAsShowed(TypeAdWarning type)
+        {
+            if (!shownAdWarnings.Contains(type))
+            {
+                shownAdWarnings.Add(type);
+            }
+        }
+
+        public bool IsTypeAdWarningShowed(TypeAdWarning type)
+        {
+            return shownAdWarnings.Contains(type);
+        }
     }
 }

@@ -1,15 +1,24 @@
-// SKELETON: to be written
 using System;
 
 namespace CoreScripts.PlayerData
 {
     public class PlanetItem
     {
-        public int GetIdPlanet { get; set; }
-        public int GetIdCurrentRegion { get; set; }
+        private readonly PlanetSaveData data;
+
         public event Action OnStartRegionChanging;
         public event Action OnRegionChanged;
-        public PlanetProgressData PlanetProgressData { get; set; }
-        public PlanetResourceData PlanetResourceData { get; set; }
+
+        public PlanetItem(PlanetSaveData data)
+        {
+            this.data = data;
+            PlanetProgressData = new PlanetProgressData(data);
+            PlanetResourceData = new PlanetResourceData(data, PlanetProgressData);
+        }
+
+        public int GetIdPlanet => data.IdPlanet;
+        public int GetIdCurrentRegion => data.IdCurrentRegion;
+        public PlanetProgressData PlanetProgressData { get; }
+        public PlanetResourceData PlanetResourceData { get; }
     }
 }

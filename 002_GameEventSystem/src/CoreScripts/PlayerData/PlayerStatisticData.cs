@@ -1,7 +1,8 @@
-// SKELETON: to be written
+using System;
 
 namespace CoreScripts.PlayerData
 {
+    [Serializable]
     public class PlayerStatisticData
     {
         public int Session;

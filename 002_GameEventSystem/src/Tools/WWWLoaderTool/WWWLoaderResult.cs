@@ -1,5 +1,3 @@
-// SKELETON: to be written
-
 namespace Tools.WWWLoaderTool
 {
     public class WWWLoaderResult

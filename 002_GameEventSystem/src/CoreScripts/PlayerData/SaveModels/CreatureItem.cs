@@ -1,15 +1,27 @@
-// SKELETON: to be written
 using System;
 using UnityEngine;
-using CoreScripts.PlayerData;
 
 namespace CoreScripts.PlayerData.SaveModels
 {
+    /// <summary>A creature as the save keeps it. No position means the game places it itself.</summary>
+    [Serializable]
     public class CreatureItem
     {
-        public CreatureItem(int id, int idRegion, Vector3? position, bool flag) { throw new System.NotImplementedException(); }
         public int Id;
         public int IdRegion;
         public MyVector3 Position;
+        public bool IsNew;
+
+        public CreatureItem()
+        {
+        }
+
+        public CreatureItem(int id, int idRegion, Vector3? position, bool isNew)
+        {
+            Id = id;
+            IdRegion = idRegion;
+            Position = position.HasValue ? (MyVector3)position.Value : null;
+            IsNew = isNew;
+        }
     }
 }

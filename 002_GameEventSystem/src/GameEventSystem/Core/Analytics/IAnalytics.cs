@@ -1,7 +1,4 @@
-// SKELETON: to be written
 using System.Collections.Generic;
-using GameEventSystem;
-using GameEventSystem.Core;
 
 namespace GameEventSystem.Core.Analytics
 {

@@ -1,15 +1,26 @@
-// SKELETON: to be written
-using System;
 using UnityEngine;
-using GameEventSystem;
 
 namespace GameEventSystem.Core.Controllers
 {
-    public abstract class EventController : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Base of the scene's event controllers. Each registers itself with the GameEventSystem and stays
+    /// disabled until the system starts it (StartEvent) once its season is in progress.
+    /// </summary>
+    public abstract class EventController : MonoBehaviour
     {
         public abstract void StartEvent();
         public abstract void EndEvent();
         public abstract void Refresh();
-        protected virtual void OnDestroy() { throw new System.NotImplementedException(); }
+
+        protected virtual void Awake()
+        {
+            enabled = false;
+            GameEventSystem.RegisterController(this);
+        }
+
+        protected virtual void OnDestroy()
+        {
+            GameEventSystem.UnregisterController(this);
+        }
     }
 }

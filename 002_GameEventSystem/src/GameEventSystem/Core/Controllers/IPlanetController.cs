@@ -1,6 +1,4 @@
-// SKELETON: to be written
 using System;
-using GameEventSystem;
 
 namespace GameEventSystem.Core.Controllers
 {

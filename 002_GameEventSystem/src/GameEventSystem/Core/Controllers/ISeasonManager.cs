@@ -1,7 +1,4 @@
-// SKELETON: to be written
 using System;
-using GameEventSystem;
-using GameEventSystem.Core;
 using GameEventSystem.Core.Data;
 
 namespace GameEventSystem.Core.Controllers

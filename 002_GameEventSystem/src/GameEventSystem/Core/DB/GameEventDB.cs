@@ -1,12 +1,21 @@
-// SKELETON: to be written
 using System;
-using GameEventSystem;
-using GameEventSystem.Core;
+using System.IO;
+using UnityEngine;
 
 namespace GameEventSystem.Core.DB
 {
+    /// <summary>
+    /// The events' fixed data. The season list link comes from the setting GAME_SEASONS_&lt;EVENT&gt;
+    /// (e.g. GAME_SEASONS_BUGSWORLD), else GAME_SEASONS (one link for all events), else the list shipped
+    /// beside the program: Seasons/&lt;Event&gt;.csv.
+    /// </summary>
     public static class GameEventDB
     {
-        public static GameEventDBItem GetGameEvent(TypeGameEvent typeGameEvent) { throw new System.NotImplementedException(); }
+        public static GameEventDBItem GetGameEvent(TypeGameEvent typeGameEvent)
+        {
+            string shipped = new Uri(Path.Combine(AppContext.BaseDirectory, "Seasons", typeGameEvent + ".csv")).AbsoluteUri;
+            string link = Engine.Setting("GAME_SEASONS_" + typeGameEvent.ToString().ToUpperInvariant(), Engine.Setting("GAME_SEASONS", shipped));
+            return new GameEventDBItem { TypeGameEvent = typeGameEvent, GetGoogleDocLink = link };
+        }
     }
 }

@@ -1,15 +1,19 @@
-// SKELETON: to be written
 using System;
-using GameEventSystem;
 
 namespace GameEventSystem.Core.Data
 {
+    /// <summary>The player's saved result in one season; Rank stays -1 until the season is rewarded.</summary>
+    [Serializable]
     public class SeasonData
     {
-        public SeasonData(int idSeason) { throw new System.NotImplementedException(); }
         public int IdSeason;
         public double Score;
-        public int Rank;
+        public int Rank = -1;
         public int FinishedMissionCount;
+
+        public SeasonData(int idSeason)
+        {
+            IdSeason = idSeason;
+        }
     }
 }
