@@ -8,8 +8,8 @@ public class GameStarter : MonoBehaviour
 {
     private void Awake()
     {
-        PlayerData.Load();
         gameObject.AddComponent<TimeController>();
+        PlayerData.Load();
         new GameObject("GUI").AddComponent<GuiController>();
         GameEventSystem.GameEventSystem.Init();
     }

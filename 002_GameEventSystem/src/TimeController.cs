@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using CoreScripts.PlayerData;
 using UnityEngine;
 
@@ -16,12 +15,10 @@ public class TimeController : MonoBehaviour
 
     private double baseTime;
     private float baseFrameTime;
-    private List<TimerObject> timers;
 
     private void Awake()
     {
         Instance = this;
-        timers = PlayerData.Timers;
         SetCurrentTime(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0);
         SynchronizedTime.Synchronize();
     }
@@ -29,7 +26,7 @@ public class TimeController : MonoBehaviour
     private void Update()
     {
         double now = GetCurrentTime();
-        foreach (TimerObject timer in timers.ToArray())
+        foreach (TimerObject timer in PlayerData.Timers.ToArray())
         {
             timer.Check(now);
         }
@@ -57,7 +54,7 @@ public class TimeController : MonoBehaviour
 
     public TimerObject GetTimer(TypeTimer type)
     {
-        return timers.Find(x => x.Type == type);
+        return PlayerData.Timers.Find(x => x.Type == type);
     }
 
     /// <summary>Starts a timer of the type for duration seconds, in place of one that exists.</summary>
@@ -66,7 +63,7 @@ public class TimeController : MonoBehaviour
         DestroyTimer(GetTimer(type));
         T timer = new T { Type = type, TimerClass = typeof(T).FullName, Duration = duration };
         timer.Restart(GetCurrentTime());
-        timers.Add(timer);
+        PlayerData.Timers.Add(timer);
         return timer;
     }
 
@@ -74,7 +71,7 @@ public class TimeController : MonoBehaviour
     {
         if (timer != null)
         {
-            timers.Remove(timer);
+            PlayerData.Timers.Remove(timer);
         }
     }
 

@@ -26,7 +26,10 @@ namespace CoreScripts.PlayerData
         public static DataVideoAdsWrapper DataVideoAds { get; private set; }
         public static DataPlanetsWrapper DataPlanets { get; private set; }
         public static DataProgressWrapper DataProgress { get; private set; }
-        public static LegacyPlayerProgressData PlayerProgressData { get; set; }
+        public static LegacyPlayerProgressData PlayerProgressData { get; } = new LegacyPlayerProgressData();
+
+        /// <summary>When the save that this start loaded was written (Unix seconds); -1 for a fresh player.</summary>
+        public static double LastSaveTime { get; private set; }
 
         /// <summary>The events' own data, wrapped by GameEventSystem.</summary>
         public static GameEventsData Events => data.Events;
@@ -47,6 +50,7 @@ namespace CoreScripts.PlayerData
                 }
             }
             data.Statistic.Session++;
+            LastSaveTime = data.LastSaveTime;
             IsRewardShowing = false;
             saveRequested = false;
             DataResources = new DataResourcesWrapper(data.Resources);
@@ -74,6 +78,7 @@ namespace CoreScripts.PlayerData
             }
             saveRequested = false;
             global::GameEventSystem.GameEventSystem.PrepareToSave();
+            data.LastSaveTime = TimeController.Instance.GetCurrentTime();
             File.WriteAllText(FilePath, JsonUtility.ToJson(data, true));
         }
     }

@@ -12,6 +12,7 @@ namespace CoreScripts.PlayerData
     public class PlayerSaveData
     {
         public bool Root;
+        public double LastSaveTime = -1;
         public ResourcesData Resources = new ResourcesData();
         public PlayerStatisticData Statistic = new PlayerStatisticData();
         public List<TypeAdWarning> ShownAdWarnings = new List<TypeAdWarning>();

@@ -1,4 +1,5 @@
 using System;
+using CoreScripts.PlayerData.SaveModels.PlayerStatisticData;
 
 namespace CoreScripts.PlayerData
 {
@@ -10,5 +11,6 @@ namespace CoreScripts.PlayerData
         public bool ShownIntroComics;
         public bool ShownSecondComics;
         public int ValueOfAmountSharing;
+        public RewardAdsStatisticData RewardAdsStatisticData = new RewardAdsStatisticData();
     }
 }
