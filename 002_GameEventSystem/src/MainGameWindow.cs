@@ -1,8 +1,13 @@
-// SKELETON: to be written
-using System;
-using GUIScripts.SpaceScreen;
+using UnityEngine;
 
-public class MainGameWindow
+/// <summary>The main game screen's window.</summary>
+public class MainGameWindow : MonoBehaviour
 {
-    public void SetActiveCanvasOfferPurchaseButton(bool value) { throw new System.NotImplementedException(); }
+    [SerializeField] private GameObject canvasOfferPurchaseButton;
+
+    /// <summary>Shows or hides the button that opens the event offers.</summary>
+    public void SetActiveCanvasOfferPurchaseButton(bool value)
+    {
+        canvasOfferPurchaseButton.SetActive(value);
+    }
 }

@@ -1,7 +1,13 @@
-// SKELETON: to be written
-using System;
-
-public class SoundController
+/// <summary>
+/// Plays the game's sounds. There is no audio output here: a sound plays as nothing, and the last one asked
+/// for is kept.
+/// </summary>
+public static class SoundController
 {
-    public static void Play2D(string soundName) { throw new System.NotImplementedException(); }
+    public static string LastSound { get; private set; }
+
+    public static void Play2D(string soundName)
+    {
+        LastSound = soundName;
+    }
 }

@@ -1,7 +1,13 @@
-// SKELETON: to be written
-
+/// <summary>Goods that the store gives: an amount of a currency.</summary>
 public class StoreItem
 {
-    public double CountGoods { get; set; }
-    public TypeMoney TypeMoney { get; set; }
+    public StoreItem(double countGoods, TypeMoney typeMoney)
+    {
+        CountGoods = countGoods;
+        TypeMoney = typeMoney;
+    }
+
+    public double CountGoods { get; private set; }
+
+    public TypeMoney TypeMoney { get; private set; }
 }

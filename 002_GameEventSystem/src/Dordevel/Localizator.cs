@@ -1,11 +1,29 @@
-// SKELETON: to be written
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Dordevel
 {
+    /// <summary>Texts by key (English); a key without a text is shown as the key itself.</summary>
     public static class Localizator
     {
-        public static string Translate(this string key, SystemLanguage language = SystemLanguage.Unknown) { throw new System.NotImplementedException(); }
+        private static readonly Dictionary<string, string> texts = new Dictionary<string, string>
+        {
+            { "Popup.NoInternet.Text", "No internet connection. Try again later." },
+            { "Popup.NoDiamonds.Text", "Not enough diamonds." },
+            { "Popup.NoRoom.Text", "No room for a new one." },
+            { "RaptorsEvent.StartCollectedPopup.Hours", "The box collects for {0} h" },
+            { "RaptorsEvent.EndSeasonPopup.RankText", "Your rank:" },
+            { "SpiderEvent.Popup.EndSeason.RankText", "Your rank:" },
+            { "SpiderEvent.Popup.Leaderboard.RewardRank", "place" },
+            { "SpiderEvent.Popup.EndMission.NextSkin", "Next skin:" },
+            { "BugsEvent.EndEventPopup.ShareMessage", "I finished the bugs' evolution!" },
+            { "VA.Chest.Popup.Creature.Text", "Creature" },
+        };
+
+        public static string Translate(this string key, SystemLanguage language = SystemLanguage.Unknown)
+        {
+            string text;
+            return texts.TryGetValue(key, out text) ? text : key;
+        }
     }
 }

@@ -1,8 +1,8 @@
-// SKELETON: to be written
-
 namespace Leaderboards
 {
+    /// <summary>Receives the current player's entry of a leaderboard.</summary>
     public interface ILoadingPlayerScoreData
     {
+        void SetCurrentPlayerScores(LeaderboardItem item);
     }
 }

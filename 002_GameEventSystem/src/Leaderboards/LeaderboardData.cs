@@ -1,15 +1,45 @@
-// SKELETON: to be written
-using System;
 using System.Collections.Generic;
 
 namespace Leaderboards
 {
-    public class LeaderboardData : Leaderboards.ILeaderboardData
+    /// <summary>The entries of one season's leaderboard; loaded once both the list and the player's entry are in.</summary>
+    public class LeaderboardData : ILeaderboardData
     {
-        public LeaderboardData(int id) { throw new System.NotImplementedException(); }
+        private List<LeaderboardItem> playersScores;
+        private LeaderboardItem currentPlayerScores;
+
+        public LeaderboardData(int id)
+        {
+            Id = id;
+        }
+
+        public int Id { get; private set; }
+
         public string PlayerId { get; set; }
-        public bool GetLoadingStatus() { throw new System.NotImplementedException(); }
-        public List<LeaderboardItem> GetPlayersScores() { throw new System.NotImplementedException(); }
-        public LeaderboardItem GetCurrentPlayerScores() { throw new System.NotImplementedException(); }
+
+        public void SetPlayersScores(List<LeaderboardItem> items)
+        {
+            playersScores = items;
+        }
+
+        public void SetCurrentPlayerScores(LeaderboardItem item)
+        {
+            currentPlayerScores = item;
+        }
+
+        public bool GetLoadingStatus()
+        {
+            return playersScores != null && currentPlayerScores != null;
+        }
+
+        public List<LeaderboardItem> GetPlayersScores()
+        {
+            return playersScores;
+        }
+
+        public LeaderboardItem GetCurrentPlayerScores()
+        {
+            return currentPlayerScores;
+        }
     }
 }

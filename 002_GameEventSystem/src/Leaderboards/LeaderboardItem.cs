@@ -1,8 +1,8 @@
-// SKELETON: to be written
 using UnityEngine;
 
 namespace Leaderboards
 {
+    /// <summary>One entry of a leaderboard. Rank counts from 1; -1 when the player is not on the board.</summary>
     public class LeaderboardItem
     {
         public string ProfileID;

@@ -1,7 +1,6 @@
-// SKELETON: to be written
-
 namespace IDCheckerInternalDordevel.BundleData
 {
+    /// <summary>The app store a build is published in.</summary>
     public enum Platform
     {
         GooglePlay,

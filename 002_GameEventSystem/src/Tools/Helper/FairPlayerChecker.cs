@@ -1,10 +1,13 @@
-// SKELETON: to be written
-using System;
+using CoreScripts.PlayerData;
 
 namespace Tools.Helper
 {
+    /// <summary>Leaderboards and season rewards are for fair players: not on a rooted device.</summary>
     public static class FairPlayerChecker
     {
-        public static bool IsPlayerFair() { throw new System.NotImplementedException(); }
+        public static bool IsPlayerFair()
+        {
+            return !PlayerData.Root;
+        }
     }
 }
