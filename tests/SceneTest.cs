@@ -18,6 +18,7 @@ namespace Tests
         protected SceneTest()
         {
             Engine.Reset();
+            BasePopup.ResetStatics();
             Environment.SetEnvironmentVariable("GAME_DOWNLOADS_DIR", Path.Combine(Folder, "Download"));
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Folder, "persistent"));
             foreach (string setting in new[] { "GAME_TIME_SOURCE", "GAME_SEASONS", "GAME_SEASONS_BUGSWORLD", "GAME_SEASONS_SPIDERENEMY" })
@@ -38,6 +39,7 @@ namespace Tests
         protected void Restart()
         {
             Engine.Reset();
+            BasePopup.ResetStatics();
             StartGame();
         }
 
