@@ -1,10 +1,29 @@
-// SKELETON: to be written
-using System;
+using CoreScripts.PlayerData;
+using CoreScripts.PlayerData.SaveModels;
 using UnityEngine;
 
-public class GameController
+/// <summary>The planet's game scene: it holds the creatures' controller and creates new creatures.</summary>
+public class GameController : MonoBehaviour
 {
-    public static GameController Instance { get; set; }
-    public void CreateCat(int id, Vector2 position) { throw new System.NotImplementedException(); }
-    public CatController GetCatController() { throw new System.NotImplementedException(); }
+    public static GameController Instance { get; private set; }
+
+    [SerializeField] private CatController catController;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public CatController GetCatController()
+    {
+        return catController;
+    }
+
+    /// <summary>Adds a creature of the given id to the current planet at the position and shows it.</summary>
+    public void CreateCat(int id, Vector2 position = default(Vector2))
+    {
+        CreatureItem item = new CreatureItem(id, CreaturesDB.GetCreatureInfo(id).IdRegion, position, true);
+        PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData.AddNewCreature(item);
+        catController.ShowCreature(item, true, true);
+    }
 }

@@ -134,7 +134,6 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
             if (missionsManager.GetTimeEndOfActiveMission() > 0)
             {
                 var seasonInfo = GameEventSystem.GetSeasonManager(TypeGameEvent.SpiderEnemy).GetActualSeason();
-                missionsManager.StopMission();
                 if (seasonInfo.EndDate < missionsManager.GetTimeEndOfActiveMission())
                 {
                     missionsManager.StopMission();

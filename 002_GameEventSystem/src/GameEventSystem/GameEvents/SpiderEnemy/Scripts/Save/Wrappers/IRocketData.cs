@@ -1,6 +1,4 @@
-// SKELETON: to be written
 using CoreScripts.PlayerData.SaveModels;
-using GameEventSystem;
 
 namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers
 {

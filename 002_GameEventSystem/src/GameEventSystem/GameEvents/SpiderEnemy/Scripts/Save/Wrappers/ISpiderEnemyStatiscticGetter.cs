@@ -1,6 +1,3 @@
-// SKELETON: to be written
-using GameEventSystem;
-
 namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers
 {
     public interface ISpiderEnemyStatiscticGetter
