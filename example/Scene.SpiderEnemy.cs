@@ -1,12 +1,97 @@
 using System.IO;
+using System.Reflection;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.EndSeason;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.Leaderboard;
+using Tools;
+using UnityEngine;
 
 namespace Example
 {
     public static partial class Scene
     {
-        /// <summary>The scene's objects for the SpiderEnemy event.</summary>
+        /// <summary>
+        /// The SpiderEnemy event: the input module, the planet's game scene (GameController, its creatures, the
+        /// zone they live in), the event controller with its rocket platform and the buttons of its popups.
+        /// </summary>
         public static void BuildSpiderEnemy(TextWriter output)
         {
+            new GameObject("EventSystem").AddComponent<MyStandaloneInputModule>();
+            GameObject game = new GameObject("GameController");
+            game.AddComponent<CatsLifeZone>();
+            GameController gameController = game.AddComponent<GameController>();
+            ((Cat)Field(gameController.GetCatController(), "catPrefab")).gameObject.tag = "cat";
+
+            SpiderEnemyEventController controller = new GameObject("SpiderEnemyEventController").AddComponent<SpiderEnemyEventController>();
+            Platform platform = controller.GetPlatformInfo().platform;
+            platform.transform.position = new Vector3(0f, -2f, 0f);
+            Button((Component)Field(platform, "fullState"), "Send", controller.OpenSendMissionPopup);
+            Button((Component)Field(platform, "fullState"), "TakeOut", controller.CancelAddingToRocket);
+            Button((Component)Field(platform, "inProgressState"), "SpeedUp", controller.OpenSpeedUpPopup);
+
+            GuiController gui = GuiController.Instance;
+            SpiderEnemyStartEventPopup start = (SpiderEnemyStartEventPopup)Field(gui, "spiderEnemyStartEventPopupPrefab");
+            Button(start, "OK", start.Close);
+            SpiderEnemyFirstOpenEventPlanetPopup firstOpen = (SpiderEnemyFirstOpenEventPlanetPopup)Field(gui, "spiderEnemyFirstOpenEventPlanetPopupPrefab");
+            Button(firstOpen, "OK", firstOpen.Close);
+            SpiderEnemySendRocketPopup sendRocket = (SpiderEnemySendRocketPopup)Field(gui, "spiderEnemySendRocketPopupPrefab");
+            Button(sendRocket, "Launch", sendRocket.Launch);
+            Button(sendRocket, "Close", sendRocket.PressNo);
+            SpiderEnemySpeedUpPopup speedUp = (SpiderEnemySpeedUpPopup)Field(gui, "spiderEnemySpeedUpPopupPrefab");
+            Button(speedUp, "Diamonds", speedUp.FinishMission);
+            Button(speedUp, "Video", speedUp.Skip30Seconds);
+            Button(speedUp, "Close", speedUp.PressNo);
+            SpiderEnemyEndMissionPopup endMission = (SpiderEnemyEndMissionPopup)Field(gui, "spiderEnemyEndMissionPopupPrefab");
+            Button(endMission, "OK", endMission.Close);
+            SpiderEnemyEndSeasonPopup endSeason = (SpiderEnemyEndSeasonPopup)Field(gui, "spiderEnemyEndSeasonPopupPrefab");
+            SetSpiderEnemyField(endSeason, "rewardPictureSprites", BlankSprites("rank", 4));
+            SetSpiderEnemyField(endSeason, "skinPictureSprites", BlankSprites("skin", 2));
+            Button(endSeason, "Share", endSeason.PressConfirmShare);
+            Button(endSeason, "Next", endSeason.OpenSecondPartPopup);
+            Button(endSeason, "OK", endSeason.Close);
+            ((GameObject)Field(endSeason, "secondPartPopup")).SetActive(false);
+
+            // The leaderboard shows one row of the top and the player's own row when out of it.
+            SpiderEnemyLeaderboard leaderboard = (SpiderEnemyLeaderboard)Field(gui, "spiderEnemyLeaderboardPrefab");
+            GameObject row = new GameObject("row1");
+            row.transform.SetParent(leaderboard.transform, false);
+            LeaderboardItemUI rowItem = row.AddComponent<LeaderboardItemUI>();
+            SetSpiderEnemyField(leaderboard, "generalLeaderboardItems", new[] { rowItem });
+            foreach (LeaderboardItemUI item in new[] { rowItem, (LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem") })
+            {
+                SetSpiderEnemyField(item, "numberOfPlayerText", new[] { Label(item.transform, "rank", "") });
+                SetSpiderEnemyField(item, "onlineStates", new[] { new GameObject("online"), new GameObject("offline") });
+                foreach (GameObject state in (GameObject[])Field(item, "onlineStates"))
+                {
+                    state.transform.SetParent(item.transform, false);
+                }
+            }
+            Button(leaderboard, "Close", leaderboard.PressNo);
+            MessagePopup unavailable = (MessagePopup)Field(gui, "worldOfRaptorsLeaderboardUnavailablePrefab");
+            Button(unavailable, "OK", unavailable.Close);
+
+            // The enemy's health bar is seen on the space screen.
+            GameObject health = new GameObject("SpiderEnemyHealth");
+            health.transform.SetParent(((GameObject)Field(gui, "spaceScreen")).transform, false);
+            health.AddComponent<SpiderEnemyHealthController>();
+        }
+
+        private static Sprite[] BlankSprites(string name, int count)
+        {
+            Sprite[] sprites = new Sprite[count];
+            for (int i = 0; i < count; i++)
+            {
+                sprites[i] = Sprite.Create(new Texture2D(1, 1) { name = name + i }, new Rect(0, 0, 1, 1), Vector2.zero);
+            }
+            return sprites;
+        }
+
+        private static void SetSpiderEnemyField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
         }
     }
 }
