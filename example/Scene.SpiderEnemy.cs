@@ -28,9 +28,9 @@ namespace Example
             SpiderEnemyEventController controller = new GameObject("SpiderEnemyEventController").AddComponent<SpiderEnemyEventController>();
             Platform platform = controller.GetPlatformInfo().platform;
             platform.transform.position = new Vector3(0f, -2f, 0f);
-            Button((Component)Field(platform, "fullState"), "Send", controller.OpenSendMissionPopup);
-            Button((Component)Field(platform, "fullState"), "TakeOut", controller.CancelAddingToRocket);
-            Button((Component)Field(platform, "inProgressState"), "SpeedUp", controller.OpenSpeedUpPopup);
+            Button(((GameObject)Field(platform, "fullState")).transform, "Send", controller.OpenSendMissionPopup);
+            Button(((GameObject)Field(platform, "fullState")).transform, "TakeOut", controller.CancelAddingToRocket);
+            Button(((GameObject)Field(platform, "inProgressState")).transform, "SpeedUp", controller.OpenSpeedUpPopup);
 
             GuiController gui = GuiController.Instance;
             SpiderEnemyStartEventPopup start = (SpiderEnemyStartEventPopup)Field(gui, "spiderEnemyStartEventPopupPrefab");

@@ -44,6 +44,10 @@ public class Cat : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandl
         GetId = item.Id;
         IsMergingCat = false;
         name = "Creature" + item.Id;
+        if (item.Position == null)
+        {
+            item.Position = ((Vector3)CatsLifeZone.GetRandomVector2).ToMyVector3();
+        }
         transform.localPosition = item.Position.ToVector3();
         SetCanUpgradeCreature(false);
         gameObject.SetActive(true);

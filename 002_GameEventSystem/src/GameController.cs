@@ -14,6 +14,15 @@ public class GameController : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>Shows the creatures that the current planet holds.</summary>
+    private void Start()
+    {
+        foreach (CreatureItem item in PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData.GetCreatures())
+        {
+            catController.ShowCreature(item, false, false);
+        }
+    }
+
     public CatController GetCatController()
     {
         return catController;
