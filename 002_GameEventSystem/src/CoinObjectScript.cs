@@ -1,11 +1,34 @@
-// SKELETON: to be written
 using System;
+using DG.Tweening;
 using UnityEngine;
-using GUIScripts.SpaceScreen;
+using UnityEngine.UI;
 
-public class CoinObjectScript : UnityEngine.MonoBehaviour
+/// <summary>
+/// A pickup that shows what a tap earned: it appears at a point, rises for a second and then hands
+/// itself back through CoinShowedAction (the pool deactivates it).
+/// </summary>
+public class CoinObjectScript : MonoBehaviour
 {
+    private const float ShowTime = 1f;
+    private const float Rise = 0.5f;
+
+    [SerializeField] private Text valueText;
+
     public Action<CoinObjectScript> CoinShowedAction;
-    public void Init() { throw new System.NotImplementedException(); }
-    public void Show(Vector3 position, double value, string text, bool flag) { throw new System.NotImplementedException(); }
+
+    private Transform myTransform;
+
+    public void Init()
+    {
+        myTransform = transform;
+    }
+
+    /// <summary>No caller here sets the last argument.</summary>
+    public void Show(Vector3 position, double value, string text, bool flag)
+    {
+        myTransform.DOKill();
+        myTransform.position = position;
+        valueText.text = text;
+        myTransform.DOMove(position + Vector3.up * Rise, ShowTime).OnComplete(() => CoinShowedAction?.Invoke(this));
+    }
 }

@@ -1,12 +1,26 @@
-// SKELETON: to be written
-using System;
+using DG.Tweening;
 using UnityEngine;
 
-public abstract class ShopElement : UnityEngine.MonoBehaviour
+/// <summary>
+/// A good in a store's showcase: Select buys it, and AnimateBought flashes its highlight, then
+/// AnimateFinished lets it be bought again.
+/// </summary>
+public abstract class ShopElement : MonoBehaviour
 {
-    protected CanvasGroup highlightImage;
-    public virtual void Refresh() { throw new System.NotImplementedException(); }
-    public virtual void Select() { throw new System.NotImplementedException(); }
-    protected virtual void AnimateFinished() { throw new System.NotImplementedException(); }
-    public void AnimateBought(float duration) { throw new System.NotImplementedException(); }
+    [SerializeField] protected CanvasGroup highlightImage;
+
+    public abstract void Refresh();
+
+    public abstract void Select();
+
+    protected virtual void AnimateFinished()
+    {
+        highlightImage.alpha = 0;
+    }
+
+    public void AnimateBought(float duration)
+    {
+        highlightImage.alpha = 1;
+        highlightImage.DOFade(0, duration).OnComplete(AnimateFinished);
+    }
 }

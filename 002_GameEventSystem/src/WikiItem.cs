@@ -1,11 +1,27 @@
-// SKELETON: to be written
-using System;
 using UnityEngine;
 
-public abstract class WikiItem : UnityEngine.MonoBehaviour
+/// <summary>
+/// A creature's cell in a wiki: opened or locked (SetActive), with the lines that join it to the
+/// next creature shown once it is opened.
+/// </summary>
+public abstract class WikiItem : MonoBehaviour
 {
-    protected GameObject[] lines;
-    protected virtual void Init() { throw new System.NotImplementedException(); }
-    public virtual void SetActive(bool isActive) { throw new System.NotImplementedException(); }
+    [SerializeField] protected GameObject[] lines = new GameObject[0];
+
+    private void Awake()
+    {
+        Init();
+    }
+
+    protected virtual void Init()
+    {
+        SetActive(false);
+    }
+
+    /// <summary>Each wiki's cell shows its own opened and locked looks.</summary>
+    public virtual void SetActive(bool isActive)
+    {
+    }
+
     public abstract int GetId { get; }
 }

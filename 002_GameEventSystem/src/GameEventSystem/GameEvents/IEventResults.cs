@@ -1,8 +1,6 @@
-// SKELETON: to be written
-using GameEventSystem;
-
 namespace GameEventSystem.GameEvents
 {
+    /// <summary>A season's rewards by leaderboard rank, shown by the end-season popups.</summary>
     public interface IEventResults
     {
         double DiamondsReward { get; set; }

@@ -1,9 +1,9 @@
-// SKELETON: to be written
+using System;
 using UnityEngine;
-using GameEventSystem;
 
 namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.DB
 {
+    [Serializable]
     public class EventCreatureDBItem
     {
         public Sprite Skin;
