@@ -1,10 +1,21 @@
-// SKELETON: to be written
-using System;
 using UnityEngine;
 
-public class TabButtonSpript : UnityEngine.MonoBehaviour
+/// <summary>A tab beside the planet that the player taps to open something; its owner shows and hides it.</summary>
+public class TabButtonSpript : MonoBehaviour
 {
-    public void Init() { throw new System.NotImplementedException(); }
-    public void ShowButton() { throw new System.NotImplementedException(); }
-    public void HideButton() { throw new System.NotImplementedException(); }
+    /// <summary>A tab stays hidden until its owner shows it.</summary>
+    public void Init()
+    {
+        HideButton();
+    }
+
+    public void ShowButton()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void HideButton()
+    {
+        gameObject.SetActive(false);
+    }
 }
