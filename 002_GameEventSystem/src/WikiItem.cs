@@ -13,9 +13,9 @@ public abstract class WikiItem : MonoBehaviour
         Init();
     }
 
+    /// <summary>What a wiki's cell sets up when it is made.</summary>
     protected virtual void Init()
     {
-        SetActive(false);
     }
 
     /// <summary>Each wiki's cell shows its own opened and locked looks.</summary>

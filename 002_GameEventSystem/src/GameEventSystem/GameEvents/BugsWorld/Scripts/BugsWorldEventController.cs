@@ -55,6 +55,11 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
             bugsWorldData.AmberPerSecond.Calculate();
 
             TimeController.Instance.OnUpdateEvent += OnUpdateTimeController;
+            // The amber box fills while the player is away: from the last save until now.
+            if (PlayerData.LastSaveTime > 0)
+            {
+                bugsWorldData.AddTimeOfWorkingAmberBox(TimeController.Instance.GetCurrentTime() - PlayerData.LastSaveTime);
+            }
 
             buyEggButton.Init(bugsWorldData, BuyCoconEgg);
             bugsWorldData.OnNewEvolutionOfBugsEvent += OpenNewCreature;
@@ -246,7 +251,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
                 else
                 {
                     // When a reward or another popup is already showing, the amber is credited
-                    // directly. The box is not cleared on this path.
+                    // directly.
                     if (amberInBox <= 0)
                     {
                         PlayerData.IsRewardShowing = false;
@@ -254,6 +259,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
                     }
 
                     bugsWorldData.AddAmber(amberInBox);
+                    bugsWorldData.ClearAmberBox();
                 }
             }
         }

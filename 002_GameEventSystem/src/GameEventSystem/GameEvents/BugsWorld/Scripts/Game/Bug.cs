@@ -118,8 +118,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Game
             bugAI.CatGivesCoinEvent += bugAI.Resume;
             tapDragLogic.ClickEvent += bugAI.Pause;
             tapDragLogic.ClickEvent += GenerateCoin;
-            // The click counter is subscribed only if it was set before StartAI. SpawnBug sets it
-            // after BecomeNewCreature, so it takes effect on the next StartAI.
+            // The click counter is subscribed only if it was set before StartAI, as SpawnBug does.
             if (clickCountCallback != null)
             {
                 tapDragLogic.ClickEvent += clickCountCallback;

@@ -103,13 +103,13 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
         public void SpawnBug(BugItem bugItem, bool idSpawnedAfterMerge)
         {
             var bug = pool.GetBug();
+            bug.SetClickCountCallback(CountClick);
             bug.BecomeNewCreature(bugItem, idSpawnedAfterMerge);
             bug.SetFindPairCallback(CheckForPairs);
             bug.SetAddAmberCallback((value)=>
             {
                 data.AddAmber(value, true);
             });
-            bug.SetClickCountCallback(CountClick);
         }
 
         private void CountClick()
@@ -150,7 +150,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
 
             // Both bugs share an id, so the result is one level higher.
             var newId = firstItem.Id + 1;
-            var newPos = (first.transform.position + second.transform.position) / 2f;
+            var newPos = (first.transform.localPosition + second.transform.localPosition) / 2f;
 
             // Both are hidden and removed before the new bug is made, so the pool can hand one of
             // them back for the new bug.

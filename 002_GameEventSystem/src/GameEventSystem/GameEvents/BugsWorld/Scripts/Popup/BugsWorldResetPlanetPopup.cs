@@ -18,5 +18,11 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
             // truncates, so 0.257 becomes 25.
             precentRewardText.text = $"+{(int)(Balance.GetBonusPercentsAmbersForRestart*100)}%";
         }
+
+        public void PressYes()
+        {
+            GameEventSystem.GetGameEventControllerAs<BugsWorldEventController>(Core.TypeGameEvent.BugsWorld).RebuildPlanet();
+            Close();
+        }
     }
 }

@@ -31,6 +31,14 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
             BugsWorldOfferPurchasesController.Instance.SetActiveSecondOfferPurchaseButton(true);
         }
 
+        protected override void OnOfferBought()
+        {
+            var statistic = (Save.Wrappers.BugsWorldStatisticDataWrapper)GameEventSystem
+                .GetGameEventDataAs<Save.Wrappers.BugsWorldDataWrapper>(Core.TypeGameEvent.BugsWorld).GetStatiscticDataGetter;
+            statistic.SetDwEventSecondOfferIsBought();
+            base.OnOfferBought();
+        }
+
         protected override string GetTimerString(Dordevel.Time_Management.Core.TimeLeft timeLeft)
         {
             var result = GameHelper.GetTimeStringLikeClock(timeLeft, false);

@@ -53,11 +53,14 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup.Leaderboard
         private void SetData()
         {
             PrepareData();
-            // Assumes PrepareData left at least as many players as there are rows; fewer entries
-            // throw here.
+            // Rows beyond the players on the board stay hidden.
             for (int i = 0; i < generalLeaderboardItems.Length; i++)
             {
-                generalLeaderboardItems[i].SetLeaderboardItem(i + 1, players[i]);
+                generalLeaderboardItems[i].gameObject.SetActive(i < players.Count);
+                if (i < players.Count)
+                {
+                    generalLeaderboardItems[i].SetLeaderboardItem(i + 1, players[i]);
+                }
             }
 
             // When the player is outside the top rows, the last general row is hidden and the
@@ -73,7 +76,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup.Leaderboard
             else
             {
                 playerOutLeaderboardItem.gameObject.SetActive(false);
-                generalLeaderboardItems[generalLeaderboardItems.Length - 1].gameObject.SetActive(true);
+                generalLeaderboardItems[generalLeaderboardItems.Length - 1].gameObject.SetActive(players.Count >= generalLeaderboardItems.Length);
             }
         }
 

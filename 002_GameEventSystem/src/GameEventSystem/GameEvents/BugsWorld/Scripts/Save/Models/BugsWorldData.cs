@@ -67,7 +67,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models
 
         /// <summary>
         /// The all-season restart and first-bug counters are left as they are. Everything else
-        /// returns to its zero or false value.
+        /// returns to its zero or false value, and the time after complete to unset (-1).
         /// </summary>
         public void Clear()
         {
@@ -77,7 +77,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models
             EventAdRewardWatched = 0;
             EventShareCount = 0;
             EventFirstInSessionCount = 0;
-            EventTimeAfterComplete = 0;
+            EventTimeAfterComplete = -1;
             EventSessionCount = 0;
             SpentDiamonds = 0;
             SeasonsCount = 0;
@@ -119,8 +119,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models
     public class EggItem
     {
         /// <summary>
-        /// Set by AddNewEgg from the egg count and used by RemoveEgg to find the egg. The index is
-        /// not unique after removals.
+        /// Set by AddNewEgg, unique among the eggs, and used by RemoveEgg to find the egg.
         /// </summary>
         public int Index;
         public MyVector3 Position;

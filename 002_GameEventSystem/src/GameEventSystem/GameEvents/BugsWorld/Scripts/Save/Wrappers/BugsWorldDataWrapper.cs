@@ -94,6 +94,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             // The restart is counted before ResetPlanet. ResetPlanet does not touch
             // sAmountOfRestarts, so a restart keeps the count, unlike StartNewSeason.
             sAmountOfRestarts += 1;
+            // AmberPerSecond reads the restart bonus from the data.
+            bugsWorldData.AmountOfRestarts = sAmountOfRestarts;
             statisticData.AddAllSeasonsRestarts();
 
             ResetPlanet();
@@ -256,6 +258,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             ResetPlanet();
             sAmountOfRestarts = 0;
+            bugsWorldData.AmountOfRestarts = 0;
             // The new SeasonData score starts at its default value.
             sScore = seasonData.Score;
             sAmber = 2000;
@@ -335,9 +338,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
         
         public void AddNewEgg(EggItem egg)
         {
-            // The index is the list count at insert time. After RemoveEgg two eggs can share an
-            // index, and RemoveAll deletes both.
-            egg.Index = bugsWorldData.Eggs.Count;
+            // One above the highest index in use, so no two eggs share an index.
+            egg.Index = bugsWorldData.Eggs.Count == 0 ? 0 : bugsWorldData.Eggs.Max(x => x.Index) + 1;
             bugsWorldData.Eggs.Add(egg);
 
             // Every added egg counts as a first bug, including the starting eggs placed by

@@ -205,8 +205,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
         public void SetDwEventTimeAfterComplete(double time)
         {
-            // Only the first positive time is kept. The data starts at -1, but Clear sets it to 0;
-            // both allow one later write.
+            // Only the first positive time is kept. The data starts at -1, and Clear sets it back.
             if (statisticData.EventTimeAfterComplete > 0)
             {
                 return;
