@@ -59,13 +59,21 @@ namespace Tests
         private static bool Shown(string path) => Engine.Find(path) != null;
 
         [Fact]
-        public void EventStartsAndItsPopupOpensOnTheFirstSpaceScreen()
+        public void EventStartsAndItsPopupOpensOnTheFirstSpaceScreenOrAtOnceWithThreeRegions()
         {
             Start();
             Assert.False(Shown(Popups + "BugsWorldStartEventPopup"));
             Run("call GUI OpenSpaceScreen true");
             Assert.True(Shown(Popups + "BugsWorldStartEventPopup"));
             Assert.True(Data.IsFirstSeenEventPopup);
+            Data.IsFirstSeenEventPopup = false;
+            PlayerData.DataPlanets.GetPlanetByIndex(0).PlanetProgressData.OpenCreature(new CoreScripts.PlayerData.SaveModels.CreatureItem(12, 2, null, false));
+            PlayerData.Save(true);
+            Restart();
+            // It opens once the event system is inited and no popup shows (it retries when the popups change).
+            Controller.OpenWiki();
+            Run("call " + Popups + "BugsWorldEventWikiPopup PressNo");
+            Assert.True(Shown(Popups + "BugsWorldStartEventPopup"));
         }
 
         [Fact]
