@@ -1,8 +1,24 @@
-// SKELETON: to be written
-using System;
+using UnityEngine;
 
-public class TutorialController
+/// <summary>The game's tutorial: while it runs, no ad offer interrupts it. The scene's tutorial sets the flag.</summary>
+public class TutorialController : MonoBehaviour
 {
-    public static TutorialController Instance { get; set; }
-    public bool IsTutorialActive() { throw new System.NotImplementedException(); }
+    [SerializeField] private bool tutorialActive;
+
+    public static TutorialController Instance { get; private set; }
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public bool IsTutorialActive()
+    {
+        return tutorialActive;
+    }
+
+    public void SetTutorialActive(bool active)
+    {
+        tutorialActive = active;
+    }
 }

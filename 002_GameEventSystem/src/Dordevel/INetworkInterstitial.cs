@@ -1,5 +1,3 @@
-// SKELETON: to be written
-
 namespace Dordevel
 {
     public interface INetworkInterstitial

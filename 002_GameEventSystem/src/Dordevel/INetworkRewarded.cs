@@ -1,4 +1,3 @@
-// SKELETON: to be written
 using System;
 
 namespace Dordevel

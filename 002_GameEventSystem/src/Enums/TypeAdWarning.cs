@@ -1,5 +1,3 @@
-// SKELETON: to be written
-
 namespace Enums
 {
     public enum TypeAdWarning

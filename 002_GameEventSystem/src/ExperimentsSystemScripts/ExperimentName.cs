@@ -1,10 +1,9 @@
-// SKELETON: to be written
-
 namespace ExperimentsSystemScripts
 {
     public static class ExperimentName
     {
         public const string SpaceAndDiamond = "SpaceAndDiamond";
         public const string RewardAds = "RewardAds";
+        public const string UnlimitedAds = "UnlimitedAds";
     }
 }

@@ -1,7 +1,6 @@
-// SKELETON: to be written
-
 namespace ExperimentsSystemScripts
 {
+    /// <summary>An experiment's saved model; Initialize runs once a run, when the model is first asked for.</summary>
     public interface IExperimentDataModel
     {
         void Initialize();

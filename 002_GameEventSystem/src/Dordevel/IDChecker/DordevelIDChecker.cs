@@ -1,10 +1,19 @@
-// SKELETON: to be written
-using System;
+using UnityEngine;
 
 namespace Dordevel.IDChecker
 {
+    /// <summary>The ads networks' tokens, from settings: GAME_UNITY_ADS_TOKEN (none by default, so no ad is ready).</summary>
     public static class DordevelIDChecker
     {
-        public static string GetTokenByType(TokenType type) { throw new System.NotImplementedException(); }
+        public static string GetTokenByType(TokenType type)
+        {
+            switch (type)
+            {
+                case TokenType.Unity:
+                    return Engine.Setting("GAME_UNITY_ADS_TOKEN", string.Empty);
+                default:
+                    return string.Empty;
+            }
+        }
     }
 }

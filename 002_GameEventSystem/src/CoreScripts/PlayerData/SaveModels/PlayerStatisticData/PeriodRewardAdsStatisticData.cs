@@ -1,8 +1,9 @@
-// SKELETON: to be written
-using CoreScripts.PlayerData;
+using System;
 
 namespace CoreScripts.PlayerData.SaveModels.PlayerStatisticData
 {
+    /// <summary>Rewarded-ad views of one analytics period; Period is the period's last day.</summary>
+    [Serializable]
     public class PeriodRewardAdsStatisticData
     {
         public int Period;

@@ -1,5 +1,3 @@
-// SKELETON: to be written
-using CoreScripts.PlayerData;
 using Enums;
 
 namespace CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrappers.RewardAds

@@ -67,10 +67,9 @@ namespace CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrapper
     public PeriodRewardAdsStatisticData[] GetAllPeriods()
     {
       // Saved periods come first, followed by empty entries whose counters stay at zero.
-      var missedPeriodsCount = rewardAdsStatisticData.PeriodRewardAdsesStatisticDatas.Count;
-      var allPeriodsCount = periods.GetNeededPeriods(Int32.MaxValue) - missedPeriodsCount;
+      var allPeriodsCount = periods.GetNeededPeriods(Int32.MaxValue);
       var list = rewardAdsStatisticData.PeriodRewardAdsesStatisticDatas.ToList();
-      for (int i = 1; i < allPeriodsCount; i++)
+      for (int i = 1; i <= allPeriodsCount; i++)
         if (rewardAdsStatisticData.PeriodRewardAdsesStatisticDatas.Count < i)
         {
           PeriodRewardAdsStatisticData periodRewardAdsStatisticData =
