@@ -1,8 +1,10 @@
-// SKELETON: to be written
+using Enums;
 
 namespace Controllers
 {
+    /// <summary>A running booster: its type and, as any timer, when it ends.</summary>
     public class BoosterTimer : TimerObject
     {
+        public TypeBooster Type;
     }
 }

@@ -1,8 +1,8 @@
-// SKELETON: to be written
-
 namespace Enums
 {
     public enum TypeBooster
     {
+        DoubleCoins,
+        DoubleSpawn,
     }
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Purchasing.MiniJSON;
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Tools
 {
@@ -12,6 +13,19 @@ namespace Tools
     public static class CurrencyConverter
     {
         private static readonly string Key = "YOUR_ACCESS_KEY";
+
+        /// <summary>
+        /// The currency service's address, the setting GAME_CURRENCY_URL; by default the rates file that ships
+        /// with the start (a file link takes the rest of the link as its query).
+        /// </summary>
+        private static string Link
+        {
+            get
+            {
+                string link = Environment.GetEnvironmentVariable("GAME_CURRENCY_URL");
+                return string.IsNullOrEmpty(link) ? new Uri(Path.Combine(AppContext.BaseDirectory, "Currency", "rates.json")).AbsoluteUri + "?date=" : link;
+            }
+        }
 
         private static Dictionary<string, object> currencyValues;
 
@@ -30,7 +44,7 @@ namespace Tools
             // 86400 seconds is one day, so rates are requested for the previous day.
             string time = GameHelper.ParseTimestampToDateYYYYMMDD(TimeController.Instance.GetCurrentTime() - 86400);
 
-            WWWLoader.Load("https://api.currency-service.example/currency/" + time + "/?access_key=" + Key +
+            WWWLoader.Load(Link + time + "/?access_key=" + Key +
                 "&base=EUR", 20, ParseResult);
         }
 

@@ -1,4 +1,4 @@
-using UnityEngine;
+using System;
 
 namespace Dordevel.IDChecker
 {
@@ -10,7 +10,7 @@ namespace Dordevel.IDChecker
             switch (type)
             {
                 case TokenType.Unity:
-                    return Engine.Setting("GAME_UNITY_ADS_TOKEN", string.Empty);
+                    return Environment.GetEnvironmentVariable("GAME_UNITY_ADS_TOKEN") ?? string.Empty;
                 default:
                     return string.Empty;
             }
