@@ -5,6 +5,6 @@ namespace Controllers
     /// <summary>A running booster: its type and, as any timer, when it ends.</summary>
     public class BoosterTimer : TimerObject
     {
-        public TypeBooster Type;
+        public TypeBooster BoosterType;
     }
 }

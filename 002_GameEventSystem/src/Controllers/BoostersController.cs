@@ -42,7 +42,7 @@ namespace Controllers
             }
             else
             {
-                timer = new BoosterTimer { Type = type, TimeEnd = TimeController.Instance.GetCurrentTime() + duration };
+                timer = new BoosterTimer { BoosterType = type, TimeEnd = TimeController.Instance.GetCurrentTime() + duration };
                 timers[type] = timer;
             }
             if (indicators.TryGetValue(type, out BoosterIndicator indicator))
@@ -60,8 +60,8 @@ namespace Controllers
                 if (now >= timer.TimeEnd)
                 {
                     timer.IsDone = true;
-                    timers.Remove(timer.Type);
-                    OnBoosterFinished?.Invoke(timer.Type);
+                    timers.Remove(timer.BoosterType);
+                    OnBoosterFinished?.Invoke(timer.BoosterType);
                 }
             }
         }
