@@ -5,19 +5,23 @@ using ExperimentsSystemScripts.Save;
 namespace ExperimentsSystemScripts
 {
     /// <summary>
-    /// Hands each experiment's saved model, initialised once a run. An experiment is active for the player
-    /// once its model holds a remote SettingsVersion (not -1).
+    /// Hands each experiment's saved model, initialised once a run (at the start, or when first asked for). An
+    /// experiment is active for the player once its model holds a remote SettingsVersion (not -1).
     /// </summary>
     public static class ExperimentsSystem
     {
         private static ExperimentsData data = new ExperimentsData();
         private static readonly HashSet<string> initialized = new HashSet<string>();
 
-        /// <summary>Takes the loaded save's models.</summary>
+        /// <summary>Takes the loaded save's models and initialises them for this run.</summary>
         public static void Init(ExperimentsData saved)
         {
             data = saved ?? new ExperimentsData();
             initialized.Clear();
+            foreach (string experimentName in new[] { ExperimentName.RewardAds, ExperimentName.SpaceAndDiamond, ExperimentName.UnlimitedAds })
+            {
+                GetExperimentData<IExperimentDataModel>(experimentName);
+            }
         }
 
         public static T GetExperimentData<T>(string experimentName) where T : IExperimentDataModel
