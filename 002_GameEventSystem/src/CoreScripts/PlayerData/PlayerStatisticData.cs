@@ -1,7 +1,9 @@
-// SKELETON: to be written
+using System;
+using CoreScripts.PlayerData.SaveModels.PlayerStatisticData;
 
 namespace CoreScripts.PlayerData
 {
+    [Serializable]
     public class PlayerStatisticData
     {
         public int Session;
@@ -9,5 +11,6 @@ namespace CoreScripts.PlayerData
         public bool ShownIntroComics;
         public bool ShownSecondComics;
         public int ValueOfAmountSharing;
+        public RewardAdsStatisticData RewardAdsStatisticData = new RewardAdsStatisticData();
     }
 }
