@@ -16,9 +16,4 @@ public class TutorialController : MonoBehaviour
     {
         return tutorialActive;
     }
-
-    public void SetTutorialActive(bool active)
-    {
-        tutorialActive = active;
-    }
 }
