@@ -1,12 +1,183 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Controllers;
+using CoreScripts.PlayerData;
+using CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrappers.RewardAds;
+using Dordevel;
+using Enums;
+using ExperimentsSystemScripts;
+using GuiScripts.Boosters;
+using GuiScripts.Experimental;
+using Tools;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Example
 {
     public static partial class Scene
     {
-        /// <summary>The scene's objects for ads, experiments and shop.</summary>
+        /// <summary>
+        /// The scene's objects for ads, experiments and shop: the ads plugin's network, the tutorial, the flying
+        /// chest, the shop's free diamond and free chest, the boosters with an indicator, and the game's callers
+        /// of the ad offers that the repo lacks (Offers).
+        /// </summary>
         public static void BuildAds(TextWriter output)
         {
+            new GameObject("Ads").AddComponent<UnityNetwork>();
+            new GameObject("Tutorial").AddComponent<TutorialController>();
+
+            VAChestGameObject chest = new GameObject("Chest").AddComponent<VAChestGameObject>();
+            SetAdsField(chest, "positionLeftX", -6f);
+            SetAdsField(chest, "positionRightX", 6f);
+            SetAdsField(chest, "positionLeftY", 2f);
+            SetAdsField(chest, "positionRightY", 3f);
+            SetAdsField(chest, "timeMove", 1f);
+            SetAdsField(chest, "timePause", 2f);
+            chest.transform.localPosition = new Vector3(-6f, 2f, 0f);
+
+            Shop shop = new GameObject("Shop").AddComponent<Shop>();
+            FreeDiamondShopElement diamond = new GameObject("FreeDiamond").AddComponent<FreeDiamondShopElement>();
+            diamond.transform.SetParent(shop.transform, false);
+            diamond.gameObject.SetActive(false);
+            FreeChestShopElement freeChest = new GameObject("FreeChest").AddComponent<FreeChestShopElement>();
+            freeChest.transform.SetParent(shop.transform, false);
+            freeChest.gameObject.SetActive(false);
+            shop.FreeDiamond = diamond;
+            shop.FreeChest = freeChest;
+            AdsButton((GameObject)Field(freeChest, "takeButton"), freeChest.TakeChest);
+            AdsButton((GameObject)Field(freeChest, "skipTimeButton"), freeChest.SkipTime);
+            // The lock's countdown sits in a panel of its own, which the element shows and hides.
+            Text timerText = (Text)Field(freeChest, "timerText");
+            GameObject timerPanel = new GameObject("timer");
+            timerPanel.transform.SetParent(freeChest.transform, false);
+            timerText.transform.SetParent(timerPanel.transform, false);
+
+            BoostersController boosters = new GameObject("Boosters").AddComponent<BoostersController>();
+            foreach (TypeBooster type in Enum.GetValues(typeof(TypeBooster)))
+            {
+                GameObject indicatorObject = new GameObject(type + "Indicator");
+                indicatorObject.SetActive(false);
+                indicatorObject.transform.SetParent(boosters.transform, false);
+                BoosterIndicator indicator = indicatorObject.AddComponent<BoosterIndicator>();
+                SetAdsField(indicator, "boosterType", type);
+                indicatorObject.SetActive(true);
+            }
+
+            // The popups' arrays that their prefabs hold.
+            VAChestPopup chestPopup = (VAChestPopup)Field(GuiController.Instance, "vAChestPopupPrefab");
+            SetAdsField(chestPopup, "mainRewardsTexts", new[] { "coins", "diamonds", "creature" }.Select(name => Label(chestPopup.transform, name, "")).ToArray());
+            SetAdsField(chestPopup, "rewardSprites", new[] { AdsSprite("coins"), AdsSprite("diamonds") });
+            GoldBubbleFreeCreaturePopup bubblePopup = (GoldBubbleFreeCreaturePopup)Field(GuiController.Instance, "goldBubbleFreeCreaturePopupPrefab");
+            SetAdsField(bubblePopup, "bubbleSprites", new[] { AdsSprite("bubble1"), AdsSprite("bubble2"), AdsSprite("bubble3") });
+
+            new GameObject("Offers").AddComponent<Offers>();
+        }
+
+        private static void SetAdsField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(owner, value);
+        }
+
+        private static void AdsButton(GameObject target, UnityEngine.Events.UnityAction action)
+        {
+            target.AddComponent<Button>().onClick.AddListener(action);
+        }
+
+        private static Sprite AdsSprite(string name)
+        {
+            Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+            sprite.name = name;
+            return sprite;
+        }
+    }
+
+    /// <summary>
+    /// Stands in for the store that holds the free diamond and the free chest: opening it runs their Init (each
+    /// shows itself when the experiment allows it), and while it is open they refresh once a second.
+    /// </summary>
+    public class Shop : MonoBehaviour
+    {
+        public FreeDiamondShopElement FreeDiamond { get; set; }
+
+        public FreeChestShopElement FreeChest { get; set; }
+
+        private bool open;
+        private float nextRefresh;
+
+        public void Open()
+        {
+            FreeDiamond.Init();
+            FreeChest.Init();
+            open = true;
+            Refresh();
+        }
+
+        private void Update()
+        {
+            if (open && Time.time >= nextRefresh)
+            {
+                Refresh();
+            }
+        }
+
+        private void Refresh()
+        {
+            nextRefresh = Time.time + 1f;
+            FreeDiamond.Refresh();
+            FreeChest.Refresh();
+        }
+    }
+
+    /// <summary>
+    /// Plays the game's code that calls the ad offers and reads their results, which the repo lacks: the
+    /// creatures' offer checks, the gold bubble, the analytics sender and a price in the store.
+    /// </summary>
+    public class Offers : MonoBehaviour
+    {
+        /// <summary>The rewarded upgrade offer's check for the creature at the path.</summary>
+        public void ShowUpgradeCreatureButton(string creaturePath)
+        {
+            RewardAdsHelper.ShowUpgradeCreatureButton(Creature(creaturePath));
+        }
+
+        public void ShowUpgradePopup(float probability, string creaturePath)
+        {
+            SpaceAndDiamondHelper.ShowUpgradePopup(probability, Creature(creaturePath));
+        }
+
+        /// <summary>A tap on a region's gold bubble: its free creature is the region's first one.</summary>
+        public void OpenGoldBubble(int idRegion)
+        {
+            GuiController.Instance.OpenGoldBubbleFreeCreaturePopup(idRegion, region => GameController.Instance.CreateCat(region * 6, CatsLifeZone.GetRandomVector2));
+        }
+
+        public string Experiments()
+        {
+            return string.Join(", ", new[] { ExperimentName.RewardAds, ExperimentName.SpaceAndDiamond, ExperimentName.UnlimitedAds }
+                .Select(name => name + "=" + (ExperimentsSystem.IsExperimentActive(name) ? "active" : "off")));
+        }
+
+        /// <summary>What the analytics sender adds for the rewarded ads (ad_reward_*_day_N).</summary>
+        public string RewardAdsParameters()
+        {
+            Dictionary<string, object> parameters = new Dictionary<string, object>();
+            using (PlayerRewardAdsAnalytics analytics = new PlayerRewardAdsAnalytics(PlayerData.DataStatistic.PlayerStatisticData.RewardAdsStatisticData))
+            {
+                analytics.AddGameEventParamentrsToAmplitude(parameters);
+            }
+            return string.Join(", ", parameters.Select(pair => pair.Key + "=" + pair.Value));
+        }
+
+        public double ConvertToUSD(string currencyCode, double price)
+        {
+            return CurrencyConverter.ConvertToUSD(currencyCode, price);
+        }
+
+        private static Cat Creature(string path)
+        {
+            return Engine.Find(path).GetComponent<Cat>();
         }
     }
 }
