@@ -1,9 +1,12 @@
-// SKELETON: to be written
-using System;
 using UnityEngine;
-using GUIScripts.SpaceScreen;
 
-public class ButtonInLaboratory : UnityEngine.MonoBehaviour
+/// <summary>The laboratory button: its attention mark shows while an unlocked upgrade was never bought.</summary>
+public class ButtonInLaboratory : MonoBehaviour
 {
-    public void SetAttention(bool value) { throw new System.NotImplementedException(); }
+    [SerializeField] private GameObject attention;
+
+    public void SetAttention(bool value)
+    {
+        attention.SetActive(value);
+    }
 }

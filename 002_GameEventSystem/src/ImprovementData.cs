@@ -1,5 +1,4 @@
-// SKELETON: to be written
-
+/// <summary>A lab upgrade's progress: unlocked, bought for the first time, in use, and its level.</summary>
 public class ImprovementData
 {
     public bool IsAccessible { get; set; }

@@ -1,3 +1,4 @@
+using CoreScripts.PlayerData;
 using UnityEngine;
 
 public class MergeController : MonoBehaviour
@@ -10,6 +11,7 @@ public class MergeController : MonoBehaviour
     void Awake()
     {
         instance = this;
+        CatController.CatsMergedEvent += level => AddMerge();
     }
   
     void Start()

@@ -1,5 +1,3 @@
-// SKELETON: to be written
-
 public enum TypeImprovement
 {
     CreatingCapsuleTime,

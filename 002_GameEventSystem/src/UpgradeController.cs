@@ -1,3 +1,4 @@
+using CoreScripts.PlayerData;
 using System.Linq;
 using UnityEngine;
 

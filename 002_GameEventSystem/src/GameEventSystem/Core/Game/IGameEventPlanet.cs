@@ -1,8 +1,5 @@
-// SKELETON: to be written
 using System;
 using UnityEngine;
-using GameEventSystem;
-using GameEventSystem.Core;
 
 namespace GameEventSystem.Core.Game
 {

@@ -1,6 +1,3 @@
-// SKELETON: to be written
-using GameEventSystem;
-
 namespace GameEventSystem.Core.Game
 {
     public enum TypeGameEventPlanetState

@@ -2,7 +2,8 @@ using UnityEngine;
 using DG.Tweening;
 using CoreScripts.PlayerData;
 using GameEventSystem.Core;
-using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Save.Wrappers;
+using WorldOfRaptorsDataWrapper = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers.BugsWorldDataWrapper;
+using WorldOfRaptorsStatisticDataWrapper = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers.BugsWorldStatisticDataWrapper;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.OfferPurchase;
 
 namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers
@@ -104,7 +105,7 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers
                 SetActiveFirstOfferPurchaseButton(!firstOfferTimer.IsDone && !worldOfRaptorsStatisticDataWrapper.GetDwEventFirstOfferBuyStatus());
             }
             else{
-                worldOfRaptorsData.OnNewEvolutionOfRaptorsEvent += NewRaptorsOpenedFirstOffer;
+                worldOfRaptorsData.OnNewEvolutionOfBugsEvent += NewRaptorsOpenedFirstOffer;
             }
         }
 
@@ -115,7 +116,7 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers
             }
 
             // Unsubscribe first so the offer is triggered at most once per session.
-            worldOfRaptorsData.OnNewEvolutionOfRaptorsEvent -= NewRaptorsOpenedFirstOffer;
+            worldOfRaptorsData.OnNewEvolutionOfBugsEvent -= NewRaptorsOpenedFirstOffer;
             CheckOpenedPopupsForFirstOffer();
         }
 

@@ -1,5 +1,6 @@
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers;
-using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Save.Wrappers;
+using WorldOfRaptorsDataWrapper = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers.BugsWorldDataWrapper;
+using WorldOfRaptorsStatisticDataWrapper = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers.BugsWorldStatisticDataWrapper;
 using UnityEngine;
 
 namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.OfferPurchase
@@ -15,8 +16,8 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.OfferPurchase
         {
             // The first-offer buy status comes from the event's statistics data, not from the
             // timer.
-            return GameEventSystem.GetGameEventDataAs<WorldOfRaptorsDataWrapper>(Core.TypeGameEvent.WorldOfRaptors)
-                .GetStatiscticDataGetter.GetDwEventFirstOfferBuyStatus();
+            return ((WorldOfRaptorsStatisticDataWrapper)GameEventSystem.GetGameEventDataAs<WorldOfRaptorsDataWrapper>(Core.TypeGameEvent.WorldOfRaptors)
+                .GetStatiscticDataGetter).GetDwEventFirstOfferBuyStatus();
         }
 
         

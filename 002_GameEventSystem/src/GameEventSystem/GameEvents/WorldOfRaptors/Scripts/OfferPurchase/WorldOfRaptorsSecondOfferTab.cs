@@ -1,6 +1,7 @@
 using GameEventSystem.Core;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers;
-using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Save.Wrappers;
+using WorldOfRaptorsDataWrapper = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers.BugsWorldDataWrapper;
+using WorldOfRaptorsStatisticDataWrapper = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers.BugsWorldStatisticDataWrapper;
 
 namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.OfferPurchase
 {

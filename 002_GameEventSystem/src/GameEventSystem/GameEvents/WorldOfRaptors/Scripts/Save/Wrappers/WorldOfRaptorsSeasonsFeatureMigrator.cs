@@ -1,6 +1,6 @@
 using GameEventSystem.Core;
 using GameEventSystem.Core.Data;
-using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Save.Models;
+using WorldOfRaptorsData = GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models.BugsWorldData;
 using UnityEngine;
 
 namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Save.Wrappers
