@@ -100,8 +100,9 @@ namespace GameEventSystem.Core.Game
 
         /// <summary>
         /// No season list: NoData. A running event: InProgress. A season played and not rewarded:
-        /// Finished. Otherwise the actual season is still to come (WillBeStartedIn), or the next one is
-        /// listed without dates (WillBeStartedSoon), or there is none (Complite).
+        /// Finished. Otherwise the actual season is still to come (WillBeStartedIn; without dates
+        /// WillBeStartedSoon), or it is over and the next one is listed without dates
+        /// (WillBeStartedSoon), or there is none (Complite).
         /// </summary>
         private TypeGameEventPlanetState GetActualState()
         {
@@ -115,13 +116,13 @@ namespace GameEventSystem.Core.Game
             {
                 return TypeGameEventPlanetState.InProgress;
             }
-            if (GameEventSystem.GetGameEventDataAs<BaseGameEventDataWrapper>(typeGameEvent).GetUnrewardedSeason() != null)
+            if (GameEventSystem.GetGameEventDataAs<BaseGameEventDataWrapper>(typeGameEvent)?.GetUnrewardedSeason() != null)
             {
                 return TypeGameEventPlanetState.Finished;
             }
             if (season.WillBeStart())
             {
-                return TypeGameEventPlanetState.WillBeStartedIn;
+                return season.StartDate < 0 ? TypeGameEventPlanetState.WillBeStartedSoon : TypeGameEventPlanetState.WillBeStartedIn;
             }
             return seasonManager.GetSeason(season.Id + 1) != null
                 ? TypeGameEventPlanetState.WillBeStartedSoon
