@@ -1,0 +1,180 @@
+using System;
+using CoreScripts.PlayerData;
+using GameEventSystem.Core;
+using GameEventSystem.Core.Game;
+using CoreScripts.PlayerData.SaveModels;
+using Tools;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Events = GameEventSystem.GameEventSystem;
+
+namespace Tests
+{
+    /// <summary>The space screen (event planets, nebula), comics pages, the older progress files and the tools.</summary>
+    public class SpaceScreenTests : SceneTest
+    {
+        private const string Map = "GUI/spaceScreen/SpaceMap";
+        private const string Planet = Map + "/content/planetsZone/BugsWorldPlanet";
+
+        /// <summary>Starts on the given season list (BugsWorld's) and date, and opens the space screen.</summary>
+        private IGameEventPlanet OpenSpaceScreen(string seasons, string now = "2026-02-10")
+        {
+            Environment.SetEnvironmentVariable("GAME_SEASONS_BUGSWORLD", seasons == null ? "file:///no/such/seasons.csv" : WriteFile("seasons.csv", seasons));
+            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", now == null ? "off" : WriteFile("now.txt", GameHelper.ParseStringDateToTimestamp(now).ToString()));
+            StartGame();
+            Run("wait 1", "call GUI OpenSpaceScreen true", "wait 1");
+            return Engine.Find(Planet).GetComponent<IGameEventPlanet>();
+        }
+
+        private static bool Shown(string path)
+        {
+            GameObject found = Engine.Find(path);
+            return found != null && found.activeInHierarchy;
+        }
+
+        [Theory]
+        [InlineData("s0", TypeGameEventPlanetState.WillBeStartedSoon)]
+        [InlineData("s0,2026-01-01,2026-02-01\ns1", TypeGameEventPlanetState.WillBeStartedSoon)]
+        [InlineData("s0,2026-01-01,2026-02-01", TypeGameEventPlanetState.Complite)]
+        public void EachPlanetStateActsByItsBranch(string seasons, TypeGameEventPlanetState state)
+        {
+            IGameEventPlanet planet = OpenSpaceScreen(seasons);
+            Assert.Equal(state, planet.GetState);
+            Run("click " + Planet, "wait 1");
+            Assert.Equal(0, BasePopup.GetCountPopups);
+        }
+
+        [Fact]
+        public void NoDataPopupReloadsTheSeasonList()
+        {
+            IGameEventPlanet planet = OpenSpaceScreen(null);
+            Assert.Equal(TypeGameEventPlanetState.NoData, planet.GetState);
+            Run("click " + Planet, "wait 1");
+            Environment.SetEnvironmentVariable("GAME_SEASONS_BUGSWORLD", WriteFile("seasons.csv", "s0,2026-02-01,2026-03-01"));
+            Run("click GUI/popups/NoDataPopup/OK", "wait 1");
+            Assert.Equal(TypeGameEventPlanetState.InProgress, planet.GetState);
+        }
+
+        [Fact]
+        public void WithoutSyncedTimeTheNoInternetPopupOpens()
+        {
+            IGameEventPlanet planet = OpenSpaceScreen("s0,2026-02-01,2036-03-01", null);
+            Run("click " + Planet, "wait 1");
+            Assert.True(Shown("GUI/popups/NoInternetPopup"));
+        }
+
+        [Fact]
+        public void NebulaAnnouncesTheRunningEventAndScrollsToItsPlanet()
+        {
+            OpenSpaceScreen("s0,2026-02-01,2026-03-01");
+            Run("click " + Map + "/content/Nebula", "call GUI/popups/BugsWorldAnouncementPopup PressYes", "wait 1");
+            Vector3 planet = Engine.Find(Planet).transform.position;
+            Assert.Equal(Engine.Find(Map).transform.position, planet);
+        }
+
+        [Fact]
+        public void LockedNebulaAnimatesAndShowsItsHintForASecond()
+        {
+            OpenSpaceScreen("s0,2026-03-01,2026-04-01");
+            Run("click " + Map + "/content/Nebula");
+            Assert.True(Shown(Map + "/nebulaLockedHint"));
+            Assert.NotNull(Engine.Find(Map + "/content/Nebula/lockObject").GetComponent<AnimateButton>());
+            Run("wait 1.5");
+            Assert.False(Shown(Map + "/nebulaLockedHint"));
+        }
+
+        [Fact]
+        public void ComicsPagesShowOnceAndOnlyPagesZeroAndOne()
+        {
+            StartGame();
+            Assert.True(GameStoryComicsHelper.CanShowPage(0) && GameStoryComicsHelper.CanShowPage(1));
+            Assert.False(GameStoryComicsHelper.CanShowPage(2));
+            GameStoryComicsHelper.SetPageAsShown(1);
+            Assert.False(GameStoryComicsHelper.CanShowPage(1));
+            PlayerData.DataStatistic.PlayerStatisticData.Session = 1;
+            GameStoryComicsHelper.InitializeComics();
+            Assert.False(GameStoryComicsHelper.CanShowPage(0));
+        }
+        [Fact]
+        public void LabUpgradesUnlockByDiscoveredCreatures()
+        {
+            StartGame();
+            for (int id = 0; id < 7; id++)
+            {
+                PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData.AddNewCreature(new CreatureItem(id, id / 6, Vector3.zero, true));
+            }
+            LegacyPlayerProgressData progress = PlayerData.PlayerProgressData;
+            Assert.True(progress.GetImprovementData(TypeImprovement.CreatingCapsuleTime).IsAccessible);
+            Assert.True(progress.GetImprovementData(TypeImprovement.AutoCollectCoins).IsAccessible);
+            Assert.True(progress.GetImprovementData(TypeImprovement.Magnet).IsAccessible);
+            Assert.False(progress.GetImprovementData(TypeImprovement.MergeScale).IsAccessible);
+            Assert.False(progress.GetImprovementData(TypeImprovement.StartCatLevel).IsAccessible);
+            Assert.True(Shown("GUI/mainGameWindow/Laboratory/upgradeButton/attention"));
+            foreach (TypeImprovement type in Enum.GetValues(typeof(TypeImprovement)))
+            {
+                progress.GetImprovementData(type).WasTheFirstPurchase = true;
+            }
+            UpgradeController.Refresh();
+            Assert.False(Shown("GUI/mainGameWindow/Laboratory/upgradeButton/attention"));
+        }
+
+        [Fact]
+        public void MergesFillTheBoughtMergeScaleUpToItsPrize()
+        {
+            StartGame();
+            Run("wait 0.2");
+            Assert.False(Shown("GUI/mainGameWindow/MergeScale/mergeProgress"));
+            PlayerData.PlayerProgressData.GetImprovementData(TypeImprovement.MergeScale).IsBoughtForUsing = true;
+            MergeController.Refresh();
+            Slider fill = Engine.Find("GUI/mainGameWindow/MergeScale/mergeProgress/fill").GetComponent<Slider>();
+            for (int i = 0; i < 10; i++)
+            {
+                MergeController.AddMerge();
+            }
+            Assert.Equal(0.2f, fill.value, 3);
+            for (int i = 0; i < 40; i++)
+            {
+                MergeController.AddMerge();
+            }
+            Assert.Equal(0, PlayerData.PlayerProgressData.MergeCount);
+            Assert.Equal(0f, fill.value);
+        }
+
+        [Fact]
+        public void ToolsRunInTheScene()
+        {
+            OpenSpaceScreen("s0,2026-02-01,2026-03-01");
+            // UICorrector fits the map to the (whole) screen; the DOTween samples move their objects.
+            Assert.Equal(new Vector2(1f, 1f), ((RectTransform)Engine.Find(Map).transform).anchorMax);
+            Assert.True(Engine.Find("Basics/cubeA").transform.position.y > 0f && Engine.Find("Sequences/target").transform.position.y > 0f);
+            GameObject loading = Engine.Find(Planet).transform.Find("loadingState").gameObject;
+            loading.SetActive(true);
+            Run("wait 2.05");
+            Assert.Equal(80f, loading.transform.localEulerAngles.z, 1);
+
+            // A 2D-physics object under the pointer takes the UI button's click.
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Physics2DRaycaster>();
+            GameObject physics = new GameObject("Physics");
+            physics.AddComponent<CircleCollider2D>();
+            ClickTarget target = physics.AddComponent<ClickTarget>();
+            GameObject button = new GameObject("Button");
+            button.AddComponent<PhysicsPreferredUIButton>();
+            Run("click Button");
+            Assert.Equal(1, target.Clicks);
+        }
+
+        private class ClickTarget : MonoBehaviour, IPointerClickHandler
+        {
+            public int Clicks;
+
+            public void OnPointerClick(PointerEventData eventData)
+            {
+                Clicks++;
+            }
+        }
+    }
+}
