@@ -1,8 +1,12 @@
+using System;
+
 /// <summary>A lab upgrade's progress: unlocked, bought for the first time, in use, and its level.</summary>
+[Serializable]
 public class ImprovementData
 {
-    public bool IsAccessible { get; set; }
-    public bool WasTheFirstPurchase { get; set; }
-    public bool IsBoughtForUsing { get; set; }
-    public int Level { get; set; }
+    public TypeImprovement Type;
+    public bool IsAccessible;
+    public bool WasTheFirstPurchase;
+    public bool IsBoughtForUsing;
+    public int Level;
 }

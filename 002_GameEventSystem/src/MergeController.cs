@@ -11,7 +11,17 @@ public class MergeController : MonoBehaviour
     void Awake()
     {
         instance = this;
-        CatController.CatsMergedEvent += level => AddMerge();
+        CatController.CatsMergedEvent += OnCatsMerged;
+    }
+
+    void OnDestroy()
+    {
+        CatController.CatsMergedEvent -= OnCatsMerged;
+    }
+
+    private void OnCatsMerged(int level)
+    {
+        AddMerge();
     }
   
     void Start()

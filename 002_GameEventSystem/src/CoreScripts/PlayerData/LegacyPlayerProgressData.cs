@@ -5,13 +5,14 @@ namespace CoreScripts.PlayerData
 {
     /// <summary>
     /// The older "cats and universes" progress API (PlayerData.PlayerProgressData) that MergeController,
-    /// UpgradeController and WikiCatButtonScript call, answered from the current planet's data.
+    /// UpgradeController and WikiCatButtonScript call: the merge count and the lab upgrades are saved here,
+    /// the rest is answered from the current planet's data.
     /// </summary>
+    [Serializable]
     public class LegacyPlayerProgressData
     {
-        private readonly Dictionary<TypeImprovement, ImprovementData> improvements = new Dictionary<TypeImprovement, ImprovementData>();
-
-        public int MergeCount { get; set; }
+        public int MergeCount;
+        public List<ImprovementData> Improvements = new List<ImprovementData>();
 
         /// <summary>A new creature on the current planet.</summary>
         public event Action OpenedNewCatEvent
@@ -31,10 +32,11 @@ namespace CoreScripts.PlayerData
 
         public ImprovementData GetImprovementData(TypeImprovement type)
         {
-            if (!improvements.TryGetValue(type, out ImprovementData data))
+            ImprovementData data = Improvements.Find(x => x.Type == type);
+            if (data == null)
             {
-                data = new ImprovementData();
-                improvements.Add(type, data);
+                data = new ImprovementData { Type = type };
+                Improvements.Add(data);
             }
             return data;
         }
