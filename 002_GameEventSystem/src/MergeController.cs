@@ -1,3 +1,4 @@
+using CoreScripts.PlayerData;
 using UnityEngine;
 
 public class MergeController : MonoBehaviour
@@ -10,6 +11,17 @@ public class MergeController : MonoBehaviour
     void Awake()
     {
         instance = this;
+        CatController.CatsMergedEvent += OnCatsMerged;
+    }
+
+    void OnDestroy()
+    {
+        CatController.CatsMergedEvent -= OnCatsMerged;
+    }
+
+    private void OnCatsMerged(int level)
+    {
+        AddMerge();
     }
   
     void Start()
