@@ -3,11 +3,13 @@ using System.Reflection;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.OfferPurchase;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.EndSeason;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.Leaderboard;
 using Tools;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -32,7 +34,23 @@ namespace Example
             Button(((GameObject)Field(platform, "fullState")).transform, "TakeOut", controller.CancelAddingToRocket);
             Button(((GameObject)Field(platform, "inProgressState")).transform, "SpeedUp", controller.OpenSpeedUpPopup);
 
+            // The offer's tab (of the offer's own tab class); tapping it opens the offer.
+            SpiderEnemyOfferPurchasesController offers = (SpiderEnemyOfferPurchasesController)Field(controller, "offerPurchasesController");
+            Object.DestroyImmediate(((Component)Field(offers, "offerPurchaseTab")).gameObject);
+            GameObject tabObject = new GameObject("offerPurchaseTab");
+            tabObject.transform.SetParent(offers.transform, false);
+            SpiderEnemyOfferTab tab = tabObject.AddComponent<SpiderEnemyOfferTab>();
+            tabObject.AddComponent<Button>().onClick.AddListener(tab.OpenOfferPopup);
+            SetSpiderEnemyField(offers, "offerPurchaseTab", tab);
+
             GuiController gui = GuiController.Instance;
+            SpiderEnemyOfferPopup offer = (SpiderEnemyOfferPopup)Field(gui, "spiderEnemyOfferPopupPrefab");
+            StoreElem storeElem = (StoreElem)Field(offer, "storeElem");
+            SetSpiderEnemyField(storeElem, "productId", "spider_event_offer");
+            SetSpiderEnemyField(storeElem, "typeMoney", TypeMoney.Diamond);
+            SetSpiderEnemyField(storeElem, "countGoods", 100d);
+            storeElem.gameObject.AddComponent<Button>().onClick.AddListener(storeElem.Buy);
+            Button(offer, "Close", offer.PressNo);
             SpiderEnemyStartEventPopup start = (SpiderEnemyStartEventPopup)Field(gui, "spiderEnemyStartEventPopupPrefab");
             Button(start, "OK", start.Close);
             SpiderEnemyFirstOpenEventPlanetPopup firstOpen = (SpiderEnemyFirstOpenEventPlanetPopup)Field(gui, "spiderEnemyFirstOpenEventPlanetPopupPrefab");

@@ -1,4 +1,5 @@
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers;
 using Dordevel.Time_Management.Core;
 
 using UnityEngine;
@@ -28,6 +29,15 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
 		protected override void SetPurchaseButtonAsActive()
 		{
 			SpiderEnemyOfferPurchasesController.Instance.SetActiveOfferPurchaseButton(true);
+		}
+
+		/// <summary>
+		/// A bought offer is kept in the event's data, which hides the offer's tab and button.
+		/// </summary>
+		protected override void OnOfferBought()
+		{
+			GameEventSystem.GetGameEventDataAs<SpiderEnemyDataWrapper>(Core.TypeGameEvent.SpiderEnemy).IsBoughtOffer = true;
+			base.OnOfferBought();
 		}
 
 		/// <summary>
