@@ -360,13 +360,15 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
 
 
         /// <summary>
-        /// Ends the event on the first physics tick after the event window closes; EndEvent also
-        /// runs again on later ticks.
+        /// Ends the event on the first physics tick after the event window closes, once.
         /// </summary>
         private void FixedUpdate()
         {
             if (!GameEventSystem.IsGameEventInProgress(TypeGameEvent.SpiderEnemy))
+            {
                 EndEvent();
+                enabled = false;
+            }
         }
 
         public void OpenPlanet(Action callback)
