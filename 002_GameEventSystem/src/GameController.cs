@@ -28,6 +28,12 @@ public class GameController : MonoBehaviour
         return catController;
     }
 
+    /// <summary>The player moves to another region of the current planet.</summary>
+    public void ChangeRegion(int idRegion)
+    {
+        PlayerData.DataPlanets.GetCurrentPlanet.ChangeRegion(idRegion);
+    }
+
     /// <summary>Adds a creature of the given id to the current planet at the position and shows it.</summary>
     public void CreateCat(int id, Vector2 position = default(Vector2))
     {
