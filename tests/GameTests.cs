@@ -51,7 +51,6 @@ namespace Tests
             Assert.Equal(1, raised);
             Assert.False(seasons.IsInited());
             Assert.Null(seasons.GetActualSeason());
-            Assert.False(Events.IsGameEventSystemInited());
             Assert.False(Events.IsGameEventInProgress(TypeGameEvent.SpiderEnemy));
         }
 

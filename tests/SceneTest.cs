@@ -19,6 +19,7 @@ namespace Tests
         {
             Engine.Reset();
             BasePopup.ResetStatics();
+            LeaderboardStandIn.Reset();
             Environment.SetEnvironmentVariable("GAME_DOWNLOADS_DIR", Path.Combine(Folder, "Download"));
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Folder, "persistent"));
             foreach (string setting in new[] { "GAME_TIME_SOURCE", "GAME_SEASONS", "GAME_SEASONS_BUGSWORLD", "GAME_SEASONS_SPIDERENEMY" })
@@ -40,6 +41,7 @@ namespace Tests
         {
             Engine.Reset();
             BasePopup.ResetStatics();
+            LeaderboardStandIn.Reset();
             StartGame();
         }
 

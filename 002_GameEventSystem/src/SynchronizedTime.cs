@@ -1,12 +1,14 @@
 using System;
 using System.Globalization;
+using System.IO;
 using Tools.WWWLoaderTool;
 using UnityEngine;
 
 /// <summary>
 /// Whether the game's clock is trusted. The source is the setting GAME_TIME_SOURCE: empty (default) =
-/// this machine's clock, synced at once; a file:// or http://localhost link whose body is Unix seconds,
-/// loaded on the first frame; "off" = never synced (the machine's clock is used).
+/// this machine's clock, synced at once; a file:// link whose body is Unix seconds, read at once (so the
+/// scene starts on that time); an http://localhost link with such a body, loaded on the first frame;
+/// "off" = never synced (the machine's clock is used).
 /// </summary>
 public static class SynchronizedTime
 {
@@ -27,15 +29,22 @@ public static class SynchronizedTime
             Synchronized();
             return;
         }
-        WWWLoader.Load(source, 10f, result =>
+        Uri link = new Uri(source);
+        if (link.IsFile)
         {
-            if (result.Status == WWWLoaderResultStatus.Success
-                && double.TryParse(result.Result.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double now))
-            {
-                TimeController.Instance.SetCurrentTime(now);
-                Synchronized();
-            }
-        });
+            SynchronizeTo(File.Exists(link.LocalPath) ? File.ReadAllText(link.LocalPath) : "");
+            return;
+        }
+        WWWLoader.Load(source, 10f, result => SynchronizeTo(result.Status == WWWLoaderResultStatus.Success ? result.Result : ""));
+    }
+
+    private static void SynchronizeTo(string unixSeconds)
+    {
+        if (double.TryParse(unixSeconds.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double now))
+        {
+            TimeController.Instance.SetCurrentTime(now);
+            Synchronized();
+        }
     }
 
     private static void Synchronized()

@@ -15,7 +15,8 @@ namespace GameEventSystem
 {
     /// <summary>
     /// The events of the game: for each one its save wrapper (over the data PlayerData keeps), its
-    /// season manager and the scene's controller, which is started once its season is in progress.
+    /// season manager and the scene's controller, which is started once every season list has answered and
+    /// its own season is in progress.
     /// </summary>
     public class GameEventSystem
     {
@@ -25,6 +26,7 @@ namespace GameEventSystem
             public BaseGameEventDataWrapper Data;
             public SeasonManager SeasonManager;
             public EventController Controller;
+            public bool Answered;
             public bool Started;
         }
 
@@ -46,8 +48,9 @@ namespace GameEventSystem
                 pair.Value.Data = pair.Key == TypeGameEvent.BugsWorld
                     ? new BugsWorldDataWrapper(PlayerData.Events.BugsWorld)
                     : (BaseGameEventDataWrapper)new SpiderEnemyDataWrapper(PlayerData.Events.SpiderEnemy);
+                pair.Value.Answered = false;
                 pair.Value.SeasonManager = new SeasonManager(pair.Key);
-                pair.Value.SeasonManager.OnSeasonManagerInitedEvent += TryStartEvent;
+                pair.Value.SeasonManager.OnSeasonManagerInitedEvent += SeasonListAnswered;
                 pair.Value.SeasonManager.Init(GameEventDB.GetGameEvent(pair.Key).GetGoogleDocLink);
             }
             TimeController.Instance.OnUpdateEvent += TryStartEvents;
@@ -113,7 +116,7 @@ namespace GameEventSystem
             return season != null && !season.WillBeStart() && !season.IsFinished();
         }
 
-        /// <summary>True once every event's season list has loaded.</summary>
+        /// <summary>True once every event's season list has answered: loaded, or failed to load.</summary>
         public static bool IsGameEventSystemInited()
         {
             if (!isInitCalled)
@@ -122,12 +125,18 @@ namespace GameEventSystem
             }
             foreach (GameEvent gameEvent in events.Values)
             {
-                if (gameEvent.SeasonManager == null || !gameEvent.SeasonManager.IsInited())
+                if (!gameEvent.Answered)
                 {
                     return false;
                 }
             }
             return true;
+        }
+
+        private static void SeasonListAnswered(TypeGameEvent typeGameEvent)
+        {
+            events[typeGameEvent].Answered = true;
+            TryStartEvents();
         }
 
         private static void TryStartEvents()
@@ -141,7 +150,7 @@ namespace GameEventSystem
         private static void TryStartEvent(TypeGameEvent typeGameEvent)
         {
             GameEvent gameEvent = events[typeGameEvent];
-            if (gameEvent.Started || gameEvent.Controller == null || gameEvent.Data == null || !IsGameEventInProgress(typeGameEvent))
+            if (gameEvent.Started || gameEvent.Controller == null || !IsGameEventSystemInited() || !IsGameEventInProgress(typeGameEvent))
             {
                 return;
             }

@@ -20,5 +20,13 @@ namespace CoreScripts.PlayerData
         public int GetIdCurrentRegion => data.IdCurrentRegion;
         public PlanetProgressData PlanetProgressData { get; }
         public PlanetResourceData PlanetResourceData { get; }
+
+        /// <summary>Moves the player to another region of the planet.</summary>
+        public void ChangeRegion(int idRegion)
+        {
+            OnStartRegionChanging?.Invoke();
+            data.IdCurrentRegion = idRegion;
+            OnRegionChanged?.Invoke();
+        }
     }
 }

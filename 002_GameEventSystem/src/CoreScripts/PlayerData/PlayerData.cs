@@ -26,7 +26,7 @@ namespace CoreScripts.PlayerData
         public static DataVideoAdsWrapper DataVideoAds { get; private set; }
         public static DataPlanetsWrapper DataPlanets { get; private set; }
         public static DataProgressWrapper DataProgress { get; private set; }
-        public static LegacyPlayerProgressData PlayerProgressData { get; } = new LegacyPlayerProgressData();
+        public static LegacyPlayerProgressData PlayerProgressData => data.PlayerProgress;
 
         /// <summary>When the save that this start loaded was written (Unix seconds); -1 for a fresh player.</summary>
         public static double LastSaveTime { get; private set; }

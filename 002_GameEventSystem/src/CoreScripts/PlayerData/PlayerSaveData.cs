@@ -21,6 +21,7 @@ namespace CoreScripts.PlayerData
         public List<PlanetSaveData> Planets = new List<PlanetSaveData> { new PlanetSaveData() };
         public List<CreatureCollectionItem> CreatureCollection = new List<CreatureCollectionItem>();
         public GameEventsData Events = new GameEventsData();
+        public LegacyPlayerProgressData PlayerProgress = new LegacyPlayerProgressData();
         public List<TimerObject> Timers = new List<TimerObject>();
     }
 
