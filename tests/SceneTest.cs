@@ -41,7 +41,6 @@ namespace Tests
         {
             Engine.Reset();
             BasePopup.ResetStatics();
-            LeaderboardStandIn.Reset();
             StartGame();
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrappers.RewardAds;
 using Enums;
 
 namespace CoreScripts.PlayerData
@@ -8,11 +9,13 @@ namespace CoreScripts.PlayerData
         private readonly List<TypeAdWarning> shownAdWarnings;
 
         public PlayerStatisticData PlayerStatisticData { get; }
+        public PlayerRewardAdsAnalytics RewardAdsAnalytics { get; }
 
         public DataStatisticWrapper(PlayerStatisticData statistic, List<TypeAdWarning> shownAdWarnings)
         {
             PlayerStatisticData = statistic;
             this.shownAdWarnings = shownAdWarnings;
+            RewardAdsAnalytics = new PlayerRewardAdsAnalytics(statistic.RewardAdsStatisticData);
         }
 
         /// <summary>The number of this start of the game, counting from 1.</summary>

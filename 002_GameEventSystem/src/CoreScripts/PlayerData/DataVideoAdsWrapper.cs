@@ -18,6 +18,7 @@ namespace CoreScripts.PlayerData
         {
             RefreshDay();
             videoAds.Shown.Add(type);
+            PlayerData.DataStatistic.RewardAdsAnalytics.RewardAdsStatisticSetter.AddTimeToAdsRewardAmount(type);
         }
 
         public bool IsAdAvailable(TypeAdWarning type)

@@ -51,6 +51,7 @@ namespace CoreScripts.PlayerData
             }
             data.Statistic.Session++;
             LastSaveTime = data.LastSaveTime;
+            DataStatistic?.RewardAdsAnalytics.Dispose();
             IsRewardShowing = false;
             saveRequested = false;
             DataResources = new DataResourcesWrapper(data.Resources);
@@ -58,6 +59,7 @@ namespace CoreScripts.PlayerData
             DataVideoAds = new DataVideoAdsWrapper(data.VideoAds);
             DataPlanets = new DataPlanetsWrapper(data);
             DataProgress = new DataProgressWrapper(data.CreatureCollection);
+            ExperimentsSystemScripts.ExperimentsSystem.Init(data.Experiments);
         }
 
         /// <summary>Writes the save now when immediately is set, else at the end of the frame.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CoreScripts.PlayerData.SaveModels;
 using Enums;
+using ExperimentsSystemScripts.Save;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Models;
 
@@ -22,6 +23,7 @@ namespace CoreScripts.PlayerData
         public List<CreatureCollectionItem> CreatureCollection = new List<CreatureCollectionItem>();
         public GameEventsData Events = new GameEventsData();
         public LegacyPlayerProgressData PlayerProgress = new LegacyPlayerProgressData();
+        public ExperimentsData Experiments = new ExperimentsData();
         public List<TimerObject> Timers = new List<TimerObject>();
     }
 
