@@ -30,12 +30,14 @@ namespace Tests
             Assert.Equal("running", seasons.GetActualSeason().LeaderboardKey);
             Assert.Equal("running", seasons.GetCorrectLeaderboard().LeaderboardKey);
             Assert.True(Events.IsGameEventInProgress(TypeGameEvent.BugsWorld));
+            Assert.True(Events.GetGameEventControllerAs<EventController>(TypeGameEvent.BugsWorld).enabled);
 
             // Before the running season begins, its board is not open yet: the ended season's is shown.
             SetNow("2026-01-20");
             Restart();
             Assert.Equal("ended", Events.GetSeasonManager(TypeGameEvent.BugsWorld).GetCorrectLeaderboard().LeaderboardKey);
             Assert.False(Events.IsGameEventInProgress(TypeGameEvent.BugsWorld));
+            Assert.False(Events.GetGameEventControllerAs<EventController>(TypeGameEvent.BugsWorld).enabled);
         }
 
         [Fact]
