@@ -37,7 +37,6 @@ namespace Tests
             Restart();
             Assert.Equal("ended", Events.GetSeasonManager(TypeGameEvent.BugsWorld).GetCorrectLeaderboard().LeaderboardKey);
             Assert.False(Events.IsGameEventInProgress(TypeGameEvent.BugsWorld));
-            Assert.False(Events.GetGameEventControllerAs<EventController>(TypeGameEvent.BugsWorld).enabled);
         }
 
         [Fact]
@@ -54,6 +53,7 @@ namespace Tests
             Assert.False(seasons.IsInited());
             Assert.Null(seasons.GetActualSeason());
             Assert.False(Events.IsGameEventInProgress(TypeGameEvent.SpiderEnemy));
+            Assert.False(Events.GetGameEventControllerAs<EventController>(TypeGameEvent.SpiderEnemy).enabled);
         }
 
         [Fact]

@@ -15,8 +15,9 @@ namespace GameEventSystem
 {
     /// <summary>
     /// The events of the game: for each one its save wrapper (over the data PlayerData keeps), its
-    /// season manager and the scene's controller, which is started once every season list has answered and
-    /// its own season is in progress.
+    /// season manager and the scene's controller. A controller is started once every season list has answered
+    /// and its own list is loaded, whether its season is in progress or not: StartEvent itself handles a season
+    /// that is not running (and the end of a season is left to the controllers).
     /// </summary>
     public class GameEventSystem
     {
@@ -53,7 +54,6 @@ namespace GameEventSystem
                 pair.Value.SeasonManager.OnSeasonManagerInitedEvent += SeasonListAnswered;
                 pair.Value.SeasonManager.Init(GameEventDB.GetGameEvent(pair.Key).GetGoogleDocLink);
             }
-            TimeController.Instance.OnUpdateEvent += TryStartEvents;
         }
 
         /// <summary>Called before PlayerData writes the events' data.</summary>
@@ -150,7 +150,7 @@ namespace GameEventSystem
         private static void TryStartEvent(TypeGameEvent typeGameEvent)
         {
             GameEvent gameEvent = events[typeGameEvent];
-            if (gameEvent.Started || gameEvent.Controller == null || !IsGameEventSystemInited() || !IsGameEventInProgress(typeGameEvent))
+            if (gameEvent.Started || gameEvent.Controller == null || !IsGameEventSystemInited() || !gameEvent.SeasonManager.IsInited())
             {
                 return;
             }

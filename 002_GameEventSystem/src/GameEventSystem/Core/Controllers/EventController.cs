@@ -4,7 +4,7 @@ namespace GameEventSystem.Core.Controllers
 {
     /// <summary>
     /// Base of the scene's event controllers. Each registers itself with the GameEventSystem and stays
-    /// disabled until the system starts it (StartEvent) once its season is in progress.
+    /// disabled until the system starts it (StartEvent) once the season lists are loaded.
     /// </summary>
     public abstract class EventController : MonoBehaviour
     {
