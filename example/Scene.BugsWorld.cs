@@ -86,6 +86,8 @@ namespace Example
             SetBugsWorldField(newCreature, "scrollItems", scroll);
             SetBugsWorldField(wikiPopup, "creatures", wiki);
 
+            BugsWorldStartCollectedPopup collected = (BugsWorldStartCollectedPopup)Field(gui, "bugsWorldStartCollectedPopupPrefab");
+            ((Button)Field(collected, "videoButton")).onClick.AddListener(collected.TakeX2Coins);
             BugsWorldEndEventPopup endEvent = (BugsWorldEndEventPopup)Field(gui, "bugsWorldEndEventPopupPrefab");
             ((Image)Field(endEvent, "shareImageSmallPreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];
             ((Image)Field(endEvent, "shareImageBigPreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];

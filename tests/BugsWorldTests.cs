@@ -250,6 +250,30 @@ namespace Tests
         }
 
         [Fact]
+        public void RewardedVideoDoublesTheAmberBox()
+        {
+            Environment.SetEnvironmentVariable("GAME_UNITY_ADS_TOKEN", "1234567");
+            try
+            {
+                Start();
+                Open();
+                Run("click " + Egg, "click " + Egg);
+                Controller.MakeMoneyBoxFull();
+                Open();
+                string popup = Popups + "BugsWorldStartCollectedPopup";
+                Run("wait 1", "click " + popup + "/videoButton", "call " + Popups + "AdsWarningPopup PressYes", "wait 1");
+                Assert.Equal("28.8K", Text(popup + "/coinText"));
+                double amber = Data.Amber;
+                Run("call " + popup + " PressNo");
+                Assert.Equal(amber + 28800, Data.Amber);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_UNITY_ADS_TOKEN", null);
+            }
+        }
+
+        [Fact]
         public void AmberBoxIsCappedAtTwoHoursAndEmptiedWhenTimeIsNotSynced()
         {
             Start(timeSource: "off", seasons: "bw,2000-01-01,2100-01-01");
