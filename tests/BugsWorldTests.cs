@@ -376,10 +376,13 @@ namespace Tests
         {
             Start();
             Open();
+            Run("click " + Planet + "/Close");
+            Open();
             HatchAndMerge();
             Run("call " + Popups + "BugsWorldEventNewCreaturePopup PressNo");
             Controller.AddLastBug();
             Run("drag " + Bug + " 0 0", "call " + Popups + "BugsWorldEventNewCreaturePopup PressNo", "wait 2");
+            Assert.Equal(1, BasePopup.GetCountPopups);
             Assert.True(Shown(Popups + "BugsWorldFirstOfferPopup"));
             Run("call " + Popups + "BugsWorldFirstOfferPopup PressNo", "wait 1");
             Assert.True(Shown(Planet + "/bugsWorldOfferPurchasesController/offerFirstPurchaseTab"));
