@@ -2,10 +2,25 @@ using GameEventSystem.Core;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Popup.Store;
 using UnityEngine;
 
-/// <summary>The diamond store. During an event its showcase also sells the event's goods for diamonds.</summary>
+/// <summary>
+/// The diamond store: its free diamond and free chest, and during an event the event's goods for diamonds.
+/// </summary>
 public class StoreDiamondPopup : ScaleGrowUpAnimationPopup
 {
+    private const float RefreshPeriod = 1f;
+
     [SerializeField] private BugsWorldStoreContainer bugsWorldStoreContainer;
+    [SerializeField] private FreeDiamondShopElement freeDiamondShopElement;
+    [SerializeField] private FreeChestShopElement freeChestShopElement;
+
+    private float untilRefresh;
+
+    protected override void Init()
+    {
+        base.Init();
+        freeDiamondShopElement.Init();
+        freeChestShopElement.Init();
+    }
 
     public void ShowGameEventGoods(TypeGameEvent typeGameEvent)
     {
@@ -15,5 +30,18 @@ public class StoreDiamondPopup : ScaleGrowUpAnimationPopup
         {
             bugsWorldStoreContainer.Init(this);
         }
+    }
+
+    /// <summary>The free goods follow their timers while the store is open.</summary>
+    private void Update()
+    {
+        untilRefresh -= Time.deltaTime;
+        if (untilRefresh > 0)
+        {
+            return;
+        }
+        untilRefresh = RefreshPeriod;
+        freeDiamondShopElement.Refresh();
+        freeChestShopElement.Refresh();
     }
 }
