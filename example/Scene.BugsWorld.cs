@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using GameEventSystem.GameEvents.BugsWorld.Scripts;
@@ -110,7 +111,7 @@ namespace Example
 
             BugsWorldStoreContainer container = (BugsWorldStoreContainer)Field(Field(gui, "storeDiamondPopupPrefab"), "bugsWorldStoreContainer");
             int[][] goods = { new[] { 10, 1800 }, new[] { 30, 7200 }, new[] { 100, 28800 } };
-            System.Collections.Generic.List<BugsWorldStoreElement> elements = (System.Collections.Generic.List<BugsWorldStoreElement>)Field(container, "shopElements");
+            List<BugsWorldStoreElement> elements = (List<BugsWorldStoreElement>)Field(container, "shopElements");
             foreach (int[] good in goods)
             {
                 BugsWorldStoreElement element = BugsWorldChild<BugsWorldStoreElement>(container.gameObject, "Amber" + good[0]);
