@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using GameEventSystem.GameEvents.BugsWorld.Scripts;
@@ -86,6 +87,8 @@ namespace Example
             SetBugsWorldField(newCreature, "scrollItems", scroll);
             SetBugsWorldField(wikiPopup, "creatures", wiki);
 
+            BugsWorldStartCollectedPopup collected = (BugsWorldStartCollectedPopup)Field(gui, "bugsWorldStartCollectedPopupPrefab");
+            ((Button)Field(collected, "videoButton")).onClick.AddListener(collected.TakeX2Coins);
             BugsWorldEndEventPopup endEvent = (BugsWorldEndEventPopup)Field(gui, "bugsWorldEndEventPopupPrefab");
             ((Image)Field(endEvent, "shareImageSmallPreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];
             ((Image)Field(endEvent, "shareImageBigPreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];
@@ -108,7 +111,7 @@ namespace Example
 
             BugsWorldStoreContainer container = (BugsWorldStoreContainer)Field(Field(gui, "storeDiamondPopupPrefab"), "bugsWorldStoreContainer");
             int[][] goods = { new[] { 10, 1800 }, new[] { 30, 7200 }, new[] { 100, 28800 } };
-            System.Collections.Generic.List<BugsWorldStoreElement> elements = (System.Collections.Generic.List<BugsWorldStoreElement>)Field(container, "shopElements");
+            List<BugsWorldStoreElement> elements = (List<BugsWorldStoreElement>)Field(container, "shopElements");
             foreach (int[] good in goods)
             {
                 BugsWorldStoreElement element = BugsWorldChild<BugsWorldStoreElement>(container.gameObject, "Amber" + good[0]);

@@ -30,6 +30,7 @@ namespace Tests
             Assert.Equal("running", seasons.GetActualSeason().LeaderboardKey);
             Assert.Equal("running", seasons.GetCorrectLeaderboard().LeaderboardKey);
             Assert.True(Events.IsGameEventInProgress(TypeGameEvent.BugsWorld));
+            Assert.True(Events.GetGameEventControllerAs<EventController>(TypeGameEvent.BugsWorld).enabled);
 
             // Before the running season begins, its board is not open yet: the ended season's is shown.
             SetNow("2026-01-20");
@@ -51,8 +52,8 @@ namespace Tests
             Assert.Equal(1, raised);
             Assert.False(seasons.IsInited());
             Assert.Null(seasons.GetActualSeason());
-            Assert.False(Events.IsGameEventSystemInited());
             Assert.False(Events.IsGameEventInProgress(TypeGameEvent.SpiderEnemy));
+            Assert.False(Events.GetGameEventControllerAs<EventController>(TypeGameEvent.SpiderEnemy).enabled);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace CoreScripts.PlayerData
         public static DataVideoAdsWrapper DataVideoAds { get; private set; }
         public static DataPlanetsWrapper DataPlanets { get; private set; }
         public static DataProgressWrapper DataProgress { get; private set; }
-        public static LegacyPlayerProgressData PlayerProgressData { get; } = new LegacyPlayerProgressData();
+        public static LegacyPlayerProgressData PlayerProgressData => data.PlayerProgress;
 
         /// <summary>When the save that this start loaded was written (Unix seconds); -1 for a fresh player.</summary>
         public static double LastSaveTime { get; private set; }
@@ -51,6 +51,7 @@ namespace CoreScripts.PlayerData
             }
             data.Statistic.Session++;
             LastSaveTime = data.LastSaveTime;
+            DataStatistic?.RewardAdsAnalytics.Dispose();
             IsRewardShowing = false;
             saveRequested = false;
             DataResources = new DataResourcesWrapper(data.Resources);
@@ -58,6 +59,7 @@ namespace CoreScripts.PlayerData
             DataVideoAds = new DataVideoAdsWrapper(data.VideoAds);
             DataPlanets = new DataPlanetsWrapper(data);
             DataProgress = new DataProgressWrapper(data.CreatureCollection);
+            ExperimentsSystemScripts.ExperimentsSystem.Init(data.Experiments);
         }
 
         /// <summary>Writes the save now when immediately is set, else at the end of the frame.</summary>

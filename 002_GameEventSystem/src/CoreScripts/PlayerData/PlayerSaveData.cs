@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CoreScripts.PlayerData.SaveModels;
 using Enums;
+using ExperimentsSystemScripts.Save;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Models;
 
@@ -21,6 +22,8 @@ namespace CoreScripts.PlayerData
         public List<PlanetSaveData> Planets = new List<PlanetSaveData> { new PlanetSaveData() };
         public List<CreatureCollectionItem> CreatureCollection = new List<CreatureCollectionItem>();
         public GameEventsData Events = new GameEventsData();
+        public LegacyPlayerProgressData PlayerProgress = new LegacyPlayerProgressData();
+        public ExperimentsData Experiments = new ExperimentsData();
         public List<TimerObject> Timers = new List<TimerObject>();
     }
 
