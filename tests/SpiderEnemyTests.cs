@@ -43,6 +43,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(Folder, "persistent", "PlayerData.json"),
                 "{\"Resources\":{\"Diamonds\":" + diamonds + "},\"Events\":{\"SpiderEnemy\":{\"SeenStartEventPopup\":" + (seenStartPopup ? "true" : "false") + "}}}");
             StartGame();
+            Environment.SetEnvironmentVariable("GAME_UNITY_ADS_TOKEN", null); // read as the ads network wakes
             Run("call GameController ChangeRegion 2");
         }
 
@@ -242,6 +243,18 @@ namespace Tests
             Assert.Equal(1, Diamonds);
             Assert.Equal(11, Data.GetScoreInfo());
             Assert.Equal(0, Planet0.GetCountCreaturesById(12));
+        }
+
+        [Fact]
+        public void AMissionStillFlyingWhenTheSeasonEndsIsStoppedAndItsCreaturesComeBack()
+        {
+            Start(seasonEnd: "2026-03-01 00:01");
+            Join();
+            Load(12);
+            Run("click " + Platform + "fullState/Send", "click " + Popups + "SpiderEnemySendRocketPopup/Launch", "wait 61");
+            Assert.Equal(TypeMissionState.None, Missions.GetStateOfMission());
+            Assert.Equal(1, Planet0.GetCountCreaturesById(12));
+            Assert.Equal(0, Data.GetScoreInfo());
         }
 
         [Theory]
