@@ -23,7 +23,7 @@ namespace Tests
         {
             Environment.SetEnvironmentVariable("GAME_SEASONS_BUGSWORLD", seasons == null ? "file:///no/such/seasons.csv" : WriteFile("seasons.csv", seasons));
             Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", now == null ? "off" : WriteFile("now.txt", GameHelper.ParseStringDateToTimestamp(now).ToString()));
-            StartGame();
+            Restart();
             Run("wait 1", "call GUI OpenSpaceScreen true", "wait 1");
             return Engine.Find(Planet).GetComponent<IGameEventPlanet>();
         }
@@ -34,16 +34,44 @@ namespace Tests
             return found != null && found.activeInHierarchy;
         }
 
+        [Fact]
+        public void ClickOnARunningEventPlanetOpensTheEvent()
+        {
+            IGameEventPlanet planet = OpenSpaceScreen("s0,2026-02-01,2026-03-01");
+            Assert.Equal(TypeGameEventPlanetState.InProgress, planet.GetState);
+            Run("call GUI/popups/BugsWorldStartEventPopup PressNo", "click " + Planet, "click GUI/popups/BugsWorldFirstOpenEventPlanetPopup/joinButton");
+            Assert.True(Shown("BugsWorldEventController"));
+            Assert.False(Shown("GUI/spaceScreen"));
+        }
+
         [Theory]
-        [InlineData("s0", TypeGameEventPlanetState.WillBeStartedSoon)]
-        [InlineData("s0,2026-01-01,2026-02-01\ns1", TypeGameEventPlanetState.WillBeStartedSoon)]
-        [InlineData("s0,2026-01-01,2026-02-01", TypeGameEventPlanetState.Complite)]
-        public void EachPlanetStateActsByItsBranch(string seasons, TypeGameEventPlanetState state)
+        [InlineData("s0,2026-03-01,2026-04-01", TypeGameEventPlanetState.WillBeStartedIn, "GUI/popups/BugsWorldFirstOpenEventPlanetPopup")]
+        [InlineData("s0", TypeGameEventPlanetState.WillBeStartedSoon, null)]
+        [InlineData("s0,2026-01-01,2026-02-01\ns1", TypeGameEventPlanetState.WillBeStartedSoon, null)]
+        [InlineData("s0,2026-01-01,2026-02-01", TypeGameEventPlanetState.Complite, null)]
+        public void EachPlanetStateActsByItsBranch(string seasons, TypeGameEventPlanetState state, string popup)
         {
             IGameEventPlanet planet = OpenSpaceScreen(seasons);
             Assert.Equal(state, planet.GetState);
             Run("click " + Planet, "wait 1");
-            Assert.Equal(0, BasePopup.GetCountPopups);
+            Assert.Equal(popup == null ? 0 : 1, BasePopup.GetCountPopups);
+            Assert.True(popup == null || Shown(popup));
+        }
+
+        [Fact]
+        public void FinishedSeasonPaysItsRewardAndThePlanetMovesOn()
+        {
+            const string seasons = "s0,2026-02-01,2026-03-01\ns1";
+            OpenSpaceScreen(seasons);
+            Run("call GUI/popups/BugsWorldStartEventPopup PressNo", "click " + Planet, "click GUI/popups/BugsWorldFirstOpenEventPlanetPopup/joinButton");
+            PlayerData.Save(true);
+
+            IGameEventPlanet planet = OpenSpaceScreen(seasons, "2026-03-10");
+            Assert.Equal(TypeGameEventPlanetState.Finished, planet.GetState);
+            Run("click " + Planet, "wait 1");
+            Assert.True(Shown("GUI/popups/BugsWorldEndSeasonPopup"));
+            Assert.Equal(150, PlayerData.DataResources.GetMoney(TypeMoney.Diamond));
+            Assert.Equal(TypeGameEventPlanetState.WillBeStartedSoon, planet.GetState);
         }
 
         [Fact]
@@ -118,6 +146,14 @@ namespace Tests
             }
             UpgradeController.Refresh();
             Assert.False(Shown("GUI/mainGameWindow/Laboratory/upgradeButton/attention"));
+        }
+
+        [Fact]
+        public void WikiButtonOpensItsCreaturesDetail()
+        {
+            StartGame();
+            Run("click GUI/mainGameWindow/WikiCatButton");
+            Assert.True(Shown("GUI/popups/WikiDetailPopup/nameText"));
         }
 
         [Fact]
