@@ -63,7 +63,8 @@ namespace Example
 
             Transform mainWindow = gui.MainGameWindow.transform;
             Child(mainWindow, "MergeScale").AddComponent<MergeController>();
-            Child(mainWindow, "Laboratory").AddComponent<UpgradeController>();
+            UpgradeController laboratory = Child(mainWindow, "Laboratory").AddComponent<UpgradeController>();
+            Label(((GameObject)GetField(GetField(laboratory, "upgradeButton"), "attention")).transform, "Text", "New upgrade!");
             bool opened = PlayerData.DataPlanets.GetCurrentPlanet.PlanetProgressData.IsCreatureOpened(0, 0);
             Child(mainWindow, "WikiCatButton").AddComponent<WikiCatButtonScript>().Init(0, opened, null);
 
