@@ -1,6 +1,6 @@
 using System.IO;
-using CoreScripts.PlayerData;
 using System.Reflection;
+using CoreScripts.PlayerData;
 using GameEventSystem.Core;
 using GameEventSystem.Core.Game;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game;
