@@ -1,14 +1,12 @@
 using System;
 using CoreScripts.PlayerData;
-using GameEventSystem.Core;
-using GameEventSystem.Core.Game;
 using CoreScripts.PlayerData.SaveModels;
+using GameEventSystem.Core.Game;
 using Tools;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using Events = GameEventSystem.GameEventSystem;
 
 namespace Tests
 {
