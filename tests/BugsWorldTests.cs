@@ -70,9 +70,7 @@ namespace Tests
             PlayerData.DataPlanets.GetPlanetByIndex(0).PlanetProgressData.OpenCreature(new CoreScripts.PlayerData.SaveModels.CreatureItem(12, 2, null, false));
             PlayerData.Save(true);
             Restart();
-            // It opens once the event system is inited and no popup shows (it retries when the popups change).
-            Controller.OpenWiki();
-            Run("call " + Popups + "BugsWorldEventWikiPopup PressNo");
+            Run("wait 1");
             Assert.True(Shown(Popups + "BugsWorldStartEventPopup"));
         }
 
