@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Controllers;
 using CoreScripts.PlayerData;
-using CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrappers.RewardAds;
 using Dordevel;
 using Enums;
 using ExperimentsSystemScripts;
@@ -163,10 +162,7 @@ namespace Example
         public string RewardAdsParameters()
         {
             Dictionary<string, object> parameters = new Dictionary<string, object>();
-            using (PlayerRewardAdsAnalytics analytics = new PlayerRewardAdsAnalytics(PlayerData.DataStatistic.PlayerStatisticData.RewardAdsStatisticData))
-            {
-                analytics.AddGameEventParamentrsToAmplitude(parameters);
-            }
+            PlayerData.DataStatistic.RewardAdsAnalytics.AddGameEventParamentrsToAmplitude(parameters);
             return string.Join(", ", parameters.Select(pair => pair.Key + "=" + pair.Value));
         }
 
