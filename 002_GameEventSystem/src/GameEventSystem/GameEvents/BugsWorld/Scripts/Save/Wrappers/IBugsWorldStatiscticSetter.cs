@@ -1,6 +1,3 @@
-// SKELETON: to be written
-using GameEventSystem;
-
 namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 {
     public interface IBugsWorldStatiscticSetter
