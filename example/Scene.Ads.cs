@@ -19,7 +19,7 @@ namespace Example
     {
         /// <summary>
         /// The scene's objects for ads, experiments and shop: the ads plugin's network, the tutorial, the flying
-        /// chest, the shop's free diamond and free chest, the boosters with an indicator, and the game's callers
+        /// chest, the diamond store's free diamond and free chest, the boosters with an indicator, and the game's callers
         /// of the ad offers that the repo lacks (Offers).
         /// </summary>
         public static void BuildAds(TextWriter output)
@@ -36,15 +36,12 @@ namespace Example
             SetAdsField(chest, "timePause", 2f);
             chest.transform.localPosition = new Vector3(-6f, 2f, 0f);
 
-            Shop shop = new GameObject("Shop").AddComponent<Shop>();
-            FreeDiamondShopElement diamond = new GameObject("FreeDiamond").AddComponent<FreeDiamondShopElement>();
-            diamond.transform.SetParent(shop.transform, false);
+            // The diamond store's free diamond and free chest: hidden until the store's Init shows them.
+            StoreDiamondPopup store = (StoreDiamondPopup)Field(GuiController.Instance, "storeDiamondPopupPrefab");
+            FreeDiamondShopElement diamond = (FreeDiamondShopElement)Field(store, "freeDiamondShopElement");
             diamond.gameObject.SetActive(false);
-            FreeChestShopElement freeChest = new GameObject("FreeChest").AddComponent<FreeChestShopElement>();
-            freeChest.transform.SetParent(shop.transform, false);
+            FreeChestShopElement freeChest = (FreeChestShopElement)Field(store, "freeChestShopElement");
             freeChest.gameObject.SetActive(false);
-            shop.FreeDiamond = diamond;
-            shop.FreeChest = freeChest;
             AdsButton((GameObject)Field(freeChest, "takeButton"), freeChest.TakeChest);
             AdsButton((GameObject)Field(freeChest, "skipTimeButton"), freeChest.SkipTime);
             // The lock's countdown sits in a panel of its own, which the element shows and hides.
@@ -89,43 +86,6 @@ namespace Example
             Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
             sprite.name = name;
             return sprite;
-        }
-    }
-
-    /// <summary>
-    /// Stands in for the store that holds the free diamond and the free chest: opening it runs their Init (each
-    /// shows itself when the experiment allows it), and while it is open they refresh once a second.
-    /// </summary>
-    public class Shop : MonoBehaviour
-    {
-        public FreeDiamondShopElement FreeDiamond { get; set; }
-
-        public FreeChestShopElement FreeChest { get; set; }
-
-        private bool open;
-        private float nextRefresh;
-
-        public void Open()
-        {
-            FreeDiamond.Init();
-            FreeChest.Init();
-            open = true;
-            Refresh();
-        }
-
-        private void Update()
-        {
-            if (open && Time.time >= nextRefresh)
-            {
-                Refresh();
-            }
-        }
-
-        private void Refresh()
-        {
-            nextRefresh = Time.time + 1f;
-            FreeDiamond.Refresh();
-            FreeChest.Refresh();
         }
     }
 

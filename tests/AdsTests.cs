@@ -16,6 +16,8 @@ namespace Tests
     {
         private const double Now = 1893456000; // 2030-01-01
         private const string Popups = "GUI/popups/";
+        private const string Store = Popups + "StoreDiamondPopup/";
+        private const string OpenStore = "call GUI OpenStoreEvent BugsWorld";
         private const string Cats = "GameController/catController/";
 
         public AdsTests()
@@ -111,19 +113,19 @@ namespace Tests
         public void ShopGivesAFreeDiamondAndAFreeChestOnceTheExperimentAllows()
         {
             StartGame();
-            Run("call Shop Open");
-            Assert.Null(Engine.Find("Shop/FreeDiamond"));
+            Run(OpenStore);
+            Assert.Null(Engine.Find(Store + "freeDiamondShopElement"));
             Progress();
-            Run("call Shop Open", "call Shop/FreeDiamond TakeDiamond");
+            Run("call " + Popups + "StoreDiamondPopup PressNo", OpenStore, "call " + Store + "freeDiamondShopElement TakeDiamond");
             Assert.Equal(1, Money(TypeMoney.Diamond));
             Assert.Contains("+1 Diamond", Run("show " + Popups + "TakeDiamondGoodsPopup"));
 
-            Run("call Shop/FreeChest TakeChest");
+            Run("call " + Store + "freeChestShopElement TakeChest");
             Assert.True(Money(TypeMoney.Coin) > 0 || Money(TypeMoney.Diamond) > 1);
             Assert.NotNull(Engine.Find(Popups + "TakeFreeChestGoodsPopup"));
             Run("wait 2");
-            Assert.Null(Engine.Find("Shop/FreeDiamond"));
-            Assert.Null(Engine.Find("Shop/FreeChest"));
+            Assert.Null(Engine.Find(Store + "freeDiamondShopElement"));
+            Assert.Null(Engine.Find(Store + "freeChestShopElement"));
         }
 
         [Fact]
@@ -131,12 +133,12 @@ namespace Tests
         {
             StartGame();
             Progress();
-            Run("call Shop Open", "call Shop/FreeDiamond TakeDiamond");
+            Run(OpenStore, "call " + Store + "freeDiamondShopElement TakeDiamond");
             PlayerData.Save(true);
             Restart(Now + 8 * 3600 - 60); // the timer began a second after Now
-            Assert.Null(Engine.Find("Shop/FreeDiamond"));
+            Assert.Null(Engine.Find(Store + "freeDiamondShopElement"));
             Restart(Now + 8 * 3600 + 60);
-            Assert.NotNull(Engine.Find("Shop/FreeDiamond"));
+            Assert.NotNull(Engine.Find(Store + "freeDiamondShopElement"));
         }
 
         [Fact]
@@ -144,18 +146,18 @@ namespace Tests
         {
             StartGame();
             Progress();
-            Run("call Shop Open", "call Shop/FreeChest TakeChest");
+            Run(OpenStore, "call " + Store + "freeChestShopElement TakeChest");
             PlayerData.Save(true);
             Restart(Now + 24 * 3600 + 60);
-            Assert.Null(Engine.Find("Shop/FreeChest/takeButton"));
+            Assert.Null(Engine.Find(Store + "freeChestShopElement/takeButton"));
             Assert.InRange(LockLeft(), 4 * 3600 - 5, 4 * 3600);
             double diamonds = Money(TypeMoney.Diamond);
-            Run("call Shop/FreeChest TakeChest");
+            Run("call " + Store + "freeChestShopElement TakeChest");
             Assert.Equal(diamonds, Money(TypeMoney.Diamond));
 
-            Run("click Shop/FreeChest/skipTimeButton", "call " + Popups + "AdsWarningPopup PressYes", "wait 1");
+            Run("click " + Store + "freeChestShopElement/skipTimeButton", "call " + Popups + "AdsWarningPopup PressYes", "wait 1");
             Assert.InRange(LockLeft(), 3.5 * 3600 - 5, 3.5 * 3600);
-            Run("click Shop/FreeChest/skipTimeButton", "wait 1");
+            Run("click " + Store + "freeChestShopElement/skipTimeButton", "wait 1");
             Assert.Null(Engine.Find(Popups + "AdsWarningPopup"));
             Assert.InRange(LockLeft(), 3 * 3600 - 5, 3 * 3600);
         }
@@ -277,13 +279,13 @@ namespace Tests
 
         private static GuiScripts.Experimental.VAChestGameObject Chest => GuiScripts.Experimental.VAChestGameObject.Instance;
 
-        /// <summary>Closes the game (after its last save) and starts it again at the given time, with the shop open.</summary>
+        /// <summary>Closes the game (after its last save) and starts it again at the given time, with the diamond store open.</summary>
         private void Restart(double now)
         {
             At(now);
             ResetHelpers();
             Restart();
-            Run("wait 1", "call Shop Open");
+            Run("wait 1", OpenStore);
         }
 
         private static double LockLeft()
