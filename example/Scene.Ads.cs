@@ -28,12 +28,12 @@ namespace Example
             new GameObject("Tutorial").AddComponent<TutorialController>();
 
             VAChestGameObject chest = new GameObject("Chest").AddComponent<VAChestGameObject>();
-            SetAdsField(chest, "positionLeftX", -6f);
-            SetAdsField(chest, "positionRightX", 6f);
-            SetAdsField(chest, "positionLeftY", 2f);
-            SetAdsField(chest, "positionRightY", 3f);
-            SetAdsField(chest, "timeMove", 1f);
-            SetAdsField(chest, "timePause", 2f);
+            SetField(chest, "positionLeftX", -6f);
+            SetField(chest, "positionRightX", 6f);
+            SetField(chest, "positionLeftY", 2f);
+            SetField(chest, "positionRightY", 3f);
+            SetField(chest, "timeMove", 1f);
+            SetField(chest, "timePause", 2f);
             chest.transform.localPosition = new Vector3(-6f, 2f, 0f);
 
             // The diamond store's free diamond and free chest: hidden until the store's Init shows them.
@@ -57,23 +57,18 @@ namespace Example
                 indicatorObject.SetActive(false);
                 indicatorObject.transform.SetParent(boosters.transform, false);
                 BoosterIndicator indicator = indicatorObject.AddComponent<BoosterIndicator>();
-                SetAdsField(indicator, "boosterType", type);
+                SetField(indicator, "boosterType", type);
                 indicatorObject.SetActive(true);
             }
 
             // The popups' arrays that their prefabs hold.
             VAChestPopup chestPopup = (VAChestPopup)Field(GuiController.Instance, "vAChestPopupPrefab");
-            SetAdsField(chestPopup, "mainRewardsTexts", new[] { "coins", "diamonds", "creature" }.Select(name => Label(chestPopup.transform, name, "")).ToArray());
-            SetAdsField(chestPopup, "rewardSprites", new[] { AdsSprite("coins"), AdsSprite("diamonds") });
+            SetField(chestPopup, "mainRewardsTexts", new[] { "coins", "diamonds", "creature" }.Select(name => Label(chestPopup.transform, name, "")).ToArray());
+            SetField(chestPopup, "rewardSprites", new[] { AdsSprite("coins"), AdsSprite("diamonds") });
             GoldBubbleFreeCreaturePopup bubblePopup = (GoldBubbleFreeCreaturePopup)Field(GuiController.Instance, "goldBubbleFreeCreaturePopupPrefab");
-            SetAdsField(bubblePopup, "bubbleSprites", new[] { AdsSprite("bubble1"), AdsSprite("bubble2"), AdsSprite("bubble3") });
+            SetField(bubblePopup, "bubbleSprites", new[] { AdsSprite("bubble1"), AdsSprite("bubble2"), AdsSprite("bubble3") });
 
             new GameObject("Offers").AddComponent<Offers>();
-        }
-
-        private static void SetAdsField(object owner, string name, object value)
-        {
-            owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(owner, value);
         }
 
         private static void AdsButton(GameObject target, UnityEngine.Events.UnityAction action)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using GameEventSystem.GameEvents.BugsWorld.Scripts;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Game;
 using GameEventSystem.GameEvents.BugsWorld.Scripts.Managers;
@@ -47,11 +46,11 @@ namespace Example
             OfferTab<BugsWorldFirstOfferTab>(offers, "offerFirstPurchaseTab");
             OfferTab<BugsWorldSecondOfferTab>(offers, "offerSecondPurchaseTab");
 
-            AmbersInfo ambersInfo = BugsWorldChild<AmbersInfo>(planet, "AmbersInfo");
+            AmbersInfo ambersInfo = Child<AmbersInfo>(planet, "AmbersInfo");
             Button store = (Button)Field(ambersInfo, "storeButton");
             store.onClick.AddListener(controller.OpenAmberStore);
             ((Button)Field(ambersInfo, "storeButton2")).onClick.AddListener(controller.OpenAmberStore);
-            CompliteEvolutionChecker evolution = BugsWorldChild<CompliteEvolutionChecker>(planet, "Evolution");
+            CompliteEvolutionChecker evolution = Child<CompliteEvolutionChecker>(planet, "Evolution");
             ((GameObject)Field(evolution, "rebuildPlanetButton")).AddComponent<Button>().onClick.AddListener(controller.ResetEvolution);
             Button(controller, "Wiki", controller.OpenWiki);
             Button(controller, "Info", controller.OpenInfoPopup);
@@ -59,7 +58,7 @@ namespace Example
             Button(controller, "Close", controller.ClosePlanet);
 
             // On the space screen, the event's button pulses until the player first opens the planet.
-            GameObject conversion = BugsWorldBlank(((GameObject)Field(GuiController.Instance, "spaceScreen")).transform, "BugsWorldConversionButton");
+            GameObject conversion = Child(((GameObject)Field(GuiController.Instance, "spaceScreen")).transform, "BugsWorldConversionButton");
             conversion.AddComponent<ConversionButton>();
             conversion.AddComponent<ConversionButtonManager>();
 
@@ -80,22 +79,22 @@ namespace Example
             BugsWorldWikiPopup wikiPopup = (BugsWorldWikiPopup)Field(gui, "bugsWorldEventWikiPopupPrefab");
             for (int i = 0; i < 8; i++)
             {
-                scroll[i] = BugsWorldChild<CreatureScrollItem>(newCreature.gameObject, "Creature" + i);
-                wiki[i] = BugsWorldChild<BugsWorldWikiCreature>(wikiPopup.gameObject, "Creature" + i);
-                SetBugsWorldField(wiki[i], "creatureId", i);
+                scroll[i] = Child<CreatureScrollItem>(newCreature.gameObject, "Creature" + i);
+                wiki[i] = Child<BugsWorldWikiCreature>(wikiPopup.gameObject, "Creature" + i);
+                SetField(wiki[i], "creatureId", i);
             }
-            SetBugsWorldField(newCreature, "scrollItems", scroll);
-            SetBugsWorldField(wikiPopup, "creatures", wiki);
+            SetField(newCreature, "scrollItems", scroll);
+            SetField(wikiPopup, "creatures", wiki);
 
             BugsWorldStartCollectedPopup collected = (BugsWorldStartCollectedPopup)Field(gui, "bugsWorldStartCollectedPopupPrefab");
             ((Button)Field(collected, "videoButton")).onClick.AddListener(collected.TakeX2Coins);
             BugsWorldEndEventPopup endEvent = (BugsWorldEndEventPopup)Field(gui, "bugsWorldEndEventPopupPrefab");
-            ((Image)Field(endEvent, "shareImageSmallPreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];
-            ((Image)Field(endEvent, "shareImageBigPreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];
+            ((Image)Field(endEvent, "shareImageSmallPreview")).sprite = BlankSprites("SharePicture", 1)[0];
+            ((Image)Field(endEvent, "shareImageBigPreview")).sprite = BlankSprites("SharePicture", 1)[0];
             BugsWorldEndSeasonPopup endSeason = (BugsWorldEndSeasonPopup)Field(gui, "bugsWorldEndSeasonPopupPrefab");
-            ((Image)Field(endSeason, "shareImagePreview")).sprite = BugsWorldSprites("SharePicture", 1)[0];
-            SetBugsWorldField(endSeason, "uniqueRewardsSprites", BugsWorldSprites("UniqueReward", 4));
-            SetBugsWorldField(endSeason, "rewardPictureSprites", BugsWorldSprites("RewardPicture", 4));
+            ((Image)Field(endSeason, "shareImagePreview")).sprite = BlankSprites("SharePicture", 1)[0];
+            SetField(endSeason, "uniqueRewardsSprites", BlankSprites("UniqueReward", 4));
+            SetField(endSeason, "rewardPictureSprites", BlankSprites("RewardPicture", 4));
             InPanel(((Image)Field(endSeason, "uniqueRewardImage")).transform, "UniqueRewardPanel");
             InPanel(((Text)Field(endSeason, "diamondsText")).transform, "DiamondsPanel");
 
@@ -104,9 +103,9 @@ namespace Example
             LeaderboardItemUI[] rows = new LeaderboardItemUI[5];
             for (int i = 0; i < rows.Length; i++)
             {
-                rows[i] = LeaderboardRow(BugsWorldChild<LeaderboardItemUI>(loaded, "Row" + (i + 1)));
+                rows[i] = LeaderboardRow(Child<LeaderboardItemUI>(loaded, "Row" + (i + 1)));
             }
-            SetBugsWorldField(leaderboard, "generalLeaderboardItems", rows);
+            SetField(leaderboard, "generalLeaderboardItems", rows);
             LeaderboardRow((LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem")).transform.SetParent(loaded.transform, false);
 
             BugsWorldStoreContainer container = (BugsWorldStoreContainer)Field(Field(gui, "storeDiamondPopupPrefab"), "bugsWorldStoreContainer");
@@ -114,9 +113,9 @@ namespace Example
             List<BugsWorldStoreElement> elements = (List<BugsWorldStoreElement>)Field(container, "shopElements");
             foreach (int[] good in goods)
             {
-                BugsWorldStoreElement element = BugsWorldChild<BugsWorldStoreElement>(container.gameObject, "Amber" + good[0]);
-                SetBugsWorldField(element, "diamondPrice", good[0]);
-                SetBugsWorldField(element, "factor", good[1]);
+                BugsWorldStoreElement element = Child<BugsWorldStoreElement>(container.gameObject, "Amber" + good[0]);
+                SetField(element, "diamondPrice", good[0]);
+                SetField(element, "factor", good[1]);
                 ((Button)Field(element, "buyButtonComponent")).onClick.AddListener(element.Select);
                 elements.Add(element);
             }
@@ -125,66 +124,29 @@ namespace Example
             OfferProduct((BugsWorldSecondOfferPopup)Field(gui, "bugsWorldSecondOfferPopupPrefab"), "bugs_event_second_offer", 50);
         }
 
-        private static T BugsWorldChild<T>(GameObject parent, string name) where T : Component
-        {
-            GameObject child = new GameObject(name);
-            child.transform.SetParent(parent.transform, false);
-            return child.AddComponent<T>();
-        }
-
-        private static void SetBugsWorldField(object owner, string name, object value)
-        {
-            for (System.Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    field.SetValue(owner, value);
-                    return;
-                }
-            }
-        }
-
         /// <summary>A creature's or egg's picture: a sprite renderer, blank like the rest of the missing art.</summary>
         private static void Skin(BugRenderingLogic rendering)
         {
-            SetBugsWorldField(rendering, "skin", BugsWorldChild<SpriteRenderer>(rendering.gameObject, "skin"));
-        }
-
-        private static Sprite[] BugsWorldSprites(string name, int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-            {
-                sprites[i] = Sprite.Create(new Texture2D(1, 1) { name = name + i }, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
-            }
-            return sprites;
+            SetField(rendering, "skin", Child<SpriteRenderer>(rendering.gameObject, "skin"));
         }
 
         /// <summary>Puts an object into a panel of its own, where the popup shows and hides the whole panel.</summary>
         private static void InPanel(Transform item, string panelName)
         {
-            Transform panel = BugsWorldBlank(item.parent, panelName).transform;
+            Transform panel = Child(item.parent, panelName).transform;
             item.SetParent(panel, false);
-        }
-
-        private static GameObject BugsWorldBlank(Transform parent, string name)
-        {
-            GameObject blank = new GameObject(name);
-            blank.transform.SetParent(parent, false);
-            return blank;
         }
 
         private static LeaderboardItemUI LeaderboardRow(LeaderboardItemUI row)
         {
-            SetBugsWorldField(row, "numberOfPlayerText", new[] { Label(row.transform, "Position", "") });
-            SetBugsWorldField(row, "onlineStates", new[] { BugsWorldBlank(row.transform, "Online"), BugsWorldBlank(row.transform, "Offline") });
+            SetField(row, "numberOfPlayerText", new[] { Label(row.transform, "Position", "") });
+            SetField(row, "onlineStates", new[] { Child(row.transform, "Online"), Child(row.transform, "Offline") });
             GameObject[] rewards = new GameObject[4];
             for (int i = 0; i < rewards.Length; i++)
             {
-                rewards[i] = BugsWorldBlank(row.transform, "Reward" + i);
+                rewards[i] = Child(row.transform, "Reward" + i);
             }
-            SetBugsWorldField(row, "seasonRewardObjects", rewards);
+            SetField(row, "seasonRewardObjects", rewards);
             return row;
         }
 
@@ -192,18 +154,18 @@ namespace Example
         private static void OfferTab<T>(BugsWorldOfferPurchasesController offers, string field) where T : AbstractOfferPurchaseTab
         {
             Object.DestroyImmediate(((Component)Field(offers, field)).gameObject);
-            T tab = BugsWorldChild<T>(offers.gameObject, field);
+            T tab = Child<T>(offers.gameObject, field);
             tab.gameObject.AddComponent<Button>().onClick.AddListener(tab.OpenOfferPopup);
-            SetBugsWorldField(offers, field, tab);
+            SetField(offers, field, tab);
         }
 
         /// <summary>The offer's app-store product: diamonds, bought through the billing stand-in.</summary>
         private static void OfferProduct(AbstractOfferPurchasePopup popup, string productId, double diamonds)
         {
             StoreElem storeElem = popup.GetComponentInChildren<StoreElem>(true);
-            SetBugsWorldField(storeElem, "productId", productId);
-            SetBugsWorldField(storeElem, "typeMoney", TypeMoney.Diamond);
-            SetBugsWorldField(storeElem, "countGoods", diamonds);
+            SetField(storeElem, "productId", productId);
+            SetField(storeElem, "typeMoney", TypeMoney.Diamond);
+            SetField(storeElem, "countGoods", diamonds);
             storeElem.gameObject.AddComponent<Button>().onClick.AddListener(storeElem.Buy);
         }
     }

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using CoreScripts.PlayerData;
 using GameEventSystem.Core;
 using GameEventSystem.Core.Game;
@@ -64,7 +63,7 @@ namespace Example
             Transform mainWindow = gui.MainGameWindow.transform;
             Child(mainWindow, "MergeScale").AddComponent<MergeController>();
             UpgradeController laboratory = Child(mainWindow, "Laboratory").AddComponent<UpgradeController>();
-            Label(((GameObject)GetField(GetField(laboratory, "upgradeButton"), "attention")).transform, "Text", "New upgrade!");
+            Label(((GameObject)Field(Field(laboratory, "upgradeButton"), "attention")).transform, "Text", "New upgrade!");
             bool opened = PlayerData.DataPlanets.GetCurrentPlanet.PlanetProgressData.IsCreatureOpened(0, 0);
             Child(mainWindow, "WikiCatButton").AddComponent<WikiCatButtonScript>().Init(0, opened, null);
 
@@ -88,43 +87,12 @@ namespace Example
             };
             for (int i = 0; i < states.GetLength(0); i++)
             {
-                GameObject state = (GameObject)GetField(planet, states[i, 0]);
+                GameObject state = (GameObject)Field(planet, states[i, 0]);
                 Label(state.transform, "Text", states[i, 1]);
                 state.SetActive(false);
             }
-            ((GameObject)GetField(planet, "loadingState")).AddComponent<LoadingAnimation>();
+            ((GameObject)Field(planet, "loadingState")).AddComponent<LoadingAnimation>();
             return planet;
-        }
-
-        private static GameObject Child(Transform parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.SetParent(parent, false);
-            return child;
-        }
-
-        /// <summary>Sets a serialized field, also one declared by a base class.</summary>
-        private static void SetField(object owner, string name, object value)
-        {
-            FindField(owner, name).SetValue(owner, value);
-        }
-
-        private static object GetField(object owner, string name)
-        {
-            return FindField(owner, name).GetValue(owner);
-        }
-
-        private static FieldInfo FindField(object owner, string name)
-        {
-            for (System.Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    return field;
-                }
-            }
-            throw new System.MissingFieldException(owner.GetType().Name, name);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers;
@@ -41,14 +40,14 @@ namespace Example
             tabObject.transform.SetParent(offers.transform, false);
             SpiderEnemyOfferTab tab = tabObject.AddComponent<SpiderEnemyOfferTab>();
             tabObject.AddComponent<Button>().onClick.AddListener(tab.OpenOfferPopup);
-            SetSpiderEnemyField(offers, "offerPurchaseTab", tab);
+            SetField(offers, "offerPurchaseTab", tab);
 
             GuiController gui = GuiController.Instance;
             SpiderEnemyOfferPopup offer = (SpiderEnemyOfferPopup)Field(gui, "spiderEnemyOfferPopupPrefab");
             StoreElem storeElem = (StoreElem)Field(offer, "storeElem");
-            SetSpiderEnemyField(storeElem, "productId", "spider_event_offer");
-            SetSpiderEnemyField(storeElem, "typeMoney", TypeMoney.Diamond);
-            SetSpiderEnemyField(storeElem, "countGoods", 100d);
+            SetField(storeElem, "productId", "spider_event_offer");
+            SetField(storeElem, "typeMoney", TypeMoney.Diamond);
+            SetField(storeElem, "countGoods", 100d);
             storeElem.gameObject.AddComponent<Button>().onClick.AddListener(storeElem.Buy);
             Button(offer, "Close", offer.PressNo);
             SpiderEnemyStartEventPopup start = (SpiderEnemyStartEventPopup)Field(gui, "spiderEnemyStartEventPopupPrefab");
@@ -65,8 +64,8 @@ namespace Example
             SpiderEnemyEndMissionPopup endMission = (SpiderEnemyEndMissionPopup)Field(gui, "spiderEnemyEndMissionPopupPrefab");
             Button(endMission, "OK", endMission.Close);
             SpiderEnemyEndSeasonPopup endSeason = (SpiderEnemyEndSeasonPopup)Field(gui, "spiderEnemyEndSeasonPopupPrefab");
-            SetSpiderEnemyField(endSeason, "rewardPictureSprites", BlankSprites("rank", 4));
-            SetSpiderEnemyField(endSeason, "skinPictureSprites", BlankSprites("skin", 2));
+            SetField(endSeason, "rewardPictureSprites", BlankSprites("rank", 4));
+            SetField(endSeason, "skinPictureSprites", BlankSprites("skin", 2));
             Button(endSeason, "Share", endSeason.PressConfirmShare);
             Button(endSeason, "Next", endSeason.OpenSecondPartPopup);
             Button(endSeason, "OK", endSeason.Close);
@@ -77,11 +76,11 @@ namespace Example
             GameObject row = new GameObject("row1");
             row.transform.SetParent(leaderboard.transform, false);
             LeaderboardItemUI rowItem = row.AddComponent<LeaderboardItemUI>();
-            SetSpiderEnemyField(leaderboard, "generalLeaderboardItems", new[] { rowItem });
+            SetField(leaderboard, "generalLeaderboardItems", new[] { rowItem });
             foreach (LeaderboardItemUI item in new[] { rowItem, (LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem") })
             {
-                SetSpiderEnemyField(item, "numberOfPlayerText", new[] { Label(item.transform, "rank", "") });
-                SetSpiderEnemyField(item, "onlineStates", new[] { new GameObject("online"), new GameObject("offline") });
+                SetField(item, "numberOfPlayerText", new[] { Label(item.transform, "rank", "") });
+                SetField(item, "onlineStates", new[] { new GameObject("online"), new GameObject("offline") });
                 foreach (GameObject state in (GameObject[])Field(item, "onlineStates"))
                 {
                     state.transform.SetParent(item.transform, false);
@@ -95,21 +94,6 @@ namespace Example
             GameObject health = new GameObject("SpiderEnemyHealth");
             health.transform.SetParent(((GameObject)Field(gui, "spaceScreen")).transform, false);
             health.AddComponent<SpiderEnemyHealthController>();
-        }
-
-        private static Sprite[] BlankSprites(string name, int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-            {
-                sprites[i] = Sprite.Create(new Texture2D(1, 1) { name = name + i }, new Rect(0, 0, 1, 1), Vector2.zero);
-            }
-            return sprites;
-        }
-
-        private static void SetSpiderEnemyField(object owner, string name, object value)
-        {
-            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
         }
     }
 }
