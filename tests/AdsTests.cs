@@ -25,7 +25,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_UNITY_ADS_TOKEN", "1234567");
             Environment.SetEnvironmentVariable("GAME_REMOTE_SETTINGS", Path("remote.json", "{\"SettingsVersion\": 1}"));
             Environment.SetEnvironmentVariable("GAME_CURRENCY_URL", WriteFile("rates.json", "{\"rates\": {\"USD\": 1.1, \"PLN\": 4.4}}") + "?date=");
-            At(Now);
+            SetNow(Now);
             ResetHelpers();
         }
 
@@ -250,11 +250,6 @@ namespace Tests
             return new Uri(WriteFile(name, text)).LocalPath;
         }
 
-        private void At(double now)
-        {
-            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", WriteFile("now.txt", now.ToString("R")));
-        }
-
         /// <summary>Planet 0 with creatures 0 to 8 opened, then two creatures 3 merged: the shop and the chest unlock.</summary>
         private void Progress()
         {
@@ -282,7 +277,7 @@ namespace Tests
         /// <summary>Closes the game (after its last save) and starts it again at the given time, with the diamond store open.</summary>
         private void Restart(double now)
         {
-            At(now);
+            SetNow(now);
             ResetHelpers();
             Restart();
             Run("wait 1", OpenStore);

@@ -224,7 +224,7 @@ namespace Tests
             Run("click " + Egg, "click " + Egg);
             // An hour away fills the box with an hour of income (2 a second), paid through its popup.
             PlayerData.Save(true);
-            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", WriteFile("now.txt", (GameHelper.ParseStringDateToTimestamp("2026-02-10") + 3610).ToString()));
+            SetNow(GameHelper.ParseStringDateToTimestamp("2026-02-10") + 3610);
             Restart();
             Open();
             Assert.Equal("7.2K", Text(Popups + "BugsWorldStartCollectedPopup/coinText"));
@@ -359,7 +359,7 @@ namespace Tests
                 LeaderboardStandIn.AddScore("bw", "p" + i, 1000000 + i);
             }
             PlayerData.Save(true);
-            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", WriteFile("now.txt", GameHelper.ParseStringDateToTimestamp("2026-03-05").ToString()));
+            SetNow(GameHelper.ParseStringDateToTimestamp("2026-03-05"));
             Restart();
             bool called = false;
             Controller.Reward(() => called = true);

@@ -14,7 +14,7 @@ namespace Tests
 
         private void SetNow(string date)
         {
-            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", WriteFile("now.txt", GameHelper.ParseStringDateToTimestamp(date).ToString()));
+            SetNow(GameHelper.ParseStringDateToTimestamp(date));
         }
 
         [Fact]

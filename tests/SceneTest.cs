@@ -53,6 +53,12 @@ namespace Tests
             return new Uri(path).AbsoluteUri;
         }
 
+        /// <summary>Fixes the game's "now" (Unix seconds) for the next start, through the time source setting.</summary>
+        protected void SetNow(double seconds)
+        {
+            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", WriteFile("now.txt", seconds.ToString("R")));
+        }
+
         /// <summary>Runs the commands and returns what they printed.</summary>
         protected string Run(params string[] lines)
         {

@@ -36,7 +36,7 @@ namespace Tests
         private void Start(string seasonEnd = "2026-03-01 03:00", int diamonds = 0, bool seenStartPopup = true)
         {
             LeaderboardStandIn.Reset();
-            Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", WriteFile("now.txt", Now.ToString()));
+            SetNow(Now);
             Environment.SetEnvironmentVariable("GAME_SEASONS_SPIDERENEMY", WriteFile("seasons.csv", "se0,2026-02-27 18:00," + seasonEnd + "\nse1"));
             Environment.SetEnvironmentVariable("GAME_UNITY_ADS_TOKEN", "1234567");
             Directory.CreateDirectory(Path.Combine(Folder, "persistent"));
