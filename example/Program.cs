@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 
 namespace Example
 {
@@ -34,6 +35,7 @@ namespace Example
                 }
                 commands.Execute(line);
             }
+            Engine.Quit();
             return commands.Failures == 0 ? 0 : 1;
         }
     }

@@ -70,14 +70,20 @@ namespace Tests
         }
 
         [Fact]
-        public void PlayerDataSurvivesARestart()
+        public void ProgressSurvivesQuittingTheGame()
         {
             StartGame();
+            Run("call GameController CreateCat 3", "call GameController CreateCat 3", "drag GameController/catController/Creature3 0 0");
             PlayerData.DataResources.AddMoney(150, TypeMoney.Coin);
             TimerObject timer = TimeController.Instance.CreateTimer<TimerObject>(TypeTimer.FreeDiamondTimer, 3600);
-            PlayerData.Save(true);
+            UnityEngine.Engine.Quit();
+            // Played after the save: the next start must not see it.
+            PlanetResourceData planet = PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData;
+            planet.RemoveCreature(planet.GetCreatures()[0]);
 
             Restart();
+            Assert.Equal("catController\n  Creature4\n", Run("show GameController/catController").Replace("\r", ""));
+            Assert.Equal(16, (double)PlayerData.DataResources.CoinsPerSecond);
             Assert.Equal(150, PlayerData.DataResources.GetMoney(TypeMoney.Coin));
             Assert.Equal(timer.TimeEnd, TimeController.Instance.GetTimer(TypeTimer.FreeDiamondTimer).TimeEnd);
             Assert.Equal(2, PlayerData.DataStatistic.GetNowSession());

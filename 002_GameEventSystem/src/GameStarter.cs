@@ -18,4 +18,9 @@ public class GameStarter : MonoBehaviour
     {
         PlayerData.WriteIfRequested();
     }
+
+    private void OnApplicationQuit()
+    {
+        PlayerData.Save(true);
+    }
 }

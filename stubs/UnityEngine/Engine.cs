@@ -105,6 +105,18 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>Quits the application: OnApplicationQuit goes to every active and enabled script, as Unity sends it.</summary>
+        public static void Quit()
+        {
+            foreach (MonoBehaviour behaviour in LiveBehaviours())
+            {
+                if (behaviour.isActiveAndEnabled)
+                {
+                    Lifecycle.Send(behaviour, "OnApplicationQuit");
+                }
+            }
+        }
+
         /// <summary>Runs frames of FrameTime until the given game time has passed.</summary>
         public static void Run(float seconds)
         {

@@ -157,6 +157,7 @@ namespace GameEventSystem
             gameEvent.Started = true;
             gameEvent.Controller.enabled = true;
             gameEvent.Controller.StartEvent();
+            gameEvent.Controller.Refresh();
         }
     }
 }

@@ -54,10 +54,10 @@ namespace CoreScripts.PlayerData
             DataStatistic?.RewardAdsAnalytics.Dispose();
             IsRewardShowing = false;
             saveRequested = false;
+            DataPlanets = new DataPlanetsWrapper(data);
             DataResources = new DataResourcesWrapper(data.Resources);
             DataStatistic = new DataStatisticWrapper(data.Statistic, data.ShownAdWarnings);
             DataVideoAds = new DataVideoAdsWrapper(data.VideoAds);
-            DataPlanets = new DataPlanetsWrapper(data);
             DataProgress = new DataProgressWrapper(data.CreatureCollection);
             ExperimentsSystemScripts.ExperimentsSystem.Init(data.Experiments);
         }
