@@ -8,6 +8,9 @@ using Dordevel;
 using Enums;
 using ExperimentsSystemScripts;
 using GuiScripts.Boosters;
+using GameEventSystem.Core.Analytics;
+using GameEventSystem.GameEvents.BugsWorld.Scripts.Analytics;
+using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Analytics;
 using GuiScripts.Experimental;
 using Tools;
 using UnityEngine;
@@ -86,7 +89,7 @@ namespace Example
 
     /// <summary>
     /// Plays the game's code that calls the ad offers and reads their results, which the repo lacks: the
-    /// creatures' offer checks, the gold bubble, the analytics sender and a price in the store.
+    /// creatures' offer checks, the gold bubble, the analytics sender, an interstitial ad placement and a price in the store.
     /// </summary>
     public class Offers : MonoBehaviour
     {
@@ -113,12 +116,27 @@ namespace Example
                 .Select(name => name + "=" + (ExperimentsSystem.IsExperimentActive(name) ? "active" : "off")));
         }
 
-        /// <summary>What the analytics sender adds for the rewarded ads (ad_reward_*_day_N).</summary>
-        public string RewardAdsParameters()
+        /// <summary>
+        /// The game's analytics sender: prints what the events' analytics (IAnalytics: dw_event_*, se_*) and the
+        /// rewarded-ad statistics (ad_reward_*_day_N) add to a report.
+        /// </summary>
+        public string SendAnalytics()
         {
             Dictionary<string, object> parameters = new Dictionary<string, object>();
+            foreach (IAnalytics analytics in new IAnalytics[] { new BugsWorldAnalytics(), new SpiderEnemyAnalytics() })
+            {
+                analytics.AddGameEventParamentrsToAmplitude(parameters);
+            }
             PlayerData.DataStatistic.RewardAdsAnalytics.AddGameEventParamentrsToAmplitude(parameters);
             return string.Join(", ", parameters.Select(pair => pair.Key + "=" + pair.Value));
+        }
+
+        /// <summary>One of the game's ad placements: asks the ads plugin for an interstitial, and says whether one was ready.</summary>
+        public bool ShowInterstitialAd()
+        {
+            bool ready = DordevelLocator.getPlugin().IsInterstitialLoaded;
+            DordevelLocator.getPlugin().ShowInterstitialAd();
+            return ready;
         }
 
         public double ConvertToUSD(string currencyCode, double price)

@@ -35,6 +35,9 @@ namespace Example
             Bug bug = (Bug)Field(pool, "bugPrefab");
             bug.name = "Bug";
             Skin((BugRenderingLogic)Field(bug, "bugRenderingLogic"));
+            // The bug's collider sits on the bug beside its tap logic, so that the camera's raycaster hands it the pointer.
+            Object.DestroyImmediate(((Component)Field(bug, "collider")).gameObject);
+            SetField(bug, "collider", bug.gameObject.AddComponent<CircleCollider2D>());
             CoconeEgg egg = (CoconeEgg)Field(pool, "eggPrefab");
             egg.name = "Egg";
             Skin((BugRenderingLogic)Field(egg, "eggRenderingLogic"));

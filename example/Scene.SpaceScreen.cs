@@ -6,9 +6,11 @@ using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Popup;
 using GameEventSystem.GameEvents.WorldOfRaptors.Scripts.UI;
 using GUIScripts.SpaceScreen;
+using Tools;
 using Tools.Helper;
 using Tools.LoadingAnimation;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Example
@@ -18,7 +20,7 @@ namespace Example
         /// <summary>
         /// The space screen (under GUI/spaceScreen): the map with the event planets' zone (BugsWorld's
         /// planet, SpiderEnemy's ship) and the nebula; its popups; the main window's merge scale,
-        /// laboratory and a wiki button; the DOTween samples.
+        /// laboratory, a wiki button and the button over the creatures' field; the DOTween samples.
         /// </summary>
         public static void BuildSpaceScreen(TextWriter output)
         {
@@ -66,6 +68,10 @@ namespace Example
             Label(((GameObject)Field(Field(laboratory, "upgradeButton"), "attention")).transform, "Text", "New upgrade!");
             bool opened = PlayerData.DataPlanets.GetCurrentPlanet.PlanetProgressData.IsCreatureOpened(0, 0);
             Child(mainWindow, "WikiCatButton").AddComponent<WikiCatButtonScript>().Init(0, opened, null);
+            // Over the creatures' field: a 2D-physics object under the pointer takes its clicks and drags, through
+            // the camera's raycaster.
+            Camera.main.gameObject.AddComponent<Physics2DRaycaster>();
+            Child(mainWindow, "FieldButton").AddComponent<PhysicsPreferredUIButton>();
 
             new GameObject("Basics").AddComponent<Basics>();
             new GameObject("Sequences").AddComponent<Sequences>();

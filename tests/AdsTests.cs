@@ -170,7 +170,7 @@ namespace Tests
             StartGame();
             Assert.Equal("RewardAds=off, SpaceAndDiamond=off, UnlimitedAds=off", Run("call Offers Experiments").Trim());
             Environment.SetEnvironmentVariable("GAME_REMOTE_SETTINGS", Path("remote.json", "{\"SettingsVersion\": 3}"));
-            RemoteSettings.ForceUpdate();
+            Restart(Now);
             Assert.Equal("RewardAds=active, SpaceAndDiamond=active, UnlimitedAds=active", Run("call Offers Experiments").Trim());
 
             SpaceAndDiamondHelper.SetCanGetCreatureFromBubble(true, 0, 1);
@@ -188,7 +188,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_TIME_SOURCE", "off");
             StartGame();
             PlayerData.DataVideoAds.CountShowedAd(TypeAdWarning.MoneyBox);
-            Assert.DoesNotContain("=1", Run("call Offers RewardAdsParameters"));
+            Assert.DoesNotContain("ad_reward_x2coins_startpopup_day_1=1", Run("call Offers SendAnalytics"));
             PlayerData.Save(true);
 
             Restart(Now);
@@ -197,10 +197,17 @@ namespace Tests
             Restart(Now + 2 * 86400); // day 3: the period of days 2 and 3
             PlayerData.DataVideoAds.CountShowedAd(TypeAdWarning.MoneyBox);
             PlayerData.DataVideoAds.CountShowedAd(TypeAdWarning.MoneyBox);
-            string parameters = Run("call Offers RewardAdsParameters");
+            string parameters = Run("call Offers SendAnalytics");
             Assert.Contains("ad_reward_x2coins_startpopup_day_1=1,", parameters);
             Assert.Contains("ad_reward_x2coins_startpopup_day_3=2,", parameters);
-            Assert.Equal(25, parameters.Split("ad_reward_").Length - 1); // five periods of five kinds
+            Assert.Equal(25, parameters.Split(", ad_reward_").Length - 1); // five periods of five kinds
+        }
+
+        [Fact]
+        public void AnAdPlacementGetsAnInterstitialOnceAdsAreReady()
+        {
+            StartGame();
+            Assert.Equal("True", Run("call Offers ShowInterstitialAd").Trim());
         }
 
         [Fact]
@@ -209,6 +216,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_UNITY_ADS_TOKEN", null);
             StartGame();
             Assert.False(DordevelLocator.getPlugin().IsRewardedVideoLoaded);
+            Assert.Equal("False", Run("call Offers ShowInterstitialAd").Trim());
             Run("call Offers OpenGoldBubble 1", "call " + Popups + "GoldBubbleFreeCreaturePopup GetCreature", "call " + Popups + "AdsWarningPopup PressYes", "wait 1");
             Assert.Equal(0, Count(6));
             Assert.False(PlayerData.IsRewardShowing);

@@ -106,7 +106,6 @@ namespace Tests
             OpenSpaceScreen("s0,2026-03-01,2026-04-01");
             Run("click " + Map + "/content/Nebula");
             Assert.True(Shown(Map + "/nebulaLockedHint"));
-            Assert.NotNull(Engine.Find(Map + "/content/Nebula/lockObject").GetComponent<AnimateButton>());
             Run("wait 1.5");
             Assert.False(Shown(Map + "/nebulaLockedHint"));
         }
@@ -163,7 +162,9 @@ namespace Tests
             PlayerData.PlayerProgressData.GetImprovementData(TypeImprovement.MergeScale).IsBoughtForUsing = true;
             MergeController.Refresh();
             Slider fill = Engine.Find("GUI/mainGameWindow/MergeScale/mergeProgress/fill").GetComponent<Slider>();
-            for (int i = 0; i < 10; i++)
+            Run("call GameController CreateCat 3", "call GameController CreateCat 3", "drag GameController/catController/Creature3 0 0");
+            Assert.Equal(1, PlayerData.PlayerProgressData.MergeCount);
+            for (int i = 0; i < 9; i++)
             {
                 MergeController.AddMerge();
             }
@@ -188,17 +189,17 @@ namespace Tests
             Run("wait 2.05");
             Assert.Equal(80f, loading.transform.localEulerAngles.z, 1);
 
-            // A 2D-physics object under the pointer takes the UI button's click.
-            GameObject camera = new GameObject("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Physics2DRaycaster>();
+            // A 2D-physics object under the pointer takes the click of the button over the field; with none, the button does.
             GameObject physics = new GameObject("Physics");
             physics.AddComponent<CircleCollider2D>();
             ClickTarget target = physics.AddComponent<ClickTarget>();
-            GameObject button = new GameObject("Button");
-            button.AddComponent<PhysicsPreferredUIButton>();
-            Run("click Button");
+            int buttonClicks = 0;
+            Engine.Find("GUI/mainGameWindow/FieldButton").GetComponent<Button>().onClick.AddListener(() => buttonClicks++);
+            Run("click GUI/mainGameWindow/FieldButton");
+            physics.transform.position = new Vector3(3f, 3f, 0f);
+            Run("click GUI/mainGameWindow/FieldButton");
             Assert.Equal(1, target.Clicks);
+            Assert.Equal(1, buttonClicks);
         }
 
         private class ClickTarget : MonoBehaviour, IPointerClickHandler

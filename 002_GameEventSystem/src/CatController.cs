@@ -54,6 +54,7 @@ public class CatController : MonoBehaviour
         pair.KillCreature();
         PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData.AddNewCreature(item);
         ShowCreature(item, true, true);
+        MergeController.AddMerge();
         CatsMergedEvent?.Invoke(newId);
     }
 }

@@ -11,17 +11,6 @@ public class MergeController : MonoBehaviour
     void Awake()
     {
         instance = this;
-        CatController.CatsMergedEvent += OnCatsMerged;
-    }
-
-    void OnDestroy()
-    {
-        CatController.CatsMergedEvent -= OnCatsMerged;
-    }
-
-    private void OnCatsMerged(int level)
-    {
-        AddMerge();
     }
   
     void Start()

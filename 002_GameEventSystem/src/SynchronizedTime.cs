@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using Tools.WWWLoaderTool;
-using UnityEngine;
 
 /// <summary>
 /// Whether the game's clock is trusted. The source is the setting GAME_TIME_SOURCE: empty (default) =
@@ -19,7 +18,7 @@ public static class SynchronizedTime
     public static void Synchronize()
     {
         IsTimeSynced = false;
-        string source = Engine.Setting("GAME_TIME_SOURCE", "");
+        string source = Environment.GetEnvironmentVariable("GAME_TIME_SOURCE") ?? "";
         if (source == "off")
         {
             return;

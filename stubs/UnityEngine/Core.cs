@@ -229,26 +229,5 @@ namespace UnityEngine
                 return path;
             }
         }
-
-        /// <summary>Setting GAME_LANGUAGE (a SystemLanguage name, such as Russian); default English.</summary>
-        public static SystemLanguage systemLanguage
-        {
-            get
-            {
-                string name = Engine.Setting("GAME_LANGUAGE", "English");
-                SystemLanguage language;
-                return Enum.TryParse(name, true, out language) && Enum.IsDefined(typeof(SystemLanguage), language) ? language : SystemLanguage.Unknown;
-            }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static string version
-        {
-            get { return "1.0"; }
-        }
     }
 }

@@ -342,24 +342,7 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledTime
-        {
-            get { return time; }
-        }
-
-        public static float unscaledDeltaTime
-        {
-            get { return deltaTime; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return time; }
-        }
-
         public static float fixedDeltaTime { get; set; } = 0.02f;
-
-        public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; private set; }
 

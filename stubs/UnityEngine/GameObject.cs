@@ -225,20 +225,5 @@ namespace UnityEngine
         {
             return Engine.Find(name);
         }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject root in Engine.Roots)
-            {
-                foreach (Transform node in root.GetComponentsInChildren<Transform>())
-                {
-                    if (node.gameObject.tag == tag)
-                    {
-                        return node.gameObject;
-                    }
-                }
-            }
-            return null;
-        }
     }
 }

@@ -36,11 +36,6 @@ namespace UnityEngine.Networking
         internal UnityWebRequest request;
         internal Task task;
 
-        public UnityWebRequest webRequest
-        {
-            get { return request; }
-        }
-
         internal override void WaitForCompletion()
         {
             if (task != null)
@@ -63,7 +58,6 @@ namespace UnityEngine.Networking
         private volatile bool networkError;
         private volatile bool httpError;
         private volatile string errorText;
-        private long status;
 
         public UnityWebRequest(string url, string method)
         {
@@ -105,11 +99,6 @@ namespace UnityEngine.Networking
             get { return errorText; }
         }
 
-        public long responseCode
-        {
-            get { return Interlocked.Read(ref status); }
-        }
-
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (operation != null)
@@ -119,11 +108,6 @@ namespace UnityEngine.Networking
             operation = new UnityWebRequestAsyncOperation { request = this };
             operation.task = Task.Run(Perform);
             return operation;
-        }
-
-        public void Abort()
-        {
-            cancel.Cancel();
         }
 
         public void Dispose()
@@ -188,7 +172,6 @@ namespace UnityEngine.Networking
                     using (HttpResponseMessage response = await client.SendAsync(message, limit.Token))
                     {
                         byte[] body = await response.Content.ReadAsByteArrayAsync(limit.Token);
-                        Interlocked.Exchange(ref status, (long)response.StatusCode);
                         Received(body);
                         if ((int)response.StatusCode >= 400)
                         {

@@ -21,21 +21,11 @@ namespace UnityEngine.EventSystems
         public Vector3 worldPosition;
 
         public Vector2 screenPosition;
-
-        public bool isValid
-        {
-            get { return module != null && gameObject != null; }
-        }
     }
 
     public abstract class BaseRaycaster : UIBehaviour
     {
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
-
-        public virtual Camera eventCamera
-        {
-            get { return GetComponent<Camera>(); }
-        }
     }
 
     [RequireComponent(typeof(Camera))]

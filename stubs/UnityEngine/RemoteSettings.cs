@@ -1,7 +1,7 @@
 // Stand-in for Unity's RemoteSettings (Unity Analytics remote settings): the values are a JSON object
 // read from the file that the setting GAME_REMOTE_SETTINGS names (default: none, so every key is absent
-// and each Get returns the caller's default). The file is read on first use and again by ForceUpdate,
-// which then raises Updated, as a fetch from the server would. See README "Stand-ins" and "Settings".
+// and each Get returns the caller's default). The file is read on first use, and again when the setting
+// names another file. See README "Stand-ins" and "Settings".
 using System;
 using System.Globalization;
 using System.IO;
@@ -18,22 +18,6 @@ namespace UnityEngine
         private static string loadedFrom;
 
         public static event UpdatedEventHandler Updated;
-
-        /// <summary>Reads the settings file again and raises Updated.</summary>
-        public static void ForceUpdate()
-        {
-            Load();
-            UpdatedEventHandler handler = Updated;
-            if (handler != null)
-            {
-                handler();
-            }
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Find(key) != null;
-        }
 
         public static int GetInt(string key, int defaultValue)
         {
@@ -71,17 +55,6 @@ namespace UnityEngine
                 return defaultValue;
             }
             return Convert.ToString(((JValue)token).Value, CultureInfo.InvariantCulture);
-        }
-
-        public static bool GetBool(string key, bool defaultValue)
-        {
-            JToken token = Find(key);
-            if (token != null && token.Type == JTokenType.Boolean)
-            {
-                return (bool)token;
-            }
-            bool parsed;
-            return token != null && token.Type == JTokenType.String && bool.TryParse((string)token, out parsed) ? parsed : defaultValue;
         }
 
         private static JToken Find(string key)

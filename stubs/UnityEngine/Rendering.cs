@@ -1,8 +1,8 @@
 // Stand-in for Unity's rendering and 2D physics classes (Camera, Canvas, Renderer, SpriteRenderer,
 // Collider2D, CircleCollider2D, Screen): they hold their values and draw nothing. Camera.main is one
 // camera object made on demand; a 2D collider's bounds are centred on its object's world position;
-// Screen's size comes from the settings GAME_SCREEN_WIDTH and GAME_SCREEN_HEIGHT (default 1080x1920),
-// and its safe area is the whole screen. See README "Stand-ins" and "Settings".
+// Screen's size comes from the settings GAME_SCREEN_WIDTH and GAME_SCREEN_HEIGHT (default 1080x1920).
+// See README "Stand-ins" and "Settings".
 using System;
 using System.Globalization;
 
@@ -138,12 +138,6 @@ namespace UnityEngine
         public static int height
         {
             get { return Pixels("GAME_SCREEN_HEIGHT", 1920); }
-        }
-
-        /// <summary>The whole screen: the stand-in's screen has no notch.</summary>
-        public static Rect safeArea
-        {
-            get { return new Rect(0f, 0f, width, height); }
         }
 
         private static int Pixels(string variable, int defaultValue)

@@ -27,11 +27,6 @@ namespace UnityEngine
             get { return parentTransform == null ? this : parentTransform.root; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public Vector3 lossyScale
         {
             get
@@ -133,11 +128,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public Transform Find(string path)
         {
             Transform current = this;
@@ -161,23 +151,6 @@ namespace UnityEngine
             return current;
         }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform current = this; current != null; current = current.parentTransform)
-            {
-                if (current == other)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null)
@@ -186,16 +159,6 @@ namespace UnityEngine
             }
             parentTransform.children.Remove(this);
             parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         /// <summary>Enumerates a snapshot of the children, so destroying them while looping is safe.</summary>

@@ -130,8 +130,6 @@ namespace UnityEngine.EventSystems
 
         public GameObject pointerDrag { get; set; }
 
-        public GameObject pointerEnter { get; set; }
-
         public bool dragging { get; set; }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using UnityEngine;
 
 namespace GameEventSystem.Core.DB
 {
@@ -14,7 +13,15 @@ namespace GameEventSystem.Core.DB
         public static GameEventDBItem GetGameEvent(TypeGameEvent typeGameEvent)
         {
             string shipped = new Uri(Path.Combine(AppContext.BaseDirectory, "Seasons", typeGameEvent + ".csv")).AbsoluteUri;
-            string link = Engine.Setting("GAME_SEASONS_" + typeGameEvent.ToString().ToUpperInvariant(), Engine.Setting("GAME_SEASONS", shipped));
+            string link = Environment.GetEnvironmentVariable("GAME_SEASONS_" + typeGameEvent.ToString().ToUpperInvariant());
+            if (string.IsNullOrEmpty(link))
+            {
+                link = Environment.GetEnvironmentVariable("GAME_SEASONS");
+            }
+            if (string.IsNullOrEmpty(link))
+            {
+                link = shipped;
+            }
             return new GameEventDBItem { TypeGameEvent = typeGameEvent, GetGoogleDocLink = link };
         }
     }
