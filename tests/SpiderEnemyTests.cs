@@ -98,6 +98,10 @@ namespace Tests
             Assert.Equal(2, Data.GetAmountCreaturesInTheRocket());
             Assert.Equal(0, Planet0.GetNumberOfCreaturesByRegion(2));
             Assert.Equal("2 / 10", Text(Platform + "fillingRocketText"));
+            // The loaded rocket is on the platform again after the game quits and starts anew.
+            Engine.Quit();
+            Restart();
+            Assert.Equal("2 / 10", Text(Platform + "fillingRocketText"));
             Run("click " + Platform + "fullState/TakeOut");
             Assert.Equal(1, Data.GetAmountCreaturesInTheRocket());
             Assert.Equal(1, Planet0.GetCountCreaturesById(13));
