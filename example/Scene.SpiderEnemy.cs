@@ -71,13 +71,11 @@ namespace Example
             Button(endSeason, "OK", endSeason.Close);
             ((GameObject)Field(endSeason, "secondPartPopup")).SetActive(false);
 
-            // The leaderboard shows one row of the top and the player's own row when out of it.
+            // The leaderboard shows three rows of the top and the player's own row when out of it.
             SpiderEnemyLeaderboard leaderboard = (SpiderEnemyLeaderboard)Field(gui, "spiderEnemyLeaderboardPrefab");
-            GameObject row = new GameObject("row1");
-            row.transform.SetParent(leaderboard.transform, false);
-            LeaderboardItemUI rowItem = row.AddComponent<LeaderboardItemUI>();
-            SetField(leaderboard, "generalLeaderboardItems", new[] { rowItem });
-            foreach (LeaderboardItemUI item in new[] { rowItem, (LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem") })
+            LeaderboardItemUI[] rows = { Child<LeaderboardItemUI>(leaderboard.gameObject, "row1"), Child<LeaderboardItemUI>(leaderboard.gameObject, "row2"), Child<LeaderboardItemUI>(leaderboard.gameObject, "row3") };
+            SetField(leaderboard, "generalLeaderboardItems", rows);
+            foreach (LeaderboardItemUI item in new[] { rows[0], rows[1], rows[2], (LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem") })
             {
                 SetField(item, "numberOfPlayerText", new[] { Label(item.transform, "rank", "") });
                 SetField(item, "onlineStates", new[] { new GameObject("online"), new GameObject("offline") });

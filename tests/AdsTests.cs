@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using Controllers;
 using CoreScripts.PlayerData;
@@ -90,6 +91,14 @@ namespace Tests
                 seconds++;
             }
             Assert.InRange(seconds, 179, 301); // the next flight 3 to 5 minutes later
+
+            // A player with only creature 4 opened: the chest's creature (the roll of seed 8) is creature 0, none below.
+            File.Delete(System.IO.Path.Combine(Folder, "persistent", "PlayerData.json"));
+            Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "8");
+            base.Restart();
+            Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
+            Run("call GameController CreateCat 4", "call GameController CreateCat 4", "wait 1", "click Chest", "call " + Popups + "VAChestPopup ShowVA", "wait 1");
+            Assert.Equal(1, Count(0));
         }
 
         [Fact]
@@ -234,8 +243,12 @@ namespace Tests
             StartGame();
             Assert.Equal("0", Run("wait 1", "call Offers ConvertToUSD PLN 44").Trim());
 
+            // An answer with no rates, an error, is asked again until the rates come.
+            WriteFile("rates.json", "{\"error\": {\"code\": 101}}");
             Restart(Now);
-            Assert.Equal(11, double.Parse(Run("call Offers ConvertToUSD PLN 44"), CultureInfo.InvariantCulture), 6);
+            Assert.Equal("0", Run("wait 1", "call Offers ConvertToUSD PLN 44").Trim());
+            WriteFile("rates.json", "{\"rates\": {\"USD\": 1.1, \"PLN\": 4.4}}");
+            Assert.Equal(11, double.Parse(Run("wait 1", "call Offers ConvertToUSD PLN 44"), CultureInfo.InvariantCulture), 6);
             Assert.Equal("0", Run("call Offers ConvertToUSD XYZ 44").Trim());
         }
 

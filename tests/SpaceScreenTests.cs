@@ -189,7 +189,8 @@ namespace Tests
             Run("wait 2.05");
             Assert.Equal(80f, loading.transform.localEulerAngles.z, 1);
 
-            // A 2D-physics object under the pointer takes the click of the button over the field; with none, the button does.
+            // A 2D-physics object under the pointer takes the click of the button over the field; with none, or with one
+            // that takes no clicks or drags, the button does.
             GameObject physics = new GameObject("Physics");
             physics.AddComponent<CircleCollider2D>();
             ClickTarget target = physics.AddComponent<ClickTarget>();
@@ -200,6 +201,10 @@ namespace Tests
             Run("click GUI/mainGameWindow/FieldButton");
             Assert.Equal(1, target.Clicks);
             Assert.Equal(1, buttonClicks);
+            UnityEngine.Object.DestroyImmediate(target);
+            physics.transform.position = Vector3.zero;
+            Run("click GUI/mainGameWindow/FieldButton", "drag GUI/mainGameWindow/FieldButton 0 0");
+            Assert.Equal(2, buttonClicks);
         }
 
         private class ClickTarget : MonoBehaviour, IPointerClickHandler

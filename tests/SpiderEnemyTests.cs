@@ -170,6 +170,7 @@ namespace Tests
             Assert.NotNull(Engine.Find(Popups + "WorldOfRaptorsLeaderboardUnavailable"));
             Run("call SpiderEnemyEventController OpenLeaderboard");
             Assert.Equal("Player", Text(Popups + "SpiderEnemyLeaderboard/row1/namePlayerText"));
+            Assert.Null(Engine.Find(Popups + "SpiderEnemyLeaderboard/row2")); // rows past the board's one player stay hidden
             Run("call " + Popups + "SpiderEnemyLeaderboard PressNo", "wait 61");
             Assert.Equal(0, Data.GetAmountCreaturesInTheRocket());
             Assert.Equal(1, Planet0.GetCountCreaturesById(12));

@@ -57,10 +57,16 @@ namespace Tools
                 return;
             }
 
-            currencyValues = Json.Deserialize(result.Result) as Dictionary<string, object>;
+            Dictionary<string, object> answer = Json.Deserialize(result.Result) as Dictionary<string, object>;
+            // An answer that is no JSON object, or holds no rates (an error), is tried again as a failure is.
+            if (answer == null || !answer.ContainsKey("rates"))
+            {
+                OnSynchronizedHandler();
+                return;
+            }
 
             // Only the "rates" object is kept, mapping currency codes to units per euro.
-            currencyValues = currencyValues["rates"] as Dictionary<string, object>;
+            currencyValues = answer["rates"] as Dictionary<string, object>;
         }
 
         public static double ConvertToUSD(string currencyCode, double price)

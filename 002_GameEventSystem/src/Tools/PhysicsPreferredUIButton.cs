@@ -28,9 +28,9 @@ namespace Tools
 
             raycaster.Raycast(eventData, results);
 
-            // The nearest physics hit takes the click; the button only handles it when nothing is
-            // hit.
-            if (results.Count > 0)
+            // The nearest physics hit takes the click when it has a click handler; otherwise the
+            // button handles it.
+            if (results.Count > 0 && results[0].gameObject.GetComponent<IPointerClickHandler>() != null)
             {
                 results[0].gameObject.GetComponent<IPointerClickHandler>().OnPointerClick(eventData); 
 
@@ -46,7 +46,7 @@ namespace Tools
 
             raycaster.Raycast(eventData, results);
 
-            if (results.Count > 0)
+            if (results.Count > 0 && results[0].gameObject.GetComponent<IBeginDragHandler>() != null)
             {
                 // Setting pointerDrag sends the following drag events to the physics object
                 // instead of this button.

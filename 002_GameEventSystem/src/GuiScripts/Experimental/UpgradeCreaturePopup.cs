@@ -138,11 +138,16 @@ namespace GuiScripts.Experimental
                 videoAdsButton.gameObject.SetActive(true);
             else
             {
-                // This handler is added on every check and never removed, so repeated checks stack
-                // more handlers on the same event.
-                waitAdsButton.OnAdsLoadedEvent += () => videoAdsButton.gameObject.SetActive(true);
+                // Removed before it is added, so repeated checks keep one handler on the event.
+                waitAdsButton.OnAdsLoadedEvent -= ShowVideoAdsButton;
+                waitAdsButton.OnAdsLoadedEvent += ShowVideoAdsButton;
                 videoAdsButton.gameObject.SetActive(false);
             }
+        }
+
+        private void ShowVideoAdsButton()
+        {
+            videoAdsButton.gameObject.SetActive(true);
         }
     }
 }

@@ -71,8 +71,8 @@ namespace GuiScripts.Experimental
                 }
                 else if (random < 90)
                 {
-                    // Gives 1 to 3 diamonds, since the upper bound is excluded.
-                    var reward2 = UnityEngine.Random.Range(1, 4);
+                    // Gives 1 to 4 diamonds, as the preview says: the upper bound is excluded.
+                    var reward2 = UnityEngine.Random.Range(1, 5);
                     rewardImage.sprite = rewardSprites[1];
                     rewardText.text = $"+{reward2}";
                     PlayerData.DataResources.AddMoney(reward2, TypeMoney.Diamond);
@@ -81,11 +81,12 @@ namespace GuiScripts.Experimental
                 {
                     // Picks from the three ids just below the highest opened one. For example, 10
                     // opened gives a top of 9 and a roll of 6, 7 or 8. The result never exceeds
-                    // 22.
+                    // 22, and with few opened it is at least 0.
                     var maxCreatureId =
                         Math.Min(
                             PlayerData.DataPlanets.GetCurrentPlanet.PlanetProgressData.GetNumberOpenedCreatures(), 24) - 1;
                     maxCreatureId = Math.Min(22, UnityEngine.Random.Range(maxCreatureId - 3, maxCreatureId));
+                    if (maxCreatureId < 0) maxCreatureId = 0;
                     rewardImage.sprite = CreaturesDB.GetSpriteOfCreature(maxCreatureId, PlayerData.DataPlanets
                         .GetCurrentPlanet.PlanetProgressData.ActualRace);
                     rewardText.text = "+1";
@@ -130,9 +131,15 @@ namespace GuiScripts.Experimental
                 videoAdsButton.gameObject.SetActive(true);
             else
             {
-                waitAdsButton.OnAdsLoadedEvent += () => videoAdsButton.gameObject.SetActive(true);
+                waitAdsButton.OnAdsLoadedEvent -= ShowVideoAdsButton;
+                waitAdsButton.OnAdsLoadedEvent += ShowVideoAdsButton;
                 videoAdsButton.gameObject.SetActive(false);
             }
+        }
+
+        private void ShowVideoAdsButton()
+        {
+            videoAdsButton.gameObject.SetActive(true);
         }
     }
 }

@@ -34,24 +34,30 @@ namespace Tools.WWWLoaderTool
             
             yield return www.SendWebRequest();
             
-            // Failures report an empty Result.
-            if (www.isNetworkError || www.isHttpError)
+            // Failures report an empty Result. The request is disposed even when the callback throws.
+            try
             {
-                callback?.Invoke(new WWWLoaderResult
+                if (www.isNetworkError || www.isHttpError)
                 {
-                    Status = WWWLoaderResultStatus.Fail,
-                    Result = ""
-                });
+                    callback?.Invoke(new WWWLoaderResult
+                    {
+                        Status = WWWLoaderResultStatus.Fail,
+                        Result = ""
+                    });
+                }
+                else
+                {
+                    callback?.Invoke(new WWWLoaderResult
+                    {
+                        Status = WWWLoaderResultStatus.Success,
+                        Result = www.downloadHandler.text
+                    });
+                }
             }
-            else
+            finally
             {
-                callback?.Invoke(new WWWLoaderResult
-                {
-                    Status = WWWLoaderResultStatus.Success,
-                    Result = www.downloadHandler.text
-                });
+                www.Dispose();
             }
-            www.Dispose();
         }
     }
 }

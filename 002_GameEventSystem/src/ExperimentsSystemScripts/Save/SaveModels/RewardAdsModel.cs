@@ -25,8 +25,9 @@ namespace ExperimentsSystemScripts.Save.SaveModels
                 return;
             }
             
-            // The handler is registered before reading, so if the remote value is still the -1
-            // default, Initialize runs again on the next RemoteSettings update.
+            // The handler is registered, once, before reading, so if the remote value is still the
+            // -1 default, Initialize runs again on the next RemoteSettings update.
+            RemoteSettings.Updated -= Initialize;
             RemoteSettings.Updated += Initialize;
             SettingsVersion = RemoteSettings.GetInt("SettingsVersion", SettingsVersion);
             

@@ -26,8 +26,8 @@ namespace ExperimentsSystemScripts.Save.SaveModels
         {
             if (!CanShowInStore)
             {
-                // Subscribes on every Initialize call while CanShowInStore is false, so repeated
-                // calls add duplicate handlers until the condition is met.
+                // Subscribes once while CanShowInStore is false, however often Initialize runs.
+                CatController.CatsMergedEvent -= CheckConditionOfShownInStore;
                 CatController.CatsMergedEvent += CheckConditionOfShownInStore;
             }
 
@@ -59,6 +59,7 @@ namespace ExperimentsSystemScripts.Save.SaveModels
             
             // Same pattern as the other models: re-runs on RemoteSettings updates until
             // SettingsVersion is no longer -1, then unsubscribes.
+            RemoteSettings.Updated -= Initialize;
             RemoteSettings.Updated += Initialize;
             SettingsVersion = RemoteSettings.GetInt("SettingsVersion", SettingsVersion);
             

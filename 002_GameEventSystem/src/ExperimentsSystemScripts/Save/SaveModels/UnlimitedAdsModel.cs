@@ -15,8 +15,9 @@ namespace ExperimentsSystemScripts.Save.SaveModels
                 return;
             }
             
-            // Stays subscribed while the remote SettingsVersion is still -1, so a later update can
-            // fill it in.
+            // Stays subscribed, once, while the remote SettingsVersion is still -1, so a later
+            // update can fill it in.
+            RemoteSettings.Updated -= Initialize;
             RemoteSettings.Updated += Initialize;
             SettingsVersion = RemoteSettings.GetInt("SettingsVersion", SettingsVersion);
             

@@ -91,6 +91,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
         {
             TimeController.Instance.OnUpdateEvent -= OnUpdateTimeController;
             bugsWorldData.OnNewEvolutionOfBugsEvent -= OpenNewCreature;
+            GuiController.Instance.OnCloseSpaceScreenEvent -= OpenAmberBox;
         }
 
         public override void Refresh()
@@ -101,8 +102,19 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
         protected override void OnDestroy()
         {
             base.OnDestroy();
-            TimeController.Instance.OnUpdateEvent -= OnUpdateTimeController;
-            gameElementsController.Dispose();
+            // The game's long-lived objects may already be gone when the scene closes.
+            if (TimeController.Instance != null)
+            {
+                TimeController.Instance.OnUpdateEvent -= OnUpdateTimeController;
+            }
+            BasePopup.NumberOfPopupsChangedEvent -= OpenStartEventPopupForOldPlayers;
+            if (GuiController.Instance != null)
+            {
+                GuiController.Instance.OnCloseSpaceScreenEvent -= OpenAmberBox;
+                GuiController.Instance.OnOpenSpaceScreenEvent -= OpenStartEventPopupForNewPlayers;
+            }
+            // Null when the controller goes before StartEvent ran.
+            gameElementsController?.Dispose();
             gameElementsController = null;
             bugsWorldData = null;
         }

@@ -384,6 +384,8 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
             {
                 spiderEnemyData.StartNewSeason(GameEventSystem.GetSeasonManager(TypeGameEvent.SpiderEnemy).GetActualSeason());
                 platform.SetAvailable(true);
+                // FixedUpdate ends this season too once its window closes.
+                enabled = true;
             };
             GuiController.Instance.OpenSpiderEnemyFirstOpenEventPlanetPopup(onPressOk);
         }
@@ -399,7 +401,15 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
         protected override void OnDestroy()
         {
             base.OnDestroy();
-            missionsManager.Dispose();
+            BasePopup.NumberOfPopupsChangedEvent -= OpenStartEventPopupForOldPlayers;
+            // The game's long-lived objects may already be gone when the scene closes.
+            if (GuiController.Instance != null)
+            {
+                GuiController.Instance.OnOpenSpaceScreenEvent -= OpenStartEventPopupForNewPlayers;
+            }
+            PlayerData.DataPlanets.GetPlanet(0).PlanetResourceData.OnNewCreature -= OpenStartEventPopupForNewPlayers;
+            // Null when the controller goes before StartEvent ran.
+            missionsManager?.Dispose();
             missionsManager = null;
         }
     }

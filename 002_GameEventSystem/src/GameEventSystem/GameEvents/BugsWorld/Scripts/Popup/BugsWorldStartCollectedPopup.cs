@@ -151,19 +151,21 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 			}
 			else
 			{
-				// This subscription is added on each call without a matching unsubscribe, so
-				// repeated calls stack handlers.
-				waitAdsButton.OnAdsLoadedEvent += ()=>
-				{
-					videoButton.gameObject.SetActive(true);
-					videoButtonImage.sprite = videoButtonGreen;
-					videoButton.interactable = true;
-				};
+				// Removed before it is added, so repeated calls keep one handler on the event.
+				waitAdsButton.OnAdsLoadedEvent -= EnableVideoButton;
+				waitAdsButton.OnAdsLoadedEvent += EnableVideoButton;
 				
 				videoButton.gameObject.SetActive(false);
 				videoButtonImage.sprite = videoButtonGray;
 				videoButton.interactable = false;
 			}
+		}
+
+		private void EnableVideoButton()
+		{
+			videoButton.gameObject.SetActive(true);
+			videoButtonImage.sprite = videoButtonGreen;
+			videoButton.interactable = true;
 		}
 
 		private void RewardVideoClosed()

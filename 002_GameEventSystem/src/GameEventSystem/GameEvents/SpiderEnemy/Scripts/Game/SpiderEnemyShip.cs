@@ -54,5 +54,10 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game
             }
             Refresh();
         }
+
+        private void OnDestroy()
+        {
+            PlayerData.DataPlanets.GetPlanet(0).PlanetResourceData.OnNewCreature -= RefreshVisible;
+        }
     }
 }

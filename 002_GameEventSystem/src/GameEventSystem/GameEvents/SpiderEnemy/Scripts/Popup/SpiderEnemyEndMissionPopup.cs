@@ -21,6 +21,8 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
         /// so the race is loaded once and unloaded only when the last of them is destroyed.
         /// </summary>
         private static Dictionary<TypeRace, int> isRequestedLoading = new Dictionary<TypeRace, int>();
+        /// <summary>Whether this popup has counted itself in isRequestedLoading.</summary>
+        private bool hasRequestedLoading;
 
         public void SetData(IMissionResults results)
         {
@@ -68,16 +70,17 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
                     CreaturesDB.GetRaceSpriteOfCreature(12, results.SkinTypeRace) == null
                 )
             {
-                //not in cache, load it
-                if (!isRequestedLoading.ContainsKey(results.SkinTypeRace))
+                //not in cache, load it; the popup is counted once, however often it retries
+                if (!hasRequestedLoading && !isRequestedLoading.ContainsKey(results.SkinTypeRace))
                 {
                     isRequestedLoading.Add(results.SkinTypeRace, 1);
                     ResourcesManager.LoadCreatures(results.SkinTypeRace);
                 }
-                else
+                else if (!hasRequestedLoading)
                 {
                     isRequestedLoading[results.SkinTypeRace]++;
                 }
+                hasRequestedLoading = true;
 
                 // Subscribes on every cache miss, and the handler unsubscribes once before
                 // retrying, so each miss gets exactly one retry.
@@ -100,12 +103,13 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
         }
 
         /// <summary>
-        /// Releases this popup's claim on the race; the race is unloaded and removed from the map
-        /// when the count drops to zero or below.
+        /// Stops waiting for the load and releases this popup's claim on the race, if it made one;
+        /// the race is unloaded and removed from the map when the count drops to zero or below.
         /// </summary>
         private void OnDestroy()
         {
-            if (isRequestedLoading.ContainsKey(results.SkinTypeRace))
+            ResourcesManager.NewCreaturesLoadedEvent -= CreaturesLoaded;
+            if (hasRequestedLoading && isRequestedLoading.ContainsKey(results.SkinTypeRace))
             {
                 isRequestedLoading[results.SkinTypeRace]--;
                 if (isRequestedLoading[results.SkinTypeRace] <= 0)

@@ -55,9 +55,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup.EndSeason
             coinsText.text = "+ " + GameHelper.FormatPrice(eventResults.CoinsReward, false);
             rankText.text = $"{Dordevel.Localizator.Translate("RaptorsEvent.EndSeasonPopup.RankText", SystemLanguage.Unknown)} {eventResults.PlayerRank}";
             rankMedalText.text = eventResults.PlayerRank.ToString();
-            // The unique reward panel is hidden up front; the top-ten branches never turn it back
-            // on here.
-            uniqueRewardImage.gameObject.transform.parent.gameObject.SetActive(false);
+            // The unique reward panel shows for the top ten only.
+            uniqueRewardImage.gameObject.transform.parent.gameObject.SetActive(eventResults.PlayerRank <= 10);
             if (eventResults.PlayerRank > 500)
             {
                 diamondsText.gameObject.transform.parent.gameObject.SetActive(false);

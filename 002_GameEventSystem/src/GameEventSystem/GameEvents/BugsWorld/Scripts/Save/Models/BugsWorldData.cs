@@ -50,8 +50,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Models
         public int EventShareCount;
         public int EventFirstInSessionCount;
         /// <summary>
-        /// -1 marks a time not yet recorded. A positive value blocks further writes through
-        /// SetDwEventTimeAfterComplete.
+        /// -1 marks a time not yet recorded. A positive per-season value blocks further writes
+        /// through SetDwEventTimeAfterComplete in that season.
         /// </summary>
         public double EventTimeAfterComplete = -1;
         public int EventSessionCount;

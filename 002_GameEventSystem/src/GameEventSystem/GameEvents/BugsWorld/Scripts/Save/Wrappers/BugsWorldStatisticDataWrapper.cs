@@ -150,8 +150,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
         public int GetSeasonsCount()
         {
-            // Returns the per-season count only, which is 1 after any StartNewSeason.
-            return statisticData.SeasonsCount;
+            // The global count: the per-season one is cleared with each new season.
+            return statisticGlobalData.SeasonsCount;
         }
 
         public bool GetDwEventFirstOfferBuyStatus()
@@ -211,9 +211,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
                 return;
             }
 
-            // Only the per-season value is written. The global EventTimeAfterComplete is read but
-            // never set here.
             statisticData.EventTimeAfterComplete = time;
+            statisticGlobalData.EventTimeAfterComplete = time;
         }
 
         public void AddDwEventSessionCount()

@@ -132,7 +132,7 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager
 
         /// <summary>
         /// Fires the event right away rather than waiting for the next tick, so listeners see None
-        /// at once.
+        /// at once, and only once.
         /// </summary>
         public void CompliteMission()
         {
@@ -143,6 +143,7 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager
             
             TimeController.Instance.DestroyTimer(activeMissionTimer);
             activeMissionTimer = null;
+            lastStateMission = TypeMissionState.None;
             
             MissionStateChangedEvent?.Invoke();
         }

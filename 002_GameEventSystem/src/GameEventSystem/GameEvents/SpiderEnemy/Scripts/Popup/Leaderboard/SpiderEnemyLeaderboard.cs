@@ -51,8 +51,12 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.Leaderboard
 
             for (int i = 0; i < generalLeaderboardItems.Length; i++)
             {
-                // Assumes at least as many players as rows; a shorter list throws here.
-                generalLeaderboardItems[i].SetLeaderboardItem(i + 1, players[i]);
+                // Rows beyond the players on the board stay hidden.
+                generalLeaderboardItems[i].gameObject.SetActive(i < players.Count);
+                if (i < players.Count)
+                {
+                    generalLeaderboardItems[i].SetLeaderboardItem(i + 1, players[i]);
+                }
             }
 
             // When the current player is outside the top rows, the last row is hidden and the
@@ -66,7 +70,7 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.Leaderboard
             else
             {
                 playerOutLeaderboardItem.gameObject.SetActive(false);
-                generalLeaderboardItems[generalLeaderboardItems.Length - 1].gameObject.SetActive(true);
+                generalLeaderboardItems[generalLeaderboardItems.Length - 1].gameObject.SetActive(players.Count >= generalLeaderboardItems.Length);
             }
         }
 

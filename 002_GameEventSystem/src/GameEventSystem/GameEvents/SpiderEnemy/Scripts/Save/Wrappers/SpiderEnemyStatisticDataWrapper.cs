@@ -4,8 +4,8 @@ using UnityEngine;
 namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers
 {
 	/// <summary>
-	/// Counts go into the per-season record only; the global record and the event data are stored
-	/// but not read by any member here.
+	/// Each count goes into the per-season record and the global one; the event data is stored but
+	/// not read by any member here.
 	/// </summary>
 	public class SpiderEnemyStatisticDataWrapper : ISpiderEnemyStatiscticSetter, ISpiderEnemyStatiscticGetter
 	{
@@ -26,65 +26,70 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Save.Wrappers
 		{
 			// No check on count, so a negative value lowers the total.
 			statisticData.CreaturesSent += count;
+			statisticGlobalData.CreaturesSent += count;
 		}
 
 		public void AddDiamondSkipTimes()
 		{
 			statisticData.DiamondSkipTimes++;
+			statisticGlobalData.DiamondSkipTimes++;
 		}
 
 		public void AddMissionLaunches()
 		{
 			statisticData.MissionLaunches++;
+			statisticGlobalData.MissionLaunches++;
 		}
 
 		public void AddStartedEvent()
 		{
 			statisticData.StartedEvent++;
+			statisticGlobalData.StartedEvent++;
 		}
 
 		public void AddTimesFinishedEvent()
 		{
 			statisticData.TimesFinishedEvent++;
+			statisticGlobalData.TimesFinishedEvent++;
 		}
 
 		public void AddVAWatched()
 		{
 			statisticData.VAWatched++;
+			statisticGlobalData.VAWatched++;
 		}
 
 		/// <summary>
-		/// The allSeasons flag does not change the result; every getter returns the per-season
-		/// count.
+		/// With the allSeasons flag each getter returns the global count, else the per-season one.
 		/// </summary>
 		public int GetCreaturesSent(bool allSeasons)
 		{
-			return statisticData.CreaturesSent;
+			return allSeasons ? statisticGlobalData.CreaturesSent : statisticData.CreaturesSent;
 		}
 
 		public int GetDiamondSkipTimes(bool allSeasons)
 		{
-			return statisticData.DiamondSkipTimes;
+			return allSeasons ? statisticGlobalData.DiamondSkipTimes : statisticData.DiamondSkipTimes;
 		}
 
 		public int GetMissionLaunches(bool allSeasons)
 		{
-			return statisticData.MissionLaunches;
+			return allSeasons ? statisticGlobalData.MissionLaunches : statisticData.MissionLaunches;
 		}
 
 		public int GetStartedEvent(bool allSeasons)
 		{
-			return statisticData.StartedEvent;
+			return allSeasons ? statisticGlobalData.StartedEvent : statisticData.StartedEvent;
 		}
 
 		public int GetTimesFinishedEvent(bool allSeasons)
 		{
-			return statisticData.TimesFinishedEvent;
+			return allSeasons ? statisticGlobalData.TimesFinishedEvent : statisticData.TimesFinishedEvent;
 		}
 
 		public int GetVAWatched(bool allSeasons)
 		{
-			return statisticData.VAWatched;
+			return allSeasons ? statisticGlobalData.VAWatched : statisticData.VAWatched;
 		}
 	}
 }

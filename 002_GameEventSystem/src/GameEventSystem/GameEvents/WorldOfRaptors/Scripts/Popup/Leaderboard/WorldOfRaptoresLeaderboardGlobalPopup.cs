@@ -39,11 +39,15 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Popup.Leaderboard
         private void SetData()
         {
             PrepareData();
-            // This expects at least as many players as slots. PrepareData cuts the list down to
-            // the slot count, but it never fills it up.
+            // PrepareData cuts the list down to the slot count, but it never fills it up: slots
+            // beyond the players stay hidden.
             for (int i = 0; i < generalLeaderboardItems.Length; i++)
             {
-                generalLeaderboardItems[i].SetLeaderboardItem(i + 1, players[i]);
+                generalLeaderboardItems[i].gameObject.SetActive(i < players.Count);
+                if (i < players.Count)
+                {
+                    generalLeaderboardItems[i].SetLeaderboardItem(i + 1, players[i]);
+                }
             }
             // When the current player is outside the top list, the last slot is hidden and that
             // player is shown in the separate item, with their rank or "?".
@@ -56,7 +60,7 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Popup.Leaderboard
             else
             {
                 playerOutLeaderboardItem.gameObject.SetActive(false);
-                generalLeaderboardItems[generalLeaderboardItems.Length - 1].gameObject.SetActive(true);
+                generalLeaderboardItems[generalLeaderboardItems.Length - 1].gameObject.SetActive(players.Count >= generalLeaderboardItems.Length);
             }
         }
 
