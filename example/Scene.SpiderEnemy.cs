@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game;
 using GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers;
@@ -73,9 +74,13 @@ namespace Example
 
             // The leaderboard shows three rows of the top and the player's own row when out of it.
             SpiderEnemyLeaderboard leaderboard = (SpiderEnemyLeaderboard)Field(gui, "spiderEnemyLeaderboardPrefab");
-            LeaderboardItemUI[] rows = { Child<LeaderboardItemUI>(leaderboard.gameObject, "row1"), Child<LeaderboardItemUI>(leaderboard.gameObject, "row2"), Child<LeaderboardItemUI>(leaderboard.gameObject, "row3") };
+            LeaderboardItemUI[] rows = new LeaderboardItemUI[3];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = Child<LeaderboardItemUI>(leaderboard.gameObject, "row" + (i + 1));
+            }
             SetField(leaderboard, "generalLeaderboardItems", rows);
-            foreach (LeaderboardItemUI item in new[] { rows[0], rows[1], rows[2], (LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem") })
+            foreach (LeaderboardItemUI item in rows.Append((LeaderboardItemUI)Field(leaderboard, "playerOutLeaderboardItem")))
             {
                 SetField(item, "numberOfPlayerText", new[] { Label(item.transform, "rank", "") });
                 SetField(item, "onlineStates", new[] { new GameObject("online"), new GameObject("offline") });

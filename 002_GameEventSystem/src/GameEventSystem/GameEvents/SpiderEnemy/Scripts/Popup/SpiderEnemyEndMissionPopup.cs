@@ -71,16 +71,19 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
                 )
             {
                 //not in cache, load it; the popup is counted once, however often it retries
-                if (!hasRequestedLoading && !isRequestedLoading.ContainsKey(results.SkinTypeRace))
+                if (!hasRequestedLoading)
                 {
-                    isRequestedLoading.Add(results.SkinTypeRace, 1);
-                    ResourcesManager.LoadCreatures(results.SkinTypeRace);
+                    hasRequestedLoading = true;
+                    if (!isRequestedLoading.ContainsKey(results.SkinTypeRace))
+                    {
+                        isRequestedLoading.Add(results.SkinTypeRace, 1);
+                        ResourcesManager.LoadCreatures(results.SkinTypeRace);
+                    }
+                    else
+                    {
+                        isRequestedLoading[results.SkinTypeRace]++;
+                    }
                 }
-                else if (!hasRequestedLoading)
-                {
-                    isRequestedLoading[results.SkinTypeRace]++;
-                }
-                hasRequestedLoading = true;
 
                 // Subscribes on every cache miss, and the handler unsubscribes once before
                 // retrying, so each miss gets exactly one retry.
