@@ -53,7 +53,7 @@ namespace UnityEngine.Purchasing.MiniJSON
                     return list;
                 case JTokenType.Integer:
                     object integer = ((JValue)token).Value;
-                    return integer is long ? integer : (object)System.Convert.ToDouble(integer, System.Globalization.CultureInfo.InvariantCulture);
+                    return integer is long ? integer : System.Convert.ToDouble(integer, System.Globalization.CultureInfo.InvariantCulture);
                 case JTokenType.Float:
                     return System.Convert.ToDouble(((JValue)token).Value, System.Globalization.CultureInfo.InvariantCulture);
                 case JTokenType.String:
