@@ -72,7 +72,7 @@ namespace Tests
         private static string Text(string path) => Engine.Find(path).GetComponent<Text>().text;
 
         [Fact]
-        public void Job1_EventStartsWithItsPopupAndTheShipStartsTheSeason()
+        public void EventStartsWithItsPopupAndTheShipStartsTheSeason()
         {
             Start(seenStartPopup: false);
             Run("call GameController CreateCat 12");
@@ -90,7 +90,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_CreaturesGoIntoTheRocketAndComeBack()
+        public void CreaturesGoIntoTheRocketAndComeBack()
         {
             Start();
             Join();
@@ -109,7 +109,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job3_MissionLaunchesAndSpeedsUpForDiamondsOrAVideo()
+        public void MissionLaunchesAndSpeedsUpForDiamondsOrAVideo()
         {
             Start();
             Join();
@@ -131,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_FinishedMissionPaysByRocketSizeAndOpensItsPopup()
+        public void FinishedMissionPaysByRocketSizeAndOpensItsPopup()
         {
             Start(diamonds: 10);
             Join();
@@ -147,7 +147,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job5_EnemyHealthFollowsTheSeasonAndTheShipShowsWithTwoRegion2Creatures()
+        public void EnemyHealthFollowsTheSeasonAndTheShipShowsWithTwoRegion2Creatures()
         {
             Start();
             Run("call GUI OpenSpaceScreen true");
@@ -159,7 +159,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job6_LeaderboardThenTheSeasonEndReturnsTheRocketAndRewardsByRank()
+        public void LeaderboardThenTheSeasonEndReturnsTheRocketAndRewardsByRank()
         {
             Start(seasonEnd: "2026-03-01 00:01");
             Join();
@@ -183,7 +183,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job7_OfferOpensAfterTheFirstMissionIsBoughtOnlyThroughTheStoreAndAnalyticsCount()
+        public void OfferOpensAfterTheFirstMissionIsBoughtOnlyThroughTheStoreAndAnalyticsCount()
         {
             Start(diamonds: 10);
             Join();
