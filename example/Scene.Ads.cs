@@ -107,7 +107,7 @@ namespace Example
         /// <summary>A tap on a region's gold bubble: its free creature is the region's first one.</summary>
         public void OpenGoldBubble(int idRegion)
         {
-            GuiController.Instance.OpenGoldBubbleFreeCreaturePopup(idRegion, region => GameController.Instance.CreateCat(region * 6, CatsLifeZone.GetRandomVector2));
+            GuiController.Instance.OpenGoldBubbleFreeCreaturePopup(idRegion, region => GameController.Instance.CreateCat(region * CreaturesDB.CreaturesInRegion, CatsLifeZone.GetRandomVector2));
         }
 
         public string Experiments()

@@ -128,7 +128,7 @@ namespace Tests
             StartGame();
             for (int id = 0; id < 7; id++)
             {
-                PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData.AddNewCreature(new CreatureItem(id, id / 6, Vector3.zero, true));
+                PlayerData.DataPlanets.GetCurrentPlanet.PlanetResourceData.AddNewCreature(new CreatureItem(id, id / CreaturesDB.CreaturesInRegion, Vector3.zero, true));
             }
             LegacyPlayerProgressData progress = PlayerData.PlayerProgressData;
             Assert.True(progress.GetImprovementData(TypeImprovement.CreatingCapsuleTime).IsAccessible);
