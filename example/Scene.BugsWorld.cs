@@ -50,8 +50,7 @@ namespace Example
             OfferTab<BugsWorldSecondOfferTab>(offers, "offerSecondPurchaseTab");
 
             AmbersInfo ambersInfo = Child<AmbersInfo>(planet, "AmbersInfo");
-            Button store = (Button)Field(ambersInfo, "storeButton");
-            store.onClick.AddListener(controller.OpenAmberStore);
+            ((Button)Field(ambersInfo, "storeButton")).onClick.AddListener(controller.OpenAmberStore);
             ((Button)Field(ambersInfo, "storeButton2")).onClick.AddListener(controller.OpenAmberStore);
             CompliteEvolutionChecker evolution = Child<CompliteEvolutionChecker>(planet, "Evolution");
             ((GameObject)Field(evolution, "rebuildPlanetButton")).AddComponent<Button>().onClick.AddListener(controller.ResetEvolution);
