@@ -38,7 +38,7 @@ public class GoldBubbleFreeCreaturePopup : ScaleGrowUpAnimationPopup
         TypeRace race = PlayerData.DataPlanets.GetCurrentPlanet.PlanetProgressData.ActualRace;
 
         // The creature id is the region times six, so region 2 shows creature 12.
-        creatureSprite.sprite = CreaturesDB.GetSpriteOfCreature(idRegion * 6, race);
+        creatureSprite.sprite = CreaturesDB.GetSpriteOfCreature(idRegion * CreaturesDB.CreaturesInRegion, race);
 
         currentRegion = idRegion;
 

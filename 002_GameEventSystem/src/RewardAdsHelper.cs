@@ -122,7 +122,7 @@ public static class RewardAdsHelper
             
             // Six creatures per region: ids 0-5 are region 0 and 6-11 region 1, so only creatures
             // of the current region qualify.
-            if (creature.GetId / 6 != PlayerData.DataPlanets.GetCurrentPlanet.GetIdCurrentRegion)
+            if (creature.GetId / CreaturesDB.CreaturesInRegion != PlayerData.DataPlanets.GetCurrentPlanet.GetIdCurrentRegion)
             {
                 return;
             }

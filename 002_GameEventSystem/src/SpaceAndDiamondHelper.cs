@@ -92,7 +92,7 @@ public static class SpaceAndDiamondHelper
         }
         
         // Six creatures per region: ids 0-5 are region 0, 6-11 region 1, and so on.
-        if (creature.GetId / 6 != PlayerData.DataPlanets.GetCurrentPlanet.GetIdCurrentRegion)
+        if (creature.GetId / CreaturesDB.CreaturesInRegion != PlayerData.DataPlanets.GetCurrentPlanet.GetIdCurrentRegion)
         {
             return;
         }
