@@ -124,7 +124,6 @@ namespace Dordevel
 
         private void TryShowUnityAds(string zoneId)
         {
-            string zone = zoneId;
             var options = new ShowOptions();
             // The result callback always calls onClose, and calls onComplete first only when the
             // video finished, so the reward is granted before the close is reported. Skipped or
@@ -140,7 +139,7 @@ namespace Dordevel
                 onClose();
             };
 
-            Advertisement.Show(zone, options);
+            Advertisement.Show(zoneId, options);
         }
 
         #endregion ==============================================================================================================
