@@ -83,11 +83,11 @@ namespace Tools
             }
 
             double exchangeRate = Convert.ToDouble(currencyValues["USD"]);
-            double nextCoinRate = Convert.ToDouble(currencyValues[currencyCode]);
+            double currencyRate = Convert.ToDouble(currencyValues[currencyCode]);
 
             // Euro rates cross-convert: 10 at 2.0 per euro is 5 euro, times 1.1 USD per euro gives
             // 5.5.
-            return price / nextCoinRate * exchangeRate;
+            return price / currencyRate * exchangeRate;
         }
     }
 }
