@@ -22,20 +22,20 @@ namespace CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrapper
     /// </summary>
     public void AddGameEventParamentrsToAmplitude(Dictionary<string, object> dic)
     {
-      PeriodRewardAdsStatisticData[] periodRewardHeypointStatisticDatas =
+      PeriodRewardAdsStatisticData[] periodRewardAdsStatisticDatas =
         rewardAdsStatisticDataWrapper.GetAllPeriods();
-      for (var index = 0; index < periodRewardHeypointStatisticDatas.Length; index++)
+      for (var index = 0; index < periodRewardAdsStatisticDatas.Length; index++)
       {
-        dic.Add($"ad_reward_creature_day_{periodRewardHeypointStatisticDatas[index].Period}",
-          periodRewardHeypointStatisticDatas[index].AdRewardCreature);
-        dic.Add($"ad_reward_diamond_day_{periodRewardHeypointStatisticDatas[index].Period}",
-          periodRewardHeypointStatisticDatas[index].AdRewardDiamond);
-        dic.Add($"ad_reward_missiontime_day_{periodRewardHeypointStatisticDatas[index].Period}",
-          periodRewardHeypointStatisticDatas[index].AdRewardMissiontime);
-        dic.Add($"ad_reward_x2coins_startpopup_day_{periodRewardHeypointStatisticDatas[index].Period}",
-          periodRewardHeypointStatisticDatas[index].AdRewardX2CoinsStartpopup);
-        dic.Add($"ad_reward_multicoins_day_{periodRewardHeypointStatisticDatas[index].Period}",
-          periodRewardHeypointStatisticDatas[index].AdRewardMulticoins);
+        dic.Add($"ad_reward_creature_day_{periodRewardAdsStatisticDatas[index].Period}",
+          periodRewardAdsStatisticDatas[index].AdRewardCreature);
+        dic.Add($"ad_reward_diamond_day_{periodRewardAdsStatisticDatas[index].Period}",
+          periodRewardAdsStatisticDatas[index].AdRewardDiamond);
+        dic.Add($"ad_reward_missiontime_day_{periodRewardAdsStatisticDatas[index].Period}",
+          periodRewardAdsStatisticDatas[index].AdRewardMissiontime);
+        dic.Add($"ad_reward_x2coins_startpopup_day_{periodRewardAdsStatisticDatas[index].Period}",
+          periodRewardAdsStatisticDatas[index].AdRewardX2CoinsStartpopup);
+        dic.Add($"ad_reward_multicoins_day_{periodRewardAdsStatisticDatas[index].Period}",
+          periodRewardAdsStatisticDatas[index].AdRewardMulticoins);
       }
     }
 
