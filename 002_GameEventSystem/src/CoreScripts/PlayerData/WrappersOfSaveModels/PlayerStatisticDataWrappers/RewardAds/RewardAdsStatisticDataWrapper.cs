@@ -39,10 +39,10 @@ namespace CoreScripts.PlayerData.WrappersOfSaveModels.PlayerStatisticDataWrapper
       rewardAdsStatisticData.DateOfFirtsStart) / 60 / 60 / 24);
       if (days == 0)
         days = 1;
-      var pweriodsCount = periods.GetNeededPeriods(days);
+      var periodsCount = periods.GetNeededPeriods(days);
       // Only adds periods past the saved count, so saved counters are kept and each period index
       // maps to periods.Periods[i - 1].
-      for (var i = 1; i <= pweriodsCount; i++)
+      for (var i = 1; i <= periodsCount; i++)
         if (rewardAdsStatisticData.PeriodRewardAdsesStatisticDatas.Count < i)
         {
           PeriodRewardAdsStatisticData periodRewardAdsStatisticData =
