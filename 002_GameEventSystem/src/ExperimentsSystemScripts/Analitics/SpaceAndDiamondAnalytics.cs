@@ -10,7 +10,7 @@ namespace ExperimentsSystemScripts.Analitics
         /// </summary>
         public static void AddExperimentalParamentrsToAmplitude(Dictionary<string, object> dic)
         {
-            var dataExperiment = ExperimentsSystem.GetExperimentData<SpaceAndDiamondModel>("SpaceAndDiamond");
+            var dataExperiment = ExperimentsSystem.GetExperimentData<SpaceAndDiamondModel>(ExperimentName.SpaceAndDiamond);
         }
     }
 }

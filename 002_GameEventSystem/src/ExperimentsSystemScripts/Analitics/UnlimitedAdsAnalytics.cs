@@ -10,7 +10,7 @@ namespace ExperimentsSystemScripts.Analitics
         /// </summary>
         public static void AddExperimentalParamentrsToAmplitude(Dictionary<string, object> dic)
         {
-            var dataExperiment = ExperimentsSystem.GetExperimentData<UnlimitedAdsModel>("UnlimitedAds");
+            var dataExperiment = ExperimentsSystem.GetExperimentData<UnlimitedAdsModel>(ExperimentName.UnlimitedAds);
         }
     }
 }
