@@ -38,8 +38,7 @@ namespace ExperimentsSystemScripts.Save.SaveModels
                 CanSkipBubbleTimer = new List<SkipBubbleTimerData>();
                 for (int i = 0; i < 5; i++)
                 {
-                    var newDataSkipTimer = new SkipBubbleTimerData();
-                    CanSkipBubbleTimer.Add(newDataSkipTimer);
+                    CanSkipBubbleTimer.Add(new SkipBubbleTimerData());
                 }
             }
             if (CanGetCreatureFromBubble == null)
@@ -47,8 +46,7 @@ namespace ExperimentsSystemScripts.Save.SaveModels
                 CanGetCreatureFromBubble = new List<CreatureFromBubbleData>();
                 for (int i = 0; i < 5; i++)
                 {
-                    var newDataFromBubble = new CreatureFromBubbleData();
-                    CanGetCreatureFromBubble.Add(newDataFromBubble);
+                    CanGetCreatureFromBubble.Add(new CreatureFromBubbleData());
                 }
             }
             
