@@ -159,7 +159,7 @@ namespace GuiScripts.Experimental
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            SoundController.Play2D((string)openStoreBoxSound);
+            SoundController.Play2D(openStoreBoxSound);
             Open();
         }
 
@@ -168,7 +168,7 @@ namespace GuiScripts.Experimental
         /// </summary>
         public void OnBeginDrag(PointerEventData eventData)
         {
-            SoundController.Play2D((string)openStoreBoxSound);
+            SoundController.Play2D(openStoreBoxSound);
             Open();
         }
         
