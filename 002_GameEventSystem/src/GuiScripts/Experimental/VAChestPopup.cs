@@ -29,14 +29,14 @@ namespace GuiScripts.Experimental
         protected override void Show()
         {
             // The preview range is 1 to 5 minutes of coin income, matching the coin prize.
-            var reward1 = (double)PlayerData.DataResources.CoinsPerSecond * 60;
+            var coinsPerMinute = (double)PlayerData.DataResources.CoinsPerSecond * 60;
             // This is the preview creature, 4 below the opened count. For example, 10 opened gives
             // 6, and 30 opened is capped at 24 first, giving 20. Fewer than 4 opened gives 0.
             var maxCreatureId = Math.Min(24,
                 PlayerData.DataPlanets.GetCurrentPlanet.PlanetProgressData.GetNumberOpenedCreatures()) - 4;
             if (maxCreatureId < 0) maxCreatureId = 0;
             maxCreatureId = Math.Min(22, maxCreatureId);
-            mainRewardsTexts[0].text = GameHelper.FormatPrice(reward1) + " - " + GameHelper.FormatPrice(reward1 * 5);
+            mainRewardsTexts[0].text = GameHelper.FormatPrice(coinsPerMinute) + " - " + GameHelper.FormatPrice(coinsPerMinute * 5);
             mainRewardsTexts[1].text = "1 - 4";
             mainRewardsTexts[2].text = Dordevel.Localizator.Translate("VA.Chest.Popup.Creature.Text");
             mainCreatureImage.sprite = CreaturesDB.GetSpriteOfCreature(maxCreatureId, PlayerData.DataPlanets
@@ -64,18 +64,18 @@ namespace GuiScripts.Experimental
                 {
                     // The integer Range excludes its upper bound, so the prize is 1 to 5 whole
                     // minutes of coins per second.
-                    var reward1 = UnityEngine.Random.Range(1, 6) * 60 * (double)PlayerData.DataResources.CoinsPerSecond;
+                    var coinsReward = UnityEngine.Random.Range(1, 6) * 60 * (double)PlayerData.DataResources.CoinsPerSecond;
                     rewardImage.sprite = rewardSprites[0];
-                    rewardText.text = "+" + GameHelper.FormatPrice(reward1);
-                    PlayerData.DataResources.AddMoney(reward1, TypeMoney.Coin);
+                    rewardText.text = "+" + GameHelper.FormatPrice(coinsReward);
+                    PlayerData.DataResources.AddMoney(coinsReward, TypeMoney.Coin);
                 }
                 else if (random < 90)
                 {
                     // Gives 1 to 4 diamonds, as the preview says: the upper bound is excluded.
-                    var reward2 = UnityEngine.Random.Range(1, 5);
+                    var diamondsReward = UnityEngine.Random.Range(1, 5);
                     rewardImage.sprite = rewardSprites[1];
-                    rewardText.text = $"+{reward2}";
-                    PlayerData.DataResources.AddMoney(reward2, TypeMoney.Diamond);
+                    rewardText.text = $"+{diamondsReward}";
+                    PlayerData.DataResources.AddMoney(diamondsReward, TypeMoney.Diamond);
                 }
                 else
                 {
