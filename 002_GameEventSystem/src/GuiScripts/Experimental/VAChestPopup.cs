@@ -99,14 +99,14 @@ namespace GuiScripts.Experimental
                 PlayerData.DataStatistic.SetAdWarningAsShowed(typeAdWarning);
                 PlayerData.DataVideoAds.CountShowedAd(typeAdWarning);
             }
-            void Custom()
+            void ShowRewardVideo()
             {
                 // The flag is set before the ad starts, so a second tap during the call is
                 // rejected.
                 PlayerData.IsRewardShowing = true;
                 Dordevel.DordevelLocator.getPlugin().ShowRewardedVideoAd(OnSuccess, RewardVideoClosed);
             }
-            Custom();
+            ShowRewardVideo();
         }
 
         private void RewardVideoClosed()
