@@ -78,7 +78,7 @@ namespace GUIScripts.SpaceScreen
 
     private void OpenNoData(IGameEventPlanet planet)
     {
-      void Method()
+      void RetryLoadingSeason()
       {
         ISeasonManager seasonManager = GameEventSystem.GameEventSystem.GetSeasonManager(planet.GetTypeGameEvent);
         if (seasonManager == null)
@@ -89,7 +89,7 @@ namespace GUIScripts.SpaceScreen
         seasonManager.Init(GameEventDB.GetGameEvent(planet.GetTypeGameEvent).GetGoogleDocLink);
       }
 
-      GuiController.Instance.OpenWorldOfRaptorsNoDataPopup(Method);
+      GuiController.Instance.OpenWorldOfRaptorsNoDataPopup(RetryLoadingSeason);
     }
 
     private void OnSeasonManagerInited(TypeGameEvent gameEvent)
