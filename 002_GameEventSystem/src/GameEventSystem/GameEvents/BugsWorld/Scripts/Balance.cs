@@ -39,12 +39,12 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
         /// </summary>
         public static double GetPriceForEgg(int numberOfBought)
         {
-            int num = numberOfBought + 8;
+            int shiftedBoughtCount = numberOfBought + 8;
             return System.Math.Ceiling(
-               polynom[0] * System.Math.Pow(num, 4) +
-               polynom[1] * System.Math.Pow(num, 3) +
-               polynom[2] * System.Math.Pow(num, 2) +
-               polynom[3] * num +
+               polynom[0] * System.Math.Pow(shiftedBoughtCount, 4) +
+               polynom[1] * System.Math.Pow(shiftedBoughtCount, 3) +
+               polynom[2] * System.Math.Pow(shiftedBoughtCount, 2) +
+               polynom[3] * shiftedBoughtCount +
                polynom[4]);
         }
 
