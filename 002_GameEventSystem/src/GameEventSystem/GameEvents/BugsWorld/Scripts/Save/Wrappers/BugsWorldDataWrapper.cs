@@ -28,7 +28,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
         private SDouble sAmber;
         private SInt sAmountOfRestarts;
         private SInt sAmountOfBoughtEggs;
-        private SInt sAmountOfFirstRaptros;
+        private SInt sAmountOfFirstBugs;
 
         private const int MaxAmountOfFirstBugs = 128;
         private const int MaxAmountGameItemsOnPlanet = 16;
@@ -52,7 +52,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             sAmber = bugsWorldData.Amber;
             sAmountOfRestarts = bugsWorldData.AmountOfRestarts;
             sAmountOfBoughtEggs = bugsWorldData.AmountOfBoughtEggs;
-            sAmountOfFirstRaptros = bugsWorldData.AmountOfBoughtFirstBugs;
+            sAmountOfFirstBugs = bugsWorldData.AmountOfBoughtFirstBugs;
 
             amberPerSecond = new AmberPerSecond(data);
 
@@ -68,7 +68,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             sAmber = null;
             sAmountOfRestarts = null;
             sAmountOfBoughtEggs = null;
-            sAmountOfFirstRaptros = null;
+            sAmountOfFirstBugs = null;
             amberPerSecond.Dispose();
             amberPerSecond = null;
             bugsWorldData = null;
@@ -86,7 +86,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             bugsWorldData.Amber = sAmber;
             bugsWorldData.AmountOfRestarts = sAmountOfRestarts;
             bugsWorldData.AmountOfBoughtEggs = sAmountOfBoughtEggs;
-            bugsWorldData.AmountOfBoughtFirstBugs = sAmountOfFirstRaptros;
+            bugsWorldData.AmountOfBoughtFirstBugs = sAmountOfFirstBugs;
         }
 
         public void RebuildPlanet()
@@ -111,7 +111,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
         private void ResetPlanet()
         {
             sAmountOfBoughtEggs = 0;
-            sAmountOfFirstRaptros = 0;
+            sAmountOfFirstBugs = 0;
             bugsWorldData.TimeOfWorkingAmberBox = 0;
             bugsWorldData.AmberInAmberBox = 0;
             bugsWorldData.X2IsUsed = false;
@@ -388,11 +388,11 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
         public void AddAmountOfFirstBugs()
         {
-            sAmountOfFirstRaptros += 1;
+            sAmountOfFirstBugs += 1;
             statisticData.AddAllFirstBugs();
         }
 
-        public int GetAmountOfFirstBugs => sAmountOfFirstRaptros;
+        public int GetAmountOfFirstBugs => sAmountOfFirstBugs;
         public AmberPerSecond AmberPerSecond => amberPerSecond;
 
         public void AddAmber(double amberAmount, bool withBonus = true)
@@ -498,7 +498,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             // This sets the counter to the cap directly, without the global first-bug statistic
             // that AddAmountOfFirstBugs updates.
-            sAmountOfFirstRaptros = MaxAmountOfFirstBugs;
+            sAmountOfFirstBugs = MaxAmountOfFirstBugs;
 
             OnAmountGameItemsChangedEvent?.Invoke();
         }
