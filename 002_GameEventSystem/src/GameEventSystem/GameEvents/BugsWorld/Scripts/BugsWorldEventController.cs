@@ -445,7 +445,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
         {
             ClosePlanet();
             // 7200 seconds equals Balance.MaxWorkingTimeAmberBox, two hours.
-            bugsWorldData.AddTimeOfWorkingAmberBox(7200);
+            bugsWorldData.AddTimeOfWorkingAmberBox(Balance.MaxWorkingTimeAmberBox);
         }
 
         public void FastComplite()

@@ -450,9 +450,9 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             // Working time is capped at 2 * 60 * 60 = 7200 seconds. Adding 1000 to 6800 stores
             // 7200.
-            if (bugsWorldData.TimeOfWorkingAmberBox + time > 2 * 60 * 60)
+            if (bugsWorldData.TimeOfWorkingAmberBox + time > Balance.MaxWorkingTimeAmberBox)
             {
-                bugsWorldData.TimeOfWorkingAmberBox = 2 * 60 * 60;
+                bugsWorldData.TimeOfWorkingAmberBox = Balance.MaxWorkingTimeAmberBox;
                 return;
             }
 
@@ -479,7 +479,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
         public bool IsX2Used => bugsWorldData.X2IsUsed;
         
-        public double GetMaxWorkingTimeAmberBox => 2 * 60 * 60;
+        public double GetMaxWorkingTimeAmberBox => Balance.MaxWorkingTimeAmberBox;
 
         public void FastComplite()
         {
