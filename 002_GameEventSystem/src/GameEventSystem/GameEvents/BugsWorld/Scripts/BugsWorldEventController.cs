@@ -165,7 +165,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
             if (id >= 7) return;
 
             // The bonus is fifteen minutes of current income: at 10 amber per second it is 9000.
-            double ambersCount = (double)bugsWorldData.AmberPerSecond * 15 * 60;
+            double ambersCount = bugsWorldData.AmberPerSecond * 15 * 60;
             bugsWorldData.AddAmber(ambersCount);
 
             GuiController.Instance.OpenBugsWorldEventNewCreaturePopup(id, ambersCount);
@@ -423,12 +423,12 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
             int amountCoins = 0;
             if (lastBug == null)
             {
-                newBug = gameElementsController.CreateBug(0, (MyVector3)(Vector3)CatsLifeZone.GetRandomVector2);
+                newBug = gameElementsController.CreateBug(0, (Vector3)CatsLifeZone.GetRandomVector2);
                 amountCoins = 1;
             }
             else
             {
-                newBug = gameElementsController.CreateBug(lastBug.Id, (MyVector3)(Vector3)CatsLifeZone.GetRandomVector2);
+                newBug = gameElementsController.CreateBug(lastBug.Id, (Vector3)CatsLifeZone.GetRandomVector2);
                 // Debug shortcut: bug id n counts as 2^n first bugs, which matches the doubling in
                 // GetAmbersPerSecond.
                 amountCoins = (int)Mathf.Pow(2, lastBug.Id);

@@ -58,7 +58,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
 
                 // The latest score is sent before the player's rank is loaded.
                 leaderboardsManager.UpdateLeaderboard(season.LeaderboardKey, bugsWorldData.GetScoreInfo());
-                leaderboardsManager.LoadPlayerScore(season.LeaderboardKey, (ILoadingPlayerScoreData)leaderboardData);
+                leaderboardsManager.LoadPlayerScore(season.LeaderboardKey, leaderboardData);
             }
             else
             {
@@ -155,7 +155,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
         {
             // Coins are the current income for the given hours. At 2 coins/s and 3 hours that is
             // 21600.
-            var amount = (double)PlayerData.DataResources.CoinsPerSecond * hours * 3600;
+            var amount = PlayerData.DataResources.CoinsPerSecond * hours * 3600;
             eventResults.CoinsReward = amount;
             PlayerData.DataResources.AddMoney(amount, TypeMoney.Coin, true);
         }

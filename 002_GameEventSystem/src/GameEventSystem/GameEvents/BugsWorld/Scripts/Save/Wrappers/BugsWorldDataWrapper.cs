@@ -128,8 +128,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             // Each egg asks for its own free position. Both are asked for before either egg is
             // added.
-            EggItem firstEgg = new EggItem() { Position = (Vector3)CatGrid.GetRandomFreePosition() };
-            EggItem secondEgg = new EggItem() { Position = (Vector3)CatGrid.GetRandomFreePosition() };
+            EggItem firstEgg = new EggItem() { Position = CatGrid.GetRandomFreePosition() };
+            EggItem secondEgg = new EggItem() { Position = CatGrid.GetRandomFreePosition() };
 
             // AddNewEgg also counts each starting egg as a first bug. After a reset the first-bug
             // count is 2.
