@@ -420,21 +420,21 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
         {
             var lastBug = bugsWorldData.GetBugs().OrderByDescending(x => x.Id).FirstOrDefault();
             BugItem newBug = null;
-            int amountCoins = 0;
+            int amountFirstBugs = 0;
             if (lastBug == null)
             {
                 newBug = gameElementsController.CreateBug(0, (Vector3)CatsLifeZone.GetRandomVector2);
-                amountCoins = 1;
+                amountFirstBugs = 1;
             }
             else
             {
                 newBug = gameElementsController.CreateBug(lastBug.Id, (Vector3)CatsLifeZone.GetRandomVector2);
                 // Debug shortcut: bug id n counts as 2^n first bugs, which matches the doubling in
                 // GetAmbersPerSecond.
-                amountCoins = (int)Mathf.Pow(2, lastBug.Id);
+                amountFirstBugs = (int)Mathf.Pow(2, lastBug.Id);
             }
             
-            for (int i = 0; i < amountCoins; i++)
+            for (int i = 0; i < amountFirstBugs; i++)
             {
                 bugsWorldData.AddAmountOfFirstBugs();
             }
