@@ -22,10 +22,10 @@ namespace GameEventSystem.GameEvents.BugsWorld.UI
 
         private BugsWorldDataWrapper data;
 
-        public void Init(BugsWorldDataWrapper worldOfRaptorsData, Action<double> successCallback)
+        public void Init(BugsWorldDataWrapper bugsWorldData, Action<double> successCallback)
         {
             nextPrice = 0;
-            data = worldOfRaptorsData;
+            data = bugsWorldData;
             data.OnAddAmbersEvent += AmberAmountChanged;
             data.OnRemoveAmbersEvent += AmberAmountChanged;
             data.OnEvolutionStartedAgainEvent += SetNewPrice;
