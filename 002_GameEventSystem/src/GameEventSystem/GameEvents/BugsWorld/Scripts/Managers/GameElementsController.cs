@@ -125,18 +125,18 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
                 return;
             }
 
-            var allCats = pool.GetAllBugs();
-            for (int i = 0; i < allCats.Length; i++)
+            var allBugs = pool.GetAllBugs();
+            for (int i = 0; i < allBugs.Length; i++)
             {
-                if (allCats[i].gameObject.activeSelf && !source.Equals(allCats[i]) && source.GetId == allCats[i].GetId)
+                if (allBugs[i].gameObject.activeSelf && !source.Equals(allBugs[i]) && source.GetId == allBugs[i].GetId)
                 {
                     // Z is zeroed because BugRenderingLogic uses z for depth. The squared distance
                     // is compared with the scale, so a scale of 0.8 merges within about 0.89
                     // units.
-                    var sqr = (allCats[i].transform.localPosition.SetZ(0) - source.transform.localPosition.SetZ(0)).sqrMagnitude;
+                    var sqr = (allBugs[i].transform.localPosition.SetZ(0) - source.transform.localPosition.SetZ(0)).sqrMagnitude;
                     if (sqr <= 1 * source.transform.localScale.x)
                     {
-                        Merge(allCats[i], source);
+                        Merge(allBugs[i], source);
                         break;
                     }
                 }
