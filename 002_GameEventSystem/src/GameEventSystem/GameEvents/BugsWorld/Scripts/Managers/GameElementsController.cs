@@ -100,11 +100,11 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
             return newBugItem;
         }
 
-        public void SpawnBug(BugItem bugItem, bool idSpawnedAfterMerge)
+        public void SpawnBug(BugItem bugItem, bool isSpawnedAfterMerge)
         {
             var bug = pool.GetBug();
             bug.SetClickCountCallback(CountClick);
-            bug.BecomeNewCreature(bugItem, idSpawnedAfterMerge);
+            bug.BecomeNewCreature(bugItem, isSpawnedAfterMerge);
             bug.SetFindPairCallback(CheckForPairs);
             bug.SetAddAmberCallback((value)=>
             {
