@@ -62,17 +62,17 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
 
         private CoinObjectScript CreateAbmerObject()
         {
-            var obj = Instantiate(amberObjectPrefab, AmberObjectsParent);
-            obj.Init();
+            var amberObject = Instantiate(amberObjectPrefab, AmberObjectsParent);
+            amberObject.Init();
             // Amber objects return themselves to the pool by deactivating once their show
             // finishes.
-            obj.CoinShowedAction = (value) =>
+            amberObject.CoinShowedAction = (value) =>
             {
                 value.gameObject.SetActive(false);
             };
-            obj.gameObject.SetActive(false);
-            poolAmberObjects.Add(obj);
-            return obj;
+            amberObject.gameObject.SetActive(false);
+            poolAmberObjects.Add(amberObject);
+            return amberObject;
         }
 
         public CoconeEgg[] GetAllEggs()
