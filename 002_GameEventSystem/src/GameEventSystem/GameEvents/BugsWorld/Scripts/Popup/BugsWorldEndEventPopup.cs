@@ -35,11 +35,11 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
             ChangePartOfWindow(changePartOfWindow);
         }
 
-        public void SetData(int amountOfRestarts)
+        public void SetData(int timesOfCompletion)
         {
-            // With one restart or none, the diamond reward stays visible and the message keeps its
+            // With one completion or none, the diamond reward stays visible and the message keeps its
             // prefab position.
-            if (amountOfRestarts <= 1)
+            if (timesOfCompletion <= 1)
             {
                 return;
             }
