@@ -33,8 +33,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Game
         {
             // Lower y draws on top. At y = 1.5 the order is 20000 - 1500 = 18500. y must stay
             // within about ±52 to keep the value inside Unity's short sorting range.
-            int sortindOder = 20000 - Mathf.RoundToInt(lastYPosition*1000);
-            skin.sortingOrder = sortindOder;
+            skin.sortingOrder = 20000 - Mathf.RoundToInt(lastYPosition*1000);
             var position = myTransform.localPosition;
             // Z is set to y*100 so depth matches the sorting order.
             myTransform.localPosition = myTransform.localPosition.SetZ(Mathf.RoundToInt(position.y*100));

@@ -39,16 +39,14 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Managers
 
         public void UnloadElements()
         {
-            var eggs = pool.GetAllEggs();
-            foreach (var egg in eggs)
+            foreach (var egg in pool.GetAllEggs())
             {
                 if (egg.gameObject.activeSelf)
                 {
                     egg.Hide();
                 }
             }
-            var bugs = pool.GetAllBugs();
-            foreach (var bug in bugs)
+            foreach (var bug in pool.GetAllBugs())
             {
                 if (bug.gameObject.activeSelf)
                 {

@@ -65,9 +65,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup
 
 			RefreshCoinsText();
 			
-			var timeOfWorkingAmberBox = bugsWorldData.GetTimeOfWorkingAmberBox;
-		    var preparedTimeString = GameHelper.GetTimeStringLikeTimer(timeOfWorkingAmberBox, true, false);
-			timerText.text = preparedTimeString;
+			timerText.text = GameHelper.GetTimeStringLikeTimer(bugsWorldData.GetTimeOfWorkingAmberBox, true, false);
 			// The 2 is the box's total working time in hours, inserted into the localized format.
 			allWorkTimeText.text = string.Format("RaptorsEvent.StartCollectedPopup.Hours".Translate(), 2d);
 

@@ -52,8 +52,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Popup.Wiki
         {
             // Whether the creature is opened is taken from the question mark state, so SetActive
             // must run before a click.
-            var wikiDetailData = new BugsWorldWikiDetailData(GetId, data, !question.activeSelf);
-            GuiController.Instance.OpenWikiDetailPopup(wikiDetailData);
+            GuiController.Instance.OpenWikiDetailPopup(new BugsWorldWikiDetailData(GetId, data, !question.activeSelf));
         }
     }
 }

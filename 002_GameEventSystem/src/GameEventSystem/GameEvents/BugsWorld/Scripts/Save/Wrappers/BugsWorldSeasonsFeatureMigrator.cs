@@ -15,8 +15,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             }
             
             // Any old score becomes season 0, so it stays visible under season-based logic.
-            var seasonData = new SeasonData(0) { Score = data.Score };
-            data.SeasonsData.Add(seasonData);
+            data.SeasonsData.Add(new SeasonData(0) { Score = data.Score });
         }
     }
 }
