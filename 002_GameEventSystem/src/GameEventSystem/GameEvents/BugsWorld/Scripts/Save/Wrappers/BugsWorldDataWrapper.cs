@@ -28,7 +28,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
         private SDouble sAmber;
         private SInt sAmountOfRestarts;
         private SInt sAmountOfBoughtEggs;
-        private SInt sAmountOfFirstRaptros;
+        private SInt sAmountOfFirstBugs;
 
         private const int MaxAmountOfFirstBugs = 128;
         private const int MaxAmountGameItemsOnPlanet = 16;
@@ -52,7 +52,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             sAmber = bugsWorldData.Amber;
             sAmountOfRestarts = bugsWorldData.AmountOfRestarts;
             sAmountOfBoughtEggs = bugsWorldData.AmountOfBoughtEggs;
-            sAmountOfFirstRaptros = bugsWorldData.AmountOfBoughtFirstBugs;
+            sAmountOfFirstBugs = bugsWorldData.AmountOfBoughtFirstBugs;
 
             amberPerSecond = new AmberPerSecond(data);
 
@@ -68,7 +68,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             sAmber = null;
             sAmountOfRestarts = null;
             sAmountOfBoughtEggs = null;
-            sAmountOfFirstRaptros = null;
+            sAmountOfFirstBugs = null;
             amberPerSecond.Dispose();
             amberPerSecond = null;
             bugsWorldData = null;
@@ -86,7 +86,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
             bugsWorldData.Amber = sAmber;
             bugsWorldData.AmountOfRestarts = sAmountOfRestarts;
             bugsWorldData.AmountOfBoughtEggs = sAmountOfBoughtEggs;
-            bugsWorldData.AmountOfBoughtFirstBugs = sAmountOfFirstRaptros;
+            bugsWorldData.AmountOfBoughtFirstBugs = sAmountOfFirstBugs;
         }
 
         public void RebuildPlanet()
@@ -111,7 +111,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
         private void ResetPlanet()
         {
             sAmountOfBoughtEggs = 0;
-            sAmountOfFirstRaptros = 0;
+            sAmountOfFirstBugs = 0;
             bugsWorldData.TimeOfWorkingAmberBox = 0;
             bugsWorldData.AmberInAmberBox = 0;
             bugsWorldData.X2IsUsed = false;
@@ -128,8 +128,8 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             // Each egg asks for its own free position. Both are asked for before either egg is
             // added.
-            EggItem firstEgg = new EggItem() { Position = (Vector3)CatGrid.GetRandomFreePosition() };
-            EggItem secondEgg = new EggItem() { Position = (Vector3)CatGrid.GetRandomFreePosition() };
+            EggItem firstEgg = new EggItem() { Position = CatGrid.GetRandomFreePosition() };
+            EggItem secondEgg = new EggItem() { Position = CatGrid.GetRandomFreePosition() };
 
             // AddNewEgg also counts each starting egg as a first bug. After a reset the first-bug
             // count is 2.
@@ -388,11 +388,11 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
         public void AddAmountOfFirstBugs()
         {
-            sAmountOfFirstRaptros += 1;
+            sAmountOfFirstBugs += 1;
             statisticData.AddAllFirstBugs();
         }
 
-        public int GetAmountOfFirstBugs => sAmountOfFirstRaptros;
+        public int GetAmountOfFirstBugs => sAmountOfFirstBugs;
         public AmberPerSecond AmberPerSecond => amberPerSecond;
 
         public void AddAmber(double amberAmount, bool withBonus = true)
@@ -450,9 +450,9 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             // Working time is capped at 2 * 60 * 60 = 7200 seconds. Adding 1000 to 6800 stores
             // 7200.
-            if (bugsWorldData.TimeOfWorkingAmberBox + time > 2 * 60 * 60)
+            if (bugsWorldData.TimeOfWorkingAmberBox + time > Balance.MaxWorkingTimeAmberBox)
             {
-                bugsWorldData.TimeOfWorkingAmberBox = 2 * 60 * 60;
+                bugsWorldData.TimeOfWorkingAmberBox = Balance.MaxWorkingTimeAmberBox;
                 return;
             }
 
@@ -479,7 +479,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
         public bool IsX2Used => bugsWorldData.X2IsUsed;
         
-        public double GetMaxWorkingTimeAmberBox => 2 * 60 * 60;
+        public double GetMaxWorkingTimeAmberBox => Balance.MaxWorkingTimeAmberBox;
 
         public void FastComplite()
         {
@@ -498,7 +498,7 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts.Save.Wrappers
 
             // This sets the counter to the cap directly, without the global first-bug statistic
             // that AddAmountOfFirstBugs updates.
-            sAmountOfFirstRaptros = MaxAmountOfFirstBugs;
+            sAmountOfFirstBugs = MaxAmountOfFirstBugs;
 
             OnAmountGameItemsChangedEvent?.Invoke();
         }
