@@ -118,12 +118,12 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.Leaderboard
             players.Add(currentPlayer);
             // Entries with a profile id keep only their best score per id; entries with an empty
             // id are all kept, then the whole list is sorted by score and cut to the row count.
-            var list1 = players.Where(x => x.ProfileID != "").GroupBy(x => x.ProfileID).Select(
+            var groupedPlayers = players.Where(x => x.ProfileID != "").GroupBy(x => x.ProfileID).Select(
                 group => group.OrderByDescending(x => x.Score).FirstOrDefault()).ToList();
-            var list2 = players.Where(x => x.ProfileID == "");
+            var otherPlayers = players.Where(x => x.ProfileID == "");
 
-            players = list1;
-            players.AddRange(list2);
+            players = groupedPlayers;
+            players.AddRange(otherPlayers);
             players = players.OrderByDescending(x => x.Score).Take(generalLeaderboardItems.Length).ToList();
         }
 
