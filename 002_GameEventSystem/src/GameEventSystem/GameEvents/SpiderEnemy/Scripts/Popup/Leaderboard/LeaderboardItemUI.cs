@@ -28,9 +28,9 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup.Leaderboard
             // Example: position 5 shows "5"; position -1 falls back to the rank, and rank -1 shows
             // "?".
             string positionStr = position != -1 ? $"{position}" : ((newItem.Rank == -1) ? "?" : newItem.Rank.ToString() ?? "");
-            foreach (var item in numberOfPlayerText)
+            foreach (var positionText in numberOfPlayerText)
             {
-                item.text = positionStr;
+                positionText.text = positionStr;
             }
             namePlayerText.text = item.Name;
             scoreText.text = $"{item.Score}";
