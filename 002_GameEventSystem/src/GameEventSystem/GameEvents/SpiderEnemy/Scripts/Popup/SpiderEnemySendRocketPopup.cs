@@ -59,8 +59,8 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
 			{
 				// Fuel doubles per creature level above id 12; example: ids 12, 13 and 14 give 1 +
 				// 2 + 4 = 7 fuel and 7 * 11 = 77 score.
-				int creatureNum1 = creature.Id - 12;
-				fuelCount += (int)Math.Pow(2, creatureNum1);
+				int levelsAbove12 = creature.Id - 12;
+				fuelCount += (int)Math.Pow(2, levelsAbove12);
 			}
 
 			scoreCount = fuelCount * 11;
@@ -73,9 +73,9 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
 		{
 			var eventData = GameEventSystem.GetGameEventDataAs<SpiderEnemyDataWrapper>(Core.TypeGameEvent.SpiderEnemy);
 			var controller = GameEventSystem.GetGameEventControllerAs<SpiderEnemyEventController>(Core.TypeGameEvent.SpiderEnemy);
-			var merger = ((ISpiderEnemyMissionManager)controller.GetMissionManager) as MissionsManager;
+			var missionsManager = controller.GetMissionManager as MissionsManager;
 
-			merger.StartMission();
+			missionsManager.StartMission();
 			Close();
 		}
 	}

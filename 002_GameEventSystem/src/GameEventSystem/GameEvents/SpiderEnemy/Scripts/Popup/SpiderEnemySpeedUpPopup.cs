@@ -23,7 +23,7 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
         {
             base.Show();
             var eventController = GameEventSystem.GetGameEventControllerAs<SpiderEnemyEventController>(Core.TypeGameEvent.SpiderEnemy);
-            missionManager = ((ISpiderEnemyMissionManager)eventController.GetMissionManager) as MissionsManager;
+            missionManager = eventController.GetMissionManager as MissionsManager;
         }
 
         /// <summary>
@@ -36,8 +36,7 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
                 return;
             }
 
-            double missionLeftTime = missionManager.GetLeftTimeMission();
-            timerText.text = GameHelper.GetTimeStringLikeTimer(missionLeftTime, true, true);
+            timerText.text = GameHelper.GetTimeStringLikeTimer(missionManager.GetLeftTimeMission(), true, true);
 
             if (missionManager.GetStateOfMission() != TypeMissionState.InProgress)
             {
