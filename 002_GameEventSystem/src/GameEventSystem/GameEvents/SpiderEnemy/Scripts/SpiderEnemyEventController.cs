@@ -37,8 +37,8 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
         public override void StartEvent()
         {
             Balance.Init();
-            foreach (var canvase in canvases)
-                canvase.worldCamera = Camera.main;
+            foreach (var canvas in canvases)
+                canvas.worldCamera = Camera.main;
 
             spiderEnemyData = GameEventSystem.GetGameEventDataAs<SpiderEnemyDataWrapper>(TypeGameEvent.SpiderEnemy);
 
@@ -60,10 +60,10 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
             }
             else if (!spiderEnemyData.IsSeenStartEventPopup)
             {
-                int countPlanets = PlayerData.DataPlanets.GetPlanetByIndex(0).PlanetProgressData.GetNumberOpenedRegions;
+                int openedRegionsCount = PlayerData.DataPlanets.GetPlanetByIndex(0).PlanetProgressData.GetNumberOpenedRegions;
                 // Players with three or more opened regions are checked at once; others are
                 // checked again on each new creature or space screen opening.
-                if (countPlanets >= 3)
+                if (openedRegionsCount >= 3)
                 {
                     OpenStartEventPopupForOldPlayers(0);
                 }
@@ -97,13 +97,13 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts
         {
             BasePopup.NumberOfPopupsChangedEvent -= OpenStartEventPopupForOldPlayers;
 
-            var region2 = PlayerData.DataPlanets.GetPlanet(0).PlanetProgressData.IsCreatureOpened(13, 2);
+            var hasEnemyInBestiary = PlayerData.DataPlanets.GetPlanet(0).PlanetProgressData.IsCreatureOpened(13, 2);
             var region2Creatures = PlayerData.DataPlanets.GetPlanet(0).PlanetResourceData.GetNumberOfCreaturesByRegion(2);
             bool isParticipating = GameEventSystem.GetGameEventDataAs<SpiderEnemyDataWrapper>(TypeGameEvent.SpiderEnemy).HasAnyData();
 
             // The popup shows only when no other popup is open and the player takes part or has
             // reached region 2 progress; all hooks are removed once it is shown.
-            if (BasePopup.GetCountPopups == 0 && GameEventSystem.IsGameEventSystemInited() && (isParticipating || region2 || region2Creatures >= 2))
+            if (BasePopup.GetCountPopups == 0 && GameEventSystem.IsGameEventSystemInited() && (isParticipating || hasEnemyInBestiary || region2Creatures >= 2))
             {
                 GuiController.Instance.OnOpenSpaceScreenEvent -= OpenStartEventPopupForNewPlayers;
                 PlayerData.DataPlanets.GetPlanet(0).PlanetResourceData.OnNewCreature -= OpenStartEventPopupForNewPlayers;
