@@ -125,10 +125,10 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Game
         public void Refresh()
         {
             var planetItem = PlayerData.DataPlanets.GetCurrentPlanet;
-            var visibilityState = GameEventSystem.IsGameEventInProgress(TypeGameEvent.SpiderEnemy);
+            var isEventInProgress = GameEventSystem.IsGameEventInProgress(TypeGameEvent.SpiderEnemy);
             // Shown only on planet 0, region 2, while marked available and while the event runs;
             // otherwise hidden.
-            if (planetItem.GetIdPlanet != 0 || planetItem.GetIdCurrentRegion != 2 || !isAvailable || !visibilityState)
+            if (planetItem.GetIdPlanet != 0 || planetItem.GetIdCurrentRegion != 2 || !isAvailable || !isEventInProgress)
             {
                 rectTransform.gameObject.SetActive(false);
                 return;
