@@ -46,12 +46,12 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers
             }
 
             var seasonInfo = GameEventSystem.GetSeasonManager(TypeGameEvent.SpiderEnemy).GetSeason(unrewardedSeason.IdSeason);
-            var loadersScore = new LeaderboardsManager();
+            var leaderboardsManager = new LeaderboardsManager();
             // Rewards need a fair player, an authenticated leaderboard user and synced time;
             // otherwise the pass ends silently and the callback is dropped.
-            if (Tools.Helper.FairPlayerChecker.IsPlayerFair() && loadersScore.IsPlayerAuthenticated && SynchronizedTime.IsTimeSynced)
+            if (Tools.Helper.FairPlayerChecker.IsPlayerFair() && leaderboardsManager.IsPlayerAuthenticated && SynchronizedTime.IsTimeSynced)
             {
-                loadersScore.OnLoadedPlayerScoreEvent += CheckLeaderboard;
+                leaderboardsManager.OnLoadedPlayerScoreEvent += CheckLeaderboard;
                 // Listen for the score before requesting it, so a load that completes
                 // synchronously still reaches CheckLeaderboard.
                 leaderboardData = new LeaderboardData(seasonInfo.Id + 1)
@@ -59,8 +59,8 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers
                     PlayerId = UnityEngine.Social.localUser.id,
                 };
                 // The local score is pushed first so the rank loaded next reflects it.
-                loadersScore.UpdateLeaderboard(seasonInfo.LeaderboardKey, spiderEnemyData.GetScoreInfo());
-                loadersScore.LoadPlayerScore(seasonInfo.LeaderboardKey, leaderboardData);
+                leaderboardsManager.UpdateLeaderboard(seasonInfo.LeaderboardKey, spiderEnemyData.GetScoreInfo());
+                leaderboardsManager.LoadPlayerScore(seasonInfo.LeaderboardKey, leaderboardData);
             }
             else
             {

@@ -29,8 +29,7 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Managers.MissionManager
         {
             activeMissionTimer = TimeController.Instance.GetTimer(TypeTimer.SpiderEnemyEventMission);
             TimeController.Instance.OnUpdateEvent += CheckMissionTimer;
-            var spiderEnemyData = GameEventSystem.GetGameEventDataAs<SpiderEnemyDataWrapper>(TypeGameEvent.SpiderEnemy);
-            statistics = spiderEnemyData.GetStatiscticDataSetter;
+            statistics = GameEventSystem.GetGameEventDataAs<SpiderEnemyDataWrapper>(TypeGameEvent.SpiderEnemy).GetStatiscticDataSetter;
         }
 
         #region Public methods
