@@ -20,8 +20,8 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
         /// Static so it is shared by every popup: it counts how many open popups wait on each race,
         /// so the race is loaded once and unloaded only when the last of them is destroyed.
         /// </summary>
-        private static Dictionary<TypeRace, int> isRequestedLoading = new Dictionary<TypeRace, int>();
-        /// <summary>Whether this popup has counted itself in isRequestedLoading.</summary>
+        private static Dictionary<TypeRace, int> loadRequestsByRace = new Dictionary<TypeRace, int>();
+        /// <summary>Whether this popup has counted itself in loadRequestsByRace.</summary>
         private bool hasRequestedLoading;
 
         public void SetData(IMissionResults results)
@@ -74,14 +74,14 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
                 if (!hasRequestedLoading)
                 {
                     hasRequestedLoading = true;
-                    if (!isRequestedLoading.ContainsKey(results.SkinTypeRace))
+                    if (!loadRequestsByRace.ContainsKey(results.SkinTypeRace))
                     {
-                        isRequestedLoading.Add(results.SkinTypeRace, 1);
+                        loadRequestsByRace.Add(results.SkinTypeRace, 1);
                         ResourcesManager.LoadCreatures(results.SkinTypeRace);
                     }
                     else
                     {
-                        isRequestedLoading[results.SkinTypeRace]++;
+                        loadRequestsByRace[results.SkinTypeRace]++;
                     }
                 }
 
@@ -112,13 +112,13 @@ namespace GameEventSystem.GameEvents.SpiderEnemy.Scripts.Popup
         private void OnDestroy()
         {
             ResourcesManager.NewCreaturesLoadedEvent -= CreaturesLoaded;
-            if (hasRequestedLoading && isRequestedLoading.ContainsKey(results.SkinTypeRace))
+            if (hasRequestedLoading && loadRequestsByRace.ContainsKey(results.SkinTypeRace))
             {
-                isRequestedLoading[results.SkinTypeRace]--;
-                if (isRequestedLoading[results.SkinTypeRace] <= 0)
+                loadRequestsByRace[results.SkinTypeRace]--;
+                if (loadRequestsByRace[results.SkinTypeRace] <= 0)
                 {
                     ResourcesManager.UnloadCreatures(results.SkinTypeRace);
-                    isRequestedLoading.Remove(results.SkinTypeRace);
+                    loadRequestsByRace.Remove(results.SkinTypeRace);
                 }
             }
         }
