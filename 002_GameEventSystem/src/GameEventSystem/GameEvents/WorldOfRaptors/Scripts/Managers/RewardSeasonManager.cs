@@ -57,7 +57,7 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers
                 // The player's score is pushed before the rank is read, so the loaded rank
                 // reflects this season's result.
                 leaderboardsManager.UpdateLeaderboard(season.LeaderboardKey, worldOfRaptorsData.GetScoreInfo());
-                leaderboardsManager.LoadPlayerScore(season.LeaderboardKey, (ILoadingPlayerScoreData)leaderboardData);
+                leaderboardsManager.LoadPlayerScore(season.LeaderboardKey, leaderboardData);
             } else {
                 this.callback = null;
             }
@@ -137,7 +137,7 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.Managers
         /// * 3600 = 21600.
         /// </summary>
         private void GiveCoins(double hours, IEventResults eventResults){
-            double coins = (double)PlayerData.DataResources.CoinsPerSecond*hours*3600;
+            double coins = PlayerData.DataResources.CoinsPerSecond*hours*3600;
             eventResults.CoinsReward = coins;
             PlayerData.DataResources.AddMoney(coins, TypeMoney.Coin, true);
         }

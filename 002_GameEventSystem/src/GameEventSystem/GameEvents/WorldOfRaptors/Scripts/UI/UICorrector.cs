@@ -61,7 +61,7 @@ namespace GameEventSystem.GameEvents.WorldOfRaptors.Scripts.UI
             
             anchorMax.x /= Screen.width;
             anchorMax.y /= Screen.height;
-            var heightPer = sizeBanner /  (float)Screen.height;
+            var heightPer = sizeBanner /  Screen.height;
             
             // With a full-screen area anchorMax.y is 1, so the bottom anchor equals the banner's
             // share of screen height; e.g. a 100 px banner on 2000 px gives 0.05.
