@@ -444,7 +444,6 @@ namespace GameEventSystem.GameEvents.BugsWorld.Scripts
         public void MakeMoneyBoxFull()
         {
             ClosePlanet();
-            // 7200 seconds equals Balance.MaxWorkingTimeAmberBox, two hours.
             bugsWorldData.AddTimeOfWorkingAmberBox(Balance.MaxWorkingTimeAmberBox);
         }
 
