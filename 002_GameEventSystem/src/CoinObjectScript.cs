@@ -23,7 +23,7 @@ public class CoinObjectScript : MonoBehaviour
         myTransform = transform;
     }
 
-    /// <summary>No caller here sets the last argument.</summary>
+    /// <summary>The text shows the value; the last argument changes nothing here.</summary>
     public void Show(Vector3 position, double value, string text, bool flag)
     {
         myTransform.DOKill();
